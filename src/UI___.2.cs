@@ -1,0 +1,5 @@
+using BELTELIO;
+using UnityEngine;
+public class UI_遮罩 : UIBase
+{
+}

@@ -1,6 +1,4 @@
 using BELTELIO;
-using MyTools;
-using Panthea;
 using UnityEngine;
 
 /// <summary>

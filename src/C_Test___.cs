@@ -1,4 +1,5 @@
 using UnityEngine;
+using BELTELIO;
 
 /// <summary>
 /// Healing orb that flies to the player and heals on contact.

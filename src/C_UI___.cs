@@ -1,7 +1,6 @@
 using DG.Tweening;
 using BELTELIO;
 using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 

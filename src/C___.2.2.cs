@@ -1,5 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
+using BELTELIO;
 
 public class C_铜钟 : MonoBehaviour, IBeAttack
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using BELTELIO;
 
 /// <summary>
 /// Firecracker: lying static until picked up, then thrown with a countdown, or knocked away by a

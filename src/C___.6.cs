@@ -140,7 +140,7 @@ public class C_宝箱 : MonoBehaviour, IEnemy
             transform.position = position;
         }
         // Chests tied to a boss stay hidden until that boss is recorded as defeated.
-        if (_BossName == Enum_Enemy.普通东西)
+        if (_BossName == Enum_Enemy.NULL)
         {
             gameObject.SetActive(true);
         }
@@ -167,7 +167,7 @@ public class C_宝箱 : MonoBehaviour, IEnemy
             transform.position = pos;
             BELTELIO_MonoSingleton<MyDataManager>.Instance.F_保存空降宝箱位置(_宝箱ID, pos);
         }
-        if (_BossName == Enum_Enemy.普通东西)
+        if (_BossName == Enum_Enemy.NULL)
         {
             gameObject.SetActive(true);
         }

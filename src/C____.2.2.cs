@@ -1,4 +1,5 @@
 using UnityEngine;
+using BELTELIO;
 
 /// <summary>
 /// Shrine save point; shows a prompt and listens for the interact key while the player is inside.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
+using BELTELIO;
 
 /// <summary>
 /// Door trigger that sends the player to another map and spawn point.

@@ -1,6 +1,5 @@
 using BELTELIO;
 using UnityEngine;
-using static UnityEngine.GraphicsBuffer;
 
 /// <summary>
 /// Sword wave that turns its model and shadow to face the direction of travel.

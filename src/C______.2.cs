@@ -1,5 +1,4 @@
 using BELTELIO;
-using Panthea;
 using UnityEngine;
 
 [System.Obsolete("这个脚本应该不需要了")]

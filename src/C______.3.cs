@@ -1,6 +1,5 @@
 using BELTELIO;
 using UnityEngine;
-using static UnityEngine.GraphicsBuffer;
 
 /// <summary>
 /// Arrow; it remembers its direction so the model can be flipped when reflected.

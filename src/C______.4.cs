@@ -1,6 +1,5 @@
 using BELTELIO;
 using UnityEngine;
-using static UnityEngine.GraphicsBuffer;
 
 /// <summary>
 /// Thrown stone that reuses the arrow's behaviour, using faction 3 when an excluded target is

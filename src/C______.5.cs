@@ -1,5 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
+using BELTELIO;
 
 public class C_亢金_雷枪 : MonoBehaviour
 {

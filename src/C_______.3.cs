@@ -2,7 +2,6 @@ using DG.Tweening;
 using BELTELIO;
 using System.Collections.Generic;
 using UnityEngine;
-using static UnityEngine.EventSystems.EventTrigger;
 
 /// <summary>
 /// Arcing bone throw: the body moves in a straight line while the sprite rises and falls to fake

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using BELTELIO;
 using UnityEngine;
-using static UnityEngine.GraphicsBuffer;
 
 /// <summary>
 /// Needle that fades in with its collider off, turns toward its aim, and only becomes harmful once

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using BELTELIO;
 
 /// <summary>
 /// Rolling boulder body: shakes the camera while the player is near and can be frozen by the spell,

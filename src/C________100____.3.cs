@@ -1,5 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
+using BELTELIO;
 
 /// <summary>
 /// Bottom platform of the descent; hidden until the camera reaches the bottom, then it caps the

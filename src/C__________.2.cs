@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using BELTELIO;
 
 /// <summary>
 /// 火焰山滚石

@@ -1,4 +1,5 @@
 using UnityEngine;
+using BELTELIO;
 
 /// <summary>
 /// Door that opens only from a given playthrough count.

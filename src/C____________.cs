@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Tilemaps;
+using BELTELIO;
 
 
 public class C_传送区域_小雷音寺大门 : MonoBehaviour

@@ -1,6 +1,5 @@
 using BELTELIO;
 using UnityEngine;
-using static UnityEngine.GraphicsBuffer;
 
 /// <summary>
 /// Sword wave that waits in place until F_激发 launches it.

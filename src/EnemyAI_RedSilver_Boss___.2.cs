@@ -1,6 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using 配置数据;
 
 /// <summary>
 /// Boss whose animation events set its physics layer by phase: 15 in the air, 14 while dashing, 6

@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
-using 配置数据;
 using DG.Tweening;
+using BELTELIO;
 
 /// <summary>
 /// Rolling boss that charges while leaving fire; after a heavy hit it flies as a bowling ball and

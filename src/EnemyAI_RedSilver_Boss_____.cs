@@ -154,7 +154,7 @@ public class EnemyState_红银战车_攻击 : EnemyState_Boss
                 {
                     目标位置.y = 目标位置底部.y - 0.5f;
                 }
-                else目标位置.y = 目标位置底部.y + 0.5f;
+                else 目标位置.y = 目标位置底部.y + 0.5f;
             }
             // Targets level with or above the launch point use the high arc curve; targets below
             // it use the normal one.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using BELTELIO;
 
 /// <summary>
 /// Foe with a frontal shield: hits from the side it faces drain the shield while it lasts, other

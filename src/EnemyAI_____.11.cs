@@ -560,7 +560,7 @@ public class EnemyState_猴子猴孙_死亡 : EnemyState_猴子猴孙
         _Mono组件._SR_影子.SetAlpha(0);
         yield return t1;
 
-        Destroy(_Mono.gameObject);
+        Object.Destroy(_Mono.gameObject);
     }
     public override void OnExit()
     {

@@ -1,5 +1,3 @@
-using Platformer;
-using Platformer.Mechanics;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +5,6 @@ using DG.Tweening;
 using BELTELIO;
 using UnityEngine;
 using UnityEngine.Events;
-using static UnityEngine.GraphicsBuffer;
 
 /// <summary>
 /// Boss ground-spike attack: small fringe spikes rise one after another, large spikes burst up at

@@ -1,8 +1,5 @@
-using Platformer;
-using Platformer.Mechanics;
 using UnityEngine;
 using UnityEngine.Events;
-using static UnityEngine.GraphicsBuffer;
 
 public class EnemyAI_夜叉王_地刺_刺 : MonoBehaviour
 {

@@ -124,7 +124,7 @@ public class EnemyState_大呱呱5_攻击 : EnemyState_大呱呱1_攻击
             Vector2 addPos = Random.insideUnitCircle * Random.Range(0.5f,
               _Mono_大呱呱5._定位半径);
             addPos.y *= 0.6f;
-            _Pos_追击目标位置 += addPos;
+            _Pos_追击目标位置 += (Vector3)addPos;
             Vector2 spawnPos = _Mono_大呱呱5._Tsf_发射点.position;
             var 火焰弹 = GameObject.Instantiate(_Mono_大呱呱5._火焰弹_Prefab, _Pos_追击目标位置, Quaternion.identity);
             // The target is pushed at least 0.5 vertically away from the launch point, which

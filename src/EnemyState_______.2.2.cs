@@ -1,6 +1,4 @@
-using MyTools;
 using BELTELIO;
-using Panthea;
 using UnityEngine;
 
 /// <summary>

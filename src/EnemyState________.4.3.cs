@@ -74,7 +74,7 @@ public class EnemyState_拂尘道士_攻击 : EnemyState_狼剑客
         Vector2 newDir =
                     yMul < xMul * 0.33f ? _攻击方向 : new Vector2(_攻击方向.x, _攻击方向.y / yMul * 0.33f * xMul).normalized;
 
-        Instantiate(_Mono组件._弓箭Prefab, _Mono.transform.position, Quaternion.identity)
+        Object.Instantiate(_Mono组件._弓箭Prefab, _Mono.transform.position, Quaternion.identity)
                .F_Init(newDir, _Mono组件._C_攻击判断._伤害);
     }
 

@@ -280,7 +280,7 @@ public class EnemyState_火焰山土地_攻击 : EnemyState_Boss
         // 0.31).
         Vector2 dir = 纵 < 横 * 0.33f ? _攻击方向 : new Vector2(_攻击方向.x, (_攻击方向.y / 纵) * 横 * 0.33f).normalized;
 
-        Instantiate(prefab, _Mono.transform.position, Quaternion.identity).F_Init(
+        Object.Instantiate(prefab, _Mono.transform.position, Quaternion.identity).F_Init(
             dir,
             _Mono_火焰山土地.墨刃波._伤害系数 * _Data._Atk,
             _Mono_火焰山土地.墨刃波._击退力度);

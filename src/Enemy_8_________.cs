@@ -1,6 +1,7 @@
 using System.Collections;
 using DG.Tweening; // 引入DOTween命名空间
 using UnityEngine;
+using BELTELIO;
 
 /// <summary>
 /// 僵尸死亡行为的协程

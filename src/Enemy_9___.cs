@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using BELTELIO;
 
 public class EnemyAI_青蝠 : EnemyAI_狼剑客
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using BELTELIO;
 
 public class Enemy_StateData_石双双 : Enemy_StateData_Base
 {

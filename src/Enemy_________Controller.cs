@@ -1,6 +1,5 @@
 using UnityEngine;
 using BELTELIO;
-using Spine.Unity;
 using System.Collections;
 
 public class C_火焰山_天降火球 : MonoBehaviour, IEnemy {

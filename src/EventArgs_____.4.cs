@@ -16,6 +16,7 @@ public class EventArgs_特殊场景 : BELTELIO_EventArgs
         紫蛛儿,
         马楼跳跳跳,
         马楼划龙舟,
+        All,
     }
     public static readonly int _EventID = typeof(EventArgs_特殊场景).GetHashCode();
 

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using BELTELIO;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 

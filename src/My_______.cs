@@ -3,6 +3,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using BELTELIO;
 
 public class My修行_精魄选择 : MonoBehaviour
 {

@@ -3,15 +3,6 @@ using UnityEngine;
 using BELTELIO;
 using UnityEngine.Events;
 
-public interface IBeAttack
-{
-    bool _开启反弹弹道 { get; }
-    int _阵营 { get; set;  }
-    Vector2 _BeAttack_Pos { get; set; }
-    float _BeAttack_击退力度 { get; set; }
-    public void BeAttack(AttackInfo attackInfo);
-}
-
 public class PlayerController : MonoBehaviour, IBeAttack
 {
     public bool _m开启反弹弹道;

@@ -103,8 +103,8 @@ public class PlayerState_精魄 : Player_StateBase
 		// The cooldown starts on entry, before the attack plays, so it runs even if the state is
 		// left early.
 		_Data.F_设置技能CD(
-			timerIndex: _Data._精魄TimerID,
-			duration: _Data_Player_技能._冷却时间
+			id: _Data._精魄TimerID,
+			time: _Data_Player_技能._冷却时间
 		);
 
 		_Data._释放蓄力状态 = true;

@@ -2,11 +2,8 @@ using UnityEngine;
 
 using DG.Tweening;
 
-using static BELTELIO.BELTELIO_Extensions_MonoBehaviour;
 using BELTELIO;
 using UnityEngine.Rendering.Universal;
-using Sirenix.OdinInspector;
-using Cysharp.Threading.Tasks;
 /// <summary>
 /// Afterimage that plays its animation once and removes itself two seconds after Start.
 /// </summary>

@@ -60,7 +60,7 @@ public class UI_InGame : UIBase
     }
     public ItemUI_EnemyHP_带盾 F_Get_ItemUI_EnemyHP_带盾()
     {
-        var UI = Instantiate(_ItemUI_EnemyHP_带盾_Prefab, _InGame_Main._RectBasePos_ItemUI_EnemyHP).F_Init();
+        var UI = (ItemUI_EnemyHP_带盾)Instantiate(_ItemUI_EnemyHP_带盾_Prefab, _InGame_Main._RectBasePos_ItemUI_EnemyHP).F_Init();
         return UI;
     }
     /// <summary>

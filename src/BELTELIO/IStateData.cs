@@ -1,0 +1,9 @@
+namespace BELTELIO
+{
+    /// <summary>
+    /// 状态机Data标记接口/
+    /// </summary>
+    public interface IStateData
+    {
+    }
+}

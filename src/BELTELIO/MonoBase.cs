@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace BELTELIO
+{
+    /// <summary>
+    /// Mono基类/
+    /// </summary>
+    public class MonoBase : MonoBehaviour
+    {
+    }
+}

@@ -12,9 +12,33 @@ namespace UnityEngine
         public float frameRate { get; set; } = 60f;
     }
 
+    /// <summary>One event of a clip: at 'time' seconds the named method is sent to the object's MonoBehaviours.</summary>
+    [Serializable] public class ClipEvent { public float time; public string function; public string parameter; }
+    /// <summary>A child (path from the Animator's object) switched on from start to end seconds of a clip, off outside.</summary>
+    [Serializable] public class ClipWindow { public string path; public float start; public float end; }
+    [Serializable] public class ClipData { public string name; public float length = 1f; public bool loop; public List<ClipEvent> events = new List<ClipEvent>(); public List<ClipWindow> windows = new List<ClipWindow>(); }
+    /// <summary>SetTrigger(trigger) while in 'from' (any state when empty) plays 'to'.</summary>
+    [Serializable] public class TransitionData { public string trigger; public string from; public string to; }
+    [Serializable] public class ControllerData { public List<ClipData> clips = new List<ClipData>(); public List<TransitionData> transitions = new List<TransitionData>(); public string defaultState; }
+
+    /// <summary>A controller asset: a JSON file of ControllerData (stand-in only format).</summary>
     public class RuntimeAnimatorController : Object
     {
-        public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
+        internal ControllerData _data = new ControllerData();
+        AnimationClip[] _clips;
+        public AnimationClip[] animationClips
+        {
+            get => _clips ??= _data.clips.ConvertAll(c => new AnimationClip { name = c.name, length = c.length, isLooping = c.loop }).ToArray();
+            set { _clips = value; }
+        }
+        internal ClipData ClipData(string name) => _data.clips.Find(c => c.name == name);
+        /// <summary>Reads a controller JSON file.</summary>
+        public static RuntimeAnimatorController Load(string path)
+        {
+            var c = new RuntimeAnimatorController { name = System.IO.Path.GetFileNameWithoutExtension(path) };
+            JsonUtility.FromJsonOverwrite(System.IO.File.ReadAllText(path), c._data);
+            return c;
+        }
     }
     public class AnimatorOverrideController : RuntimeAnimatorController { }
 

@@ -12,6 +12,7 @@ public class EnemyAI_魔丸 : EnemyAI_Boss
     public int _固定出招序号 = 1;
     public Enemy_火焰山土地_散射墨弹 _风弹_Prefab;
     public C_攻击判断 _C_风弹扬尘_Prefab;
+    public GameObject _电圈_Prefab;
 
     public Transform _Tsf_风弹;
 

@@ -21,7 +21,7 @@ public class EnemyAI_赤尻马猴 : EnemyAI_Boss
     public Color _二阶段刀光颜色;
     public SpriteRenderer _SR_黑影特效;
     public bool _是生翼状态;
-    public C_特效_残影残留 _C_特效_残影残留;
+    public C_特效_残影残留_小黄龙Pro _C_特效_残影残留;
     public bool _可以转阶段_2 = true;
     public float _生翼_透明度 = 0.8f;
     public override void Init()

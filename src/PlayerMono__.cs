@@ -93,7 +93,7 @@ public class PlayerMono组件 : MonoBehaviour
     public C_弹道_弓箭 _C_弹道_弓箭_精魄鼠弩手Prefab;
 
     public GameObject _GO_黄龙ModelCPro;
-    public C_特效_残影残留 _GO_黄龙_特效_残影残留;
+    public C_特效_残影残留_小黄龙Pro _GO_黄龙_特效_残影残留;
 
     public ParticleSystem _PS_黄龙_识破特效;
     public C_攻击判断 _C_毒液_Prefab;

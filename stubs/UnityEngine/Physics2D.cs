@@ -1,6 +1,7 @@
 // Stand-in for Unity's 2D physics (Rigidbody2D, the 2D colliders, Physics2D queries, LayerMask).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -11,15 +12,21 @@ namespace UnityEngine
     public enum CollisionDetectionMode2D { Discrete = 0, Continuous = 1 }
     public enum CapsuleDirection2D { Vertical = 0, Horizontal = 1 }
 
+    /// <summary>A body moved by the fixed step (PhysicsWorld): Dynamic by gravity, forces, drag and contacts; Kinematic by its velocity only.</summary>
     public class Rigidbody2D : Component
     {
-        public Vector2 velocity { get; set; }
+        RigidbodyType2D _bodyType;
+        [NonSerialized] Vector2 _force;
+        [NonSerialized] Vector2? _moveTo;
+        public Rigidbody2D() { PhysicsWorld.Hook(); }
+        [field: NonSerialized] public Vector2 velocity { get; set; }
         public float angularVelocity { get; set; }
         public float drag { get; set; }
         public float angularDrag { get; set; } = 0.05f;
         public float mass { get; set; } = 1f;
         public float gravityScale { get; set; } = 1f;
-        public RigidbodyType2D bodyType { get; set; }
+        /// <summary>Static bodies lose their velocity, as Unity's do.</summary>
+        public RigidbodyType2D bodyType { get => _bodyType; set { _bodyType = value; if (value == RigidbodyType2D.Static) { velocity = Vector2.zero; _force = Vector2.zero; } } }
         public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         public bool simulated { get; set; } = true;
         public bool freezeRotation { get; set; }
@@ -28,31 +35,67 @@ namespace UnityEngine
         public CollisionDetectionMode2D collisionDetectionMode { get; set; }
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
         public float rotation { get => transform.eulerAngles.z; set => transform.rotation = Quaternion.Euler(0, 0, value); }
+        /// <summary>Force acts over the next fixed step; Impulse changes the velocity at once. Only Dynamic bodies respond.</summary>
         public void AddForce(Vector2 force) => AddForce(force, ForceMode2D.Force);
-        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += mode == ForceMode2D.Impulse ? force / mass : force / mass * Time.fixedDeltaTime;
-        public void MovePosition(Vector2 p) => position = p;
+        public void AddForce(Vector2 force, ForceMode2D mode)
+        {
+            if (bodyType != RigidbodyType2D.Dynamic) return;
+            if (mode == ForceMode2D.Impulse) velocity += force / Mass; else _force += force;
+        }
+        /// <summary>The body goes there in the next fixed step; its velocity is kept.</summary>
+        public void MovePosition(Vector2 p) => _moveTo = p;
         public void MoveRotation(float a) => rotation = a;
         public void Sleep() { }
         public void WakeUp() { }
+
+        internal float Mass => Math.Max(mass, 1e-4f);
+        internal bool Dynamic => bodyType == RigidbodyType2D.Dynamic;
+        /// <summary>One fixed step of motion (Box2D order: forces, drag, then position).</summary>
+        internal void Integrate(float dt)
+        {
+            Vector2 f = _force;
+            _force = Vector2.zero;
+            if (bodyType == RigidbodyType2D.Static) { _moveTo = null; return; }
+            if (_moveTo.HasValue) { position = _moveTo.Value; _moveTo = null; return; }
+            if (Dynamic)
+            {
+                Vector2 v = velocity + (Physics2D.gravity * gravityScale + f / Mass) * dt;
+                velocity = v * (1f / (1f + drag * dt));
+            }
+            position += velocity * dt;
+        }
     }
 
+    /// <summary>A collider is its axis-aligned box: offset and size (or radius, or points) scaled and, when turned, the box around the turned shape.</summary>
     public class Collider2D : Behaviour
     {
+        public Collider2D() { PhysicsWorld.Hook(); }
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
         public bool usedByEffector { get; set; }
         public PhysicsMaterial2D sharedMaterial { get; set; }
         public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
-        /// <summary>Half size of the collider's box before scale, in local units.</summary>
+        /// <summary>Half size and centre (besides offset) of the collider's box before scale, in local units.</summary>
         internal virtual Vector2 LocalHalf => new Vector2(0.5f, 0.5f);
+        internal virtual Vector2 LocalCenter => Vector2.zero;
+        internal static (Vector2 center, Vector2 half) PointBox(Vector2[] points, float pad)
+        {
+            if (points == null || points.Length == 0) return (Vector2.zero, Vector2.zero);
+            Vector2 lo = points[0], hi = points[0];
+            foreach (var p in points) { lo = Vector2.Min(lo, p); hi = Vector2.Max(hi, p); }
+            return ((lo + hi) * 0.5f, (hi - lo) * 0.5f + new Vector2(pad, pad));
+        }
         public Bounds bounds
         {
             get
             {
                 Vector3 s = transform.lossyScale;
-                Vector2 c = transform.TransformPoint(offset);
+                Vector2 c = transform.TransformPoint(offset + LocalCenter);
                 Vector2 h = LocalHalf;
-                return new Bounds(c, new Vector3(Math.Abs(h.x * s.x) * 2, Math.Abs(h.y * s.y) * 2, 0));
+                float hx = Math.Abs(h.x * s.x), hy = Math.Abs(h.y * s.y);
+                double a = transform.eulerAngles.z * Math.PI / 180;
+                float cos = (float)Math.Abs(Math.Cos(a)), sin = (float)Math.Abs(Math.Sin(a));
+                return new Bounds(c, new Vector3((cos * hx + sin * hy) * 2, (sin * hx + cos * hy) * 2, 0));
             }
         }
         public bool IsTouching(Collider2D other) => Physics2D.IsTouching(this, other);
@@ -80,31 +123,15 @@ namespace UnityEngine
     {
         public Vector2[] points { get; set; } = new Vector2[0];
         public int pathCount { get; set; } = 1;
-        internal override Vector2 LocalHalf
-        {
-            get
-            {
-                if (points.Length == 0) return Vector2.zero;
-                float x = 0, y = 0;
-                foreach (var p in points) { x = Math.Max(x, Math.Abs(p.x)); y = Math.Max(y, Math.Abs(p.y)); }
-                return new Vector2(x, y);
-            }
-        }
+        internal override Vector2 LocalCenter => PointBox(points, 0).center;
+        internal override Vector2 LocalHalf => PointBox(points, 0).half;
     }
     public class EdgeCollider2D : Collider2D
     {
         public Vector2[] points { get; set; } = new Vector2[0];
         public float edgeRadius { get; set; }
-        internal override Vector2 LocalHalf
-        {
-            get
-            {
-                if (points.Length == 0) return Vector2.zero;
-                float x = 0, y = 0;
-                foreach (var p in points) { x = Math.Max(x, Math.Abs(p.x)); y = Math.Max(y, Math.Abs(p.y)); }
-                return new Vector2(x + edgeRadius, y + edgeRadius);
-            }
-        }
+        internal override Vector2 LocalCenter => PointBox(points, edgeRadius).center;
+        internal override Vector2 LocalHalf => PointBox(points, edgeRadius).half;
     }
     public class PhysicsMaterial2D : Object
     {
@@ -124,10 +151,11 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
         public Collider2D otherCollider { get; internal set; }
-        public Rigidbody2D rigidbody => collider?.attachedRigidbody;
-        public Rigidbody2D otherRigidbody => otherCollider?.attachedRigidbody;
-        public GameObject gameObject => collider?.gameObject;
-        public Transform transform => collider?.transform;
+        public Rigidbody2D rigidbody { get; internal set; }
+        public Rigidbody2D otherRigidbody { get; internal set; }
+        /// <summary>As in Unity: the other body's object when it has one, else the other collider's.</summary>
+        public GameObject gameObject => rigidbody != null ? rigidbody.gameObject : collider?.gameObject;
+        public Transform transform => rigidbody != null ? rigidbody.transform : collider?.transform;
         public Vector2 relativeVelocity { get; internal set; }
         internal ContactPoint2D[] _contacts = new ContactPoint2D[0];
         public ContactPoint2D[] contacts => _contacts;
@@ -173,6 +201,7 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>Settings, the layer collision matrix and the queries; the simulation itself is PhysicsWorld.</summary>
     public static class Physics2D
     {
         public const int DefaultRaycastLayers = -5;
@@ -182,7 +211,7 @@ namespace UnityEngine
         public static bool queriesStartInColliders { get; set; } = true;
         public static Vector2 gravity { get; set; } = new Vector2(0, -9.81f);
         static readonly HashSet<(int, int)> _ignoredLayers = new HashSet<(int, int)>();
-        static readonly HashSet<(Collider2D, Collider2D)> _ignoredPairs = new HashSet<(Collider2D, Collider2D)>();
+        static readonly HashSet<(int, int)> _ignoredPairs = new HashSet<(int, int)>();
 
         public static void IgnoreLayerCollision(int a, int b) => IgnoreLayerCollision(a, b, true);
         public static void IgnoreLayerCollision(int a, int b, bool ignore)
@@ -194,25 +223,87 @@ namespace UnityEngine
         public static void IgnoreCollision(Collider2D a, Collider2D b) => IgnoreCollision(a, b, true);
         public static void IgnoreCollision(Collider2D a, Collider2D b, bool ignore)
         {
-            if (ignore) { _ignoredPairs.Add((a, b)); _ignoredPairs.Add((b, a)); }
-            else { _ignoredPairs.Remove((a, b)); _ignoredPairs.Remove((b, a)); }
+            int x = a.GetInstanceID(), y = b.GetInstanceID();
+            if (ignore) { _ignoredPairs.Add((x, y)); _ignoredPairs.Add((y, x)); }
+            else { _ignoredPairs.Remove((x, y)); _ignoredPairs.Remove((y, x)); }
         }
-        public static bool GetIgnoreCollision(Collider2D a, Collider2D b) => _ignoredPairs.Contains((a, b));
-        internal static void Reset() { _ignoredLayers.Clear(); _ignoredPairs.Clear(); queriesHitTriggers = true; }
+        public static bool GetIgnoreCollision(Collider2D a, Collider2D b) => _ignoredPairs.Contains((a.GetInstanceID(), b.GetInstanceID()));
+        internal static void Reset()
+        {
+            _ignoredLayers.Clear(); _ignoredPairs.Clear();
+            queriesHitTriggers = true; queriesStartInColliders = true; gravity = new Vector2(0, -9.81f);
+            PhysicsWorld.Reset();
+        }
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) => Raycast(origin, direction, float.PositiveInfinity, DefaultRaycastLayers);
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) => Raycast(origin, direction, distance, DefaultRaycastLayers);
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) => default;
+        /// <summary>The nearest collider along the ray; a ray starting inside a collider hits it at distance 0 while queriesStartInColliders.</summary>
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
+        {
+            var best = default(RaycastHit2D);
+            if (direction == Vector2.zero) return best;
+            Vector2 d = direction.normalized;
+            float bestT = float.PositiveInfinity;
+            foreach (var s in PhysicsWorld.Shapes())
+            {
+                if (!PhysicsWorld.Passes(s, layerMask, queriesHitTriggers)) continue;
+                Vector2 n;
+                float t;
+                if (origin.x >= s.min.x && origin.x <= s.max.x && origin.y >= s.min.y && origin.y <= s.max.y)
+                {
+                    if (!queriesStartInColliders) continue;
+                    t = 0; n = -d;
+                }
+                else if (!PhysicsWorld.RayEnters(origin, d, s, out t, out n)) continue;
+                if (t > distance || t >= bestT) continue;
+                bestT = t;
+                best = new RaycastHit2D { collider = s.c, point = origin + d * t, normal = n, distance = t, fraction = float.IsInfinity(distance) || distance <= 0 ? 0 : t / distance };
+            }
+            return best;
+        }
+
         public static Collider2D OverlapCircle(Vector2 point, float radius) => OverlapCircle(point, radius, DefaultRaycastLayers);
-        public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask) => null;
-        public static int OverlapCircle(Vector2 point, float radius, ContactFilter2D filter, Collider2D[] results) => 0;
-        public static int OverlapCircle(Vector2 point, float radius, ContactFilter2D filter, List<Collider2D> results) => 0;
-        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask = DefaultRaycastLayers) => new Collider2D[0];
-        public static Collider2D OverlapBox(Vector2 point, Vector2 size, float angle, int layerMask = DefaultRaycastLayers) => null;
-        public static int OverlapBox(Vector2 point, Vector2 size, float angle, ContactFilter2D filter, Collider2D[] results) => 0;
-        public static int OverlapBox(Vector2 point, Vector2 size, float angle, ContactFilter2D filter, List<Collider2D> results) => 0;
-        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask = DefaultRaycastLayers) => new Collider2D[0];
-        public static bool IsTouching(Collider2D a, Collider2D b) => false;
+        public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask) => First(Circle(point, radius), layerMask, queriesHitTriggers);
+        public static int OverlapCircle(Vector2 point, float radius, ContactFilter2D filter, Collider2D[] results) => Fill(Circle(point, radius), filter, results);
+        public static int OverlapCircle(Vector2 point, float radius, ContactFilter2D filter, List<Collider2D> results) => Fill(Circle(point, radius), filter, results);
+        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask = DefaultRaycastLayers) => All(Circle(point, radius), layerMask, queriesHitTriggers).ToArray();
+        public static Collider2D OverlapBox(Vector2 point, Vector2 size, float angle, int layerMask = DefaultRaycastLayers) => First(Box(point, size, angle), layerMask, queriesHitTriggers);
+        public static int OverlapBox(Vector2 point, Vector2 size, float angle, ContactFilter2D filter, Collider2D[] results) => Fill(Box(point, size, angle), filter, results);
+        public static int OverlapBox(Vector2 point, Vector2 size, float angle, ContactFilter2D filter, List<Collider2D> results) => Fill(Box(point, size, angle), filter, results);
+        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask = DefaultRaycastLayers) => All(Box(point, size, angle), layerMask, queriesHitTriggers).ToArray();
+        /// <summary>True while the two colliders are in contact (touching boxes, a pair the step would report).</summary>
+        public static bool IsTouching(Collider2D a, Collider2D b) => PhysicsWorld.Touching(a, b);
+
+        static Func<PhysicsWorld.Shape, bool> Circle(Vector2 p, float r) => s =>
+        {
+            float dx = Math.Max(s.min.x - p.x, Math.Max(0, p.x - s.max.x)), dy = Math.Max(s.min.y - p.y, Math.Max(0, p.y - s.max.y));
+            return dx * dx + dy * dy <= r * r;
+        };
+        static Func<PhysicsWorld.Shape, bool> Box(Vector2 p, Vector2 size, float angle)
+        {
+            double a = angle * Math.PI / 180;
+            float cos = (float)Math.Abs(Math.Cos(a)), sin = (float)Math.Abs(Math.Sin(a));
+            float hx = (cos * size.x + sin * size.y) / 2, hy = (sin * size.x + cos * size.y) / 2;
+            return s => s.min.x <= p.x + hx && s.max.x >= p.x - hx && s.min.y <= p.y + hy && s.max.y >= p.y - hy;
+        }
+        static IEnumerable<Collider2D> All(Func<PhysicsWorld.Shape, bool> hit, int mask, bool triggers)
+        {
+            foreach (var s in PhysicsWorld.Shapes()) if (PhysicsWorld.Passes(s, mask, triggers) && hit(s)) yield return s.c;
+        }
+        static Collider2D First(Func<PhysicsWorld.Shape, bool> hit, int mask, bool triggers) => All(hit, mask, triggers).FirstOrDefault();
+        static IEnumerable<Collider2D> All(Func<PhysicsWorld.Shape, bool> hit, ContactFilter2D f) => All(hit, f.useLayerMask ? f.layerMask.value : AllLayers, f.useTriggers);
+        static int Fill(Func<PhysicsWorld.Shape, bool> hit, ContactFilter2D f, Collider2D[] results)
+        {
+            int n = 0;
+            foreach (var c in All(hit, f)) { if (n >= results.Length) break; results[n++] = c; }
+            return n;
+        }
+        static int Fill(Func<PhysicsWorld.Shape, bool> hit, ContactFilter2D f, List<Collider2D> results)
+        {
+            results.Clear();
+            results.AddRange(All(hit, f));
+            return results.Count;
+        }
     }
 
     /// <summary>Layer and tag names, read from ProjectSettings/Layers.json in the repo (stand-in only).</summary>

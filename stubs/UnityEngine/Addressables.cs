@@ -1,9 +1,11 @@
 // Stand-in for Unity's Addressables and Resources: a key is a path under the repo root. Data assets (.asset) are JSON read
-// into a new ScriptableObject; views (.prefab) come from the prefab reader; a scene key runs the builder the host registered.
+// into a new ScriptableObject; views (.prefab) come from the prefab reader (PrefabReader.cs); art and sound are blank
+// placeholders; a scene key runs the builder the host registered.
 // Handles finish on a later frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine.ResourceManagement.AsyncOperations;
 using UnityEngine.ResourceManagement.ResourceProviders;
 using UnityEngine.SceneManagement;
@@ -114,28 +116,63 @@ namespace UnityEngine.AddressableAssets
 
 namespace UnityEngine
 {
-    /// <summary>Reads asset files under the repo root (stand-in only). Data assets are JSON; prefabs go to PrefabReader.</summary>
+    /// <summary>Reads asset files under the repo root (stand-in only): a .prefab through PrefabReader into a template, a
+    /// .controller as an animator controller, any other file as a data asset (the JSON of a ScriptableObject). Art and
+    /// sound are not read: a Sprite, Texture, Material or AudioClip (or an image or sound file asked for as any Object)
+    /// is a blank placeholder named after the file, also when the file is missing.</summary>
     public static class AssetLoader
     {
         static readonly Dictionary<string, Object> _cache = new Dictionary<string, Object>();
-        /// <summary>Turns a .prefab file into a GameObject template (set by the prefab reader).</summary>
-        public static Func<string, GameObject> PrefabReader;
+        static readonly string[] _sounds = { ".wav", ".mp3", ".ogg", ".aif", ".aiff" };
 
-        public static Object Load(string key, Type type)
+        public static Object Load(string key, Type type) => Load(key, type, null);
+        /// <param name="name">A placeholder's name when it is not the file's (one sprite of a sheet).</param>
+        internal static Object Load(string key, Type type, string name)
         {
-            if (_cache.TryGetValue(key, out var hit) && Object.Alive(hit)) return hit;
-            string path = AssetFiles.Find(key);
-            if (path == null) return null;
+            string ext = Path.GetExtension(key).ToLowerInvariant();
+            Type art = ArtType(ext, type);
+            string ck = art == null ? key : key + "|" + art.Name + "|" + name;
+            if (_cache.TryGetValue(ck, out var hit) && Object.Alive(hit)) return hit;
             Object o;
-            if (key.EndsWith(".prefab")) o = PrefabReader?.Invoke(path);
+            if (art != null) o = Placeholder(art, name ?? Path.GetFileNameWithoutExtension(key));
             else
             {
-                var so = (ScriptableObject)JsonUtility.FromJson(System.IO.File.ReadAllText(path), type);
-                so.name = System.IO.Path.GetFileNameWithoutExtension(key);
-                o = so;
+                string path = AssetFiles.Find(key);
+                if (path == null) { Debug.LogError($"No asset at {key}"); return null; }
+                if (ext == ".prefab") o = PrefabReader.Read(key, path);
+                else if (ext == ".controller") o = RuntimeAnimatorController.Load(path);
+                else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) o = ReadData(key, path, type);
+                else { Debug.LogError($"{key} cannot be read as {type.Name}"); return null; }
             }
-            if (o != null) _cache[key] = o;
+            if (o != null) _cache[ck] = o;
             return o;
+        }
+
+        static Type ArtType(string ext, Type t)
+        {
+            if (t == typeof(Sprite) || t == typeof(Texture2D) || t == typeof(AudioClip) || t == typeof(Material)) return t;
+            if (t == typeof(Texture)) return typeof(Texture2D);
+            if (t != typeof(Object) || ext is ".prefab" or ".asset" or ".controller") return null;
+            return Array.IndexOf(_sounds, ext) >= 0 ? typeof(AudioClip) : ext == ".mat" ? typeof(Material) : typeof(Sprite);
+        }
+        static Object Placeholder(Type t, string name)
+        {
+            if (t == typeof(AudioClip)) return AudioClip.Blank(name);
+            if (t == typeof(Texture2D)) return new Texture2D(100, 100) { name = name };
+            if (t == typeof(Material)) return new Material((Shader)null) { name = name };
+            return Sprite.Blank(name);
+        }
+
+        /// <summary>A data asset: unset fields get Unity's defaults, the file's fields are read, then Awake and OnEnable.</summary>
+        static ScriptableObject ReadData(string key, string path, Type type)
+        {
+            var so = (ScriptableObject)Activator.CreateInstance(type, true);
+            PrefabReader.FillDefaults(so, 0);
+            JsonUtility.FromJsonOverwrite(File.ReadAllText(path), so);
+            so.name = Path.GetFileNameWithoutExtension(key);
+            Lifecycle.Call(so, "Awake");
+            Lifecycle.Call(so, "OnEnable");
+            return so;
         }
         public static void ClearCache() => _cache.Clear();
     }
@@ -149,7 +186,9 @@ namespace UnityEngine
         /// <summary>Reads Assets/Resources/&lt;path&gt;.prefab; a component type gives that component of the root.</summary>
         public static Object Load(string path, Type type)
         {
-            var go = AssetLoader.Load("Assets/Resources/" + path + ".prefab", typeof(GameObject)) as GameObject;
+            string key = "Assets/Resources/" + path + ".prefab";
+            if (AssetFiles.Find(key) == null) return null;
+            var go = AssetLoader.Load(key, typeof(GameObject)) as GameObject;
             if (go == null) return null;
             if (type == typeof(GameObject) || type == typeof(Object)) return go;
             return go.GetComponent(type);

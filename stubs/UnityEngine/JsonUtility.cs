@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine.JsonUtility: public and [SerializeField] fields of [Serializable] types, lists, arrays, enums
-// (as numbers), with ISerializationCallbackReceiver called around it, as Unity's serializer does.
+// (as numbers), with ISerializationCallbackReceiver called around it, as Unity's serializer does. Reading also serves the
+// stand-in's asset files: an object field holds { "asset": path } or, in a prefab, { "ref": "child/path:Type" }
+// (PrefabReader.ResolveObject); a vector or colour may be written as an array ([x, y] or [r, g, b, a]) or "#rrggbb".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,9 +14,6 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
-        /// <summary>Turns a reference to another object in a data file into that object; set by the asset loader.</summary>
-        internal static Func<JsonElement, Type, object> ResolveObject;
-
         public static string ToJson(object obj) => ToJson(obj, false);
         public static string ToJson(object obj, bool prettyPrint)
         {
@@ -103,7 +102,8 @@ namespace UnityEngine
             }
             if (t == typeof(bool)) return e.ValueKind == JsonValueKind.True || e.ValueKind == JsonValueKind.Number && e.GetDouble() != 0;
             if (t.IsPrimitive) return e.ValueKind == JsonValueKind.Number ? Convert.ChangeType(e.GetDouble(), t, CultureInfo.InvariantCulture) : Activator.CreateInstance(t);
-            if (typeof(Object).IsAssignableFrom(t)) return ResolveObject?.Invoke(e, t);
+            if (typeof(Object).IsAssignableFrom(t)) return PrefabReader.ResolveObject(e, t);
+            if (typeof(Events.UnityEventBase).IsAssignableFrom(t) && e.ValueKind == JsonValueKind.Array) return PrefabReader.ReadEvent(e, t, existing);
             if (t.IsArray || t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 Type et = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
@@ -114,9 +114,32 @@ namespace UnityEngine
                 foreach (var x in items) l.Add(x);
                 return l;
             }
+            if (t.IsValueType && t.Assembly == typeof(JsonUtility).Assembly && e.ValueKind is JsonValueKind.Array or JsonValueKind.String) return ReadShort(e, t);
             if (e.ValueKind != JsonValueKind.Object || depth > 10) return existing ?? (t.IsValueType ? Activator.CreateInstance(t) : null);
             object o = existing != null && !t.IsValueType ? existing : Activator.CreateInstance(t, true);
             ReadInto(e, o, depth);
+            return o;
+        }
+
+        /// <summary>An engine value written short: its fields in order ([x, y], [r, g, b, a]); a colour also as "#rrggbb(aa)".</summary>
+        static object ReadShort(JsonElement e, Type t)
+        {
+            if (e.ValueKind == JsonValueKind.String)
+            {
+                string h = e.GetString().TrimStart('#');
+                if (t != typeof(Color) || (h.Length != 6 && h.Length != 8) || !uint.TryParse(h, NumberStyles.HexNumber, null, out uint v)) return Activator.CreateInstance(t);
+                if (h.Length == 6) v = v << 8 | 0xff;
+                return new Color((v >> 24) / 255f, (v >> 16 & 0xff) / 255f, (v >> 8 & 0xff) / 255f, (v & 0xff) / 255f);
+            }
+            object o = t == typeof(Color) ? new Color(0, 0, 0, 1) : Activator.CreateInstance(t);
+            var fs = Cloner.SerializedFields(t);
+            int i = 0;
+            foreach (var x in e.EnumerateArray())
+            {
+                if (i >= fs.Count) break;
+                fs[i].SetValue(o, ReadValue(x, fs[i].FieldType, null, 1));
+                i++;
+            }
             return o;
         }
     }

@@ -1,7 +1,11 @@
 // Stand-in for Unity's uGUI (UnityEngine.UI), UnityEngine.Events and UnityEngine.EventSystems: the widgets hold their
-// values and raise their events; nothing is drawn.
+// values and raise their events (listeners and Inspector-set persistent calls); nothing is drawn. UIPointer (stand-in only)
+// sends a mouse's events to a UI object named by the host or a test.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -22,6 +26,26 @@ namespace UnityEngine
         public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
         public bool ignoreParentGroups { get; set; }
+
+        /// <summary>What the enabled groups on an object and its parents allow (up to one that ignores its parents):
+        /// raycasts reaching it, and its Selectables reacting.</summary>
+        internal static (bool raycasts, bool interactable) Allow(GameObject go)
+        {
+            bool ray = true, act = true;
+            for (Transform t = go.transform; t != null; t = t.parent)
+            {
+                bool stop = false;
+                foreach (var g in t.gameObject.GetComponents<CanvasGroup>())
+                {
+                    if (!g.enabled) continue;
+                    ray &= g.blocksRaycasts;
+                    act &= g.interactable;
+                    stop |= g.ignoreParentGroups;
+                }
+                if (stop) break;
+            }
+            return (ray, act);
+        }
     }
 }
 
@@ -34,8 +58,92 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract class UnityEventBase
     {
+        /// <summary>Calls set in the Inspector (here: in the prefab file); Instantiate copies them onto the copy's objects.</summary>
+        internal List<PersistentCall> _calls = new List<PersistentCall>();
         public void RemoveAllListeners() => ClearListeners();
         internal abstract void ClearListeners();
+        internal void InvokePersistent(Type[] types, object[] args)
+        {
+            if (_calls != null) foreach (var c in _calls.ToArray()) c.Invoke(types, args);
+        }
+        /// <summary>The argument types of an event type (those of its UnityEvent&lt;...&gt; base).</summary>
+        internal static Type[] ArgTypes(Type t)
+        {
+            for (; t != null; t = t.BaseType)
+                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(UnityEvent<>)) return t.GetGenericArguments();
+            return Type.EmptyTypes;
+        }
+    }
+
+    /// <summary>What a persistent call passes: the event's own argument, nothing, or the value stored with it.</summary>
+    internal enum PersistentListenerMode { EventDefined = 0, Void = 1, Object = 2, Int = 3, Float = 4, String = 5, Bool = 6 }
+
+    /// <summary>One Inspector-set call: a method by name on an object, with a stored argument (as Unity keeps it).</summary>
+    [Serializable]
+    internal class PersistentCall
+    {
+        internal Object target;
+        internal string method;
+        internal PersistentListenerMode mode;
+        internal Object objectArg;
+        internal int intArg;
+        internal float floatArg;
+        internal string stringArg;
+        internal bool boolArg;
+
+        static readonly Dictionary<(Type, string, PersistentListenerMode, string), MethodInfo> _methods = new Dictionary<(Type, string, PersistentListenerMode, string), MethodInfo>();
+
+        /// <summary>The method of that name whose parameters fit the mode (argTypes: the event's own, for EventDefined).</summary>
+        internal static MethodInfo Find(Type t, string name, PersistentListenerMode mode, Type[] argTypes)
+        {
+            var key = (t, name, mode, string.Join(",", argTypes.Select(a => a.FullName)));
+            if (_methods.TryGetValue(key, out var hit)) return hit;
+            MethodInfo found = null;
+            for (Type x = t; x != null && found == null; x = x.BaseType)
+                foreach (var m in x.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (m.Name == name && Fits(m.GetParameters(), mode, argTypes)) { found = m; break; }
+            return _methods[key] = found;
+        }
+        static bool Fits(ParameterInfo[] ps, PersistentListenerMode mode, Type[] argTypes)
+        {
+            switch (mode)
+            {
+                case PersistentListenerMode.Void: return ps.Length == 0;
+                case PersistentListenerMode.EventDefined:
+                    if (ps.Length != argTypes.Length || ps.Length == 0) return false;
+                    for (int i = 0; i < ps.Length; i++) if (!ps[i].ParameterType.IsAssignableFrom(argTypes[i])) return false;
+                    return true;
+            }
+            if (ps.Length != 1) return false;
+            Type p = ps[0].ParameterType;
+            return mode switch
+            {
+                PersistentListenerMode.Object => typeof(Object).IsAssignableFrom(p),
+                PersistentListenerMode.Int => p == typeof(int) || p.IsEnum,
+                PersistentListenerMode.Float => p == typeof(float),
+                PersistentListenerMode.String => p == typeof(string),
+                _ => p == typeof(bool),
+            };
+        }
+
+        internal void Invoke(Type[] types, object[] args)
+        {
+            if (!Object.Alive(target)) return;
+            var m = Find(target.GetType(), method, mode, types);
+            if (m == null) { Debug.LogError($"A persistent call finds no method {method} on {target}"); return; }
+            object[] pass = mode switch
+            {
+                PersistentListenerMode.Void => new object[0],
+                PersistentListenerMode.EventDefined => args,
+                PersistentListenerMode.Object => new object[] { Object.Alive(objectArg) ? objectArg : null },
+                PersistentListenerMode.Int => new object[] { m.GetParameters()[0].ParameterType.IsEnum ? Enum.ToObject(m.GetParameters()[0].ParameterType, intArg) : intArg },
+                PersistentListenerMode.Float => new object[] { floatArg },
+                PersistentListenerMode.String => new object[] { stringArg },
+                _ => new object[] { boolArg },
+            };
+            try { m.Invoke(target, pass); }
+            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException ?? e).Throw(); }
+        }
     }
 
     [Serializable]
@@ -45,7 +153,11 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction a) => (_listeners ??= new List<UnityAction>()).Add(a);
         public void RemoveListener(UnityAction a) => _listeners?.Remove(a);
         internal override void ClearListeners() => _listeners?.Clear();
-        public void Invoke() { if (_listeners != null) foreach (var a in _listeners.ToArray()) a(); }
+        public void Invoke()
+        {
+            InvokePersistent(Type.EmptyTypes, new object[0]);
+            if (_listeners != null) foreach (var a in _listeners.ToArray()) a();
+        }
     }
 
     [Serializable]
@@ -55,7 +167,11 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> a) => (_listeners ??= new List<UnityAction<T0>>()).Add(a);
         public void RemoveListener(UnityAction<T0> a) => _listeners?.Remove(a);
         internal override void ClearListeners() => _listeners?.Clear();
-        public void Invoke(T0 v) { if (_listeners != null) foreach (var a in _listeners.ToArray()) a(v); }
+        public void Invoke(T0 v)
+        {
+            InvokePersistent(new[] { typeof(T0) }, new object[] { v });
+            if (_listeners != null) foreach (var a in _listeners.ToArray()) a(v);
+        }
     }
 }
 
@@ -156,6 +272,14 @@ namespace UnityEngine.EventSystems
                 if (Execute(t.gameObject, data, f)) return t.gameObject;
             return null;
         }
+        /// <summary>The object itself or the first parent with an active handler of T.</summary>
+        internal static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
+        {
+            if (!Object.Alive(root)) return null;
+            for (Transform t = root.transform; t != null; t = t.parent)
+                if (t.gameObject.GetComponents<T>().Any(h => !(h is Behaviour b) || b.isActiveAndEnabled)) return t.gameObject;
+            return null;
+        }
         public static EventFunction<IPointerClickHandler> pointerClickHandler => (h, d) => h.OnPointerClick((PointerEventData)d);
         public static EventFunction<IPointerDownHandler> pointerDownHandler => (h, d) => h.OnPointerDown((PointerEventData)d);
         public static EventFunction<IPointerUpHandler> pointerUpHandler => (h, d) => h.OnPointerUp((PointerEventData)d);
@@ -165,6 +289,162 @@ namespace UnityEngine.EventSystems
     }
 
     public class EventTrigger : MonoBehaviour { }
+
+    /// <summary>Stand-in only: what a mouse (or a finger) does to the UI, for the host and tests. The object is named rather
+    /// than hit by position: the active object of that name that no CanvasGroup blocks (raycasts or interaction off),
+    /// preferring objects under a Canvas, the last in depth-first sibling order (topmost). Events go as Unity's input
+    /// module sends them; the left mouse button is pressed for the coming frame, and IsPointerOverGameObject is true from
+    /// the press until the frame after the release.</summary>
+    public static class UIPointer
+    {
+        static PointerEventData _data;
+        static GameObject _over, _pressed, _drag, _hover;
+        static bool _dragging, _hooked;
+        static EventSystem _heldBy;
+        static int _releaseAt = int.MaxValue;
+
+        /// <summary>Why the last Find (or a call that uses it) found nothing.</summary>
+        public static string Problem { get; private set; }
+
+        public static GameObject Find(string name)
+        {
+            Problem = null;
+            GameObject best = null;
+            bool bestUnderCanvas = false, seen = false;
+            foreach (var go in GameObject.AllLoaded())
+            {
+                if (go.name != name || !go.activeInHierarchy) continue;
+                seen = true;
+                var (ray, act) = CanvasGroup.Allow(go);
+                if (!ray || !act) continue;
+                bool underCanvas = go.GetComponentInParent<Canvas>(true) != null;
+                if (underCanvas || !bestUnderCanvas) { best = go; bestUnderCanvas = underCanvas; }
+            }
+            if (best == null) Problem = seen ? $"{name} is blocked by a CanvasGroup" : $"no active object named {name}";
+            return best;
+        }
+
+        /// <summary>Press and release on the named object.</summary>
+        public static bool Click(string name)
+        {
+            if (!Down(name)) return false;
+            Up();
+            return true;
+        }
+
+        /// <summary>Presses on the named object, at a screen position (default: the object's own position).</summary>
+        public static bool Down(string name, Vector2? at = null)
+        {
+            var go = Find(name);
+            if (go == null) return false;
+            if (_data != null) Up();
+            var es = EventSystem.current;
+            var d = new PointerEventData(es) { button = PointerEventData.InputButton.Left, position = at ?? (Vector2)go.transform.position };
+            d.pressPosition = d.position;
+            Hover(go, d);
+            Hold(es, go);
+            InputSystem.Mouse.current.leftButton.Set(true);
+            // a press elsewhere than the selection clears it; a Selectable pressed selects itself
+            if (es != null && ExecuteEvents.GetEventHandler<ISelectHandler>(go) != es.currentSelectedGameObject) es.SetSelectedGameObject(null, d);
+            _pressed = ExecuteEvents.ExecuteHierarchy(go, d, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
+            d.pointerPress = _pressed;
+            _drag = ExecuteEvents.GetEventHandler<IDragHandler>(go);
+            _over = go;
+            _dragging = false;
+            _data = d;
+            return true;
+        }
+
+        /// <summary>Moves the pressed pointer to a screen position, dragging what the press landed on.</summary>
+        public static void Drag(Vector2 to)
+        {
+            var d = _data;
+            if (d == null) return;
+            d.delta = to - d.position;
+            d.position = to;
+            if (_drag == null) return;
+            if (!_dragging) { _dragging = true; ExecuteEvents.Execute<IBeginDragHandler>(_drag, d, (h, e) => h.OnBeginDrag((PointerEventData)e)); }
+            ExecuteEvents.Execute<IDragHandler>(_drag, d, (h, e) => h.OnDrag((PointerEventData)e));
+        }
+
+        /// <summary>Releases the pointer: up to what was pressed, then a click if it was not dragged.</summary>
+        public static void Up()
+        {
+            var d = _data;
+            if (d == null) return;
+            _data = null;
+            ExecuteEvents.Execute(_pressed, d, ExecuteEvents.pointerUpHandler);
+            var click = ExecuteEvents.GetEventHandler<IPointerClickHandler>(_over);
+            if (!_dragging && click != null && click == _pressed) ExecuteEvents.Execute(click, d, ExecuteEvents.pointerClickHandler);
+            if (_dragging) ExecuteEvents.Execute<IEndDragHandler>(_drag, d, (h, e) => h.OnEndDrag((PointerEventData)e));
+            InputSystem.Mouse.current.leftButton.Set(false);
+            _releaseAt = Time.frameCount + 1;
+        }
+
+        /// <summary>A click on no UI object: leaves the hovered objects and clears the selection.</summary>
+        public static void ClickNothing()
+        {
+            if (_data != null) Up();
+            var es = EventSystem.current;
+            Hover(null, new PointerEventData(es));
+            Hold(es, null);
+            _releaseAt = Time.frameCount + 1;
+            es?.SetSelectedGameObject(null);
+            InputSystem.Mouse.current.leftButton.Set(true);
+            InputSystem.Mouse.current.leftButton.Set(false);
+        }
+
+        /// <summary>Selects the named object, as keyboard or pad navigation would.</summary>
+        public static bool Select(string name)
+        {
+            var go = Find(name);
+            if (go == null) return false;
+            EventSystem.current?.SetSelectedGameObject(go);
+            return true;
+        }
+
+        /// <summary>Submits the selected object (the submit key); false when nothing is selected.</summary>
+        public static bool Submit()
+        {
+            var es = EventSystem.current;
+            var go = es?.currentSelectedGameObject;
+            if (go == null) return false;
+            ExecuteEvents.Execute(go, new BaseEventData(es), ExecuteEvents.submitHandler);
+            return true;
+        }
+
+        static List<GameObject> Chain(GameObject go)
+        {
+            var r = new List<GameObject>();
+            if (Object.Alive(go)) for (Transform t = go.transform; t != null; t = t.parent) r.Add(t.gameObject);
+            return r;
+        }
+        /// <summary>Exit to the objects the pointer leaves, enter to those it comes over (the object and its parents).</summary>
+        static void Hover(GameObject go, PointerEventData d)
+        {
+            if (go == _hover && go != null) return;
+            List<GameObject> was = Chain(_hover), now = Chain(go);
+            foreach (var o in was) if (!now.Contains(o)) ExecuteEvents.Execute(o, d, ExecuteEvents.pointerExitHandler);
+            foreach (var o in now) if (!was.Contains(o)) ExecuteEvents.Execute(o, d, ExecuteEvents.pointerEnterHandler);
+            _hover = go;
+            d.pointerEnter = go;
+        }
+
+        static void Hold(EventSystem es, GameObject go)
+        {
+            if (!_hooked) { _hooked = true; PlayerLoop.AfterUpdate += Tick; }
+            if (Object.Alive(_heldBy)) _heldBy._pointerOver = null;
+            _heldBy = es;
+            _releaseAt = int.MaxValue;
+            if (es != null) es._pointerOver = go;
+        }
+        static void Tick()
+        {
+            if (_heldBy is null || Time.frameCount < _releaseAt) return;
+            _heldBy._pointerOver = null;
+            _heldBy = null;
+        }
+    }
 }
 
 namespace UnityEngine.UI
@@ -209,13 +489,16 @@ namespace UnityEngine.UI
     }
     public class Font : Object { }
 
-    public class Selectable : UIBehaviour
+    public class Selectable : UIBehaviour, IPointerDownHandler
     {
         public bool interactable { get; set; } = true;
         public Graphic targetGraphic { get; set; }
         public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
         public virtual void Select() => EventSystem.current?.SetSelectedGameObject(gameObject);
-        public bool IsInteractable() => interactable && isActiveAndEnabled;
+        /// <summary>Off when a CanvasGroup over it turns interaction off, as in Unity.</summary>
+        public bool IsInteractable() => interactable && isActiveAndEnabled && CanvasGroup.Allow(gameObject).interactable;
+        /// <summary>A press selects it.</summary>
+        public virtual void OnPointerDown(PointerEventData e) { if (IsInteractable()) EventSystem.current?.SetSelectedGameObject(gameObject, e); }
     }
 
     public class Button : Selectable, IPointerClickHandler, ISubmitHandler

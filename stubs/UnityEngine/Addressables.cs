@@ -59,12 +59,12 @@ namespace UnityEngine.ResourceManagement.ResourceProviders
         internal string _key;
         internal LoadSceneMode _mode;
         public Scene Scene { get; internal set; }
-        /// <summary>Builds the scene (its registered builder), unloading the others in Single mode.</summary>
+        /// <summary>Builds the scene (its registered builder) later in the frame, unloading the others in Single mode.</summary>
         public AsyncOperation ActivateAsync()
         {
             var op = new AsyncOperation();
-            SceneManager.LoadScene(_key, _mode);
-            op.Complete();
+            var self = this;
+            UnityEngine.AddressableAssets.Addressables.Later(() => { SceneManager.LoadScene(self._key, self._mode); op.Complete(); return op; });
             return op;
         }
     }
@@ -91,6 +91,8 @@ namespace UnityEngine.AddressableAssets
             foreach (var op in now) op.Run();
         }
 
+        internal static void Later(Func<object> work) => Start<object>(work);
+
         public static AsyncOperationHandle<T> LoadAssetAsync<T>(object key) => Start<T>(() => AssetLoader.Load(key.ToString(), typeof(T)));
 
         public static AsyncOperationHandle<GameObject> InstantiateAsync(object key, Transform parent = null, bool instantiateInWorldSpace = false, bool trackHandle = true)
@@ -104,7 +106,7 @@ namespace UnityEngine.AddressableAssets
             => Start<SceneInstance>(() =>
             {
                 var si = new SceneInstance { _key = key.ToString(), _mode = mode };
-                if (activateOnLoad) si.ActivateAsync();
+                if (activateOnLoad) SceneManager.LoadScene(si._key, mode);
                 return si;
             });
 

@@ -1,0 +1,153 @@
+// The host: starts the game as Unity would, runs the player loop and reads one command a line from stdin.
+// Commands: wait S | press KEY | down KEY | up KEY | hold KEY S | click NAME | show | quit
+// It decides no game logic: it presses keys, clicks UI objects and prints what the screen holds.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using BELTELIO;
+using UnityEngine;
+using UnityEngine.InputSystem;
+using UnityEngine.InputSystem.Controls;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static class Program
+    {
+        public const float FrameTime = 1f / 60f;
+
+        public static int Main(string[] args)
+        {
+            Console.OutputEncoding = Encoding.UTF8;
+            var options = new BootOptions
+            {
+                PCUI = !args.Contains("--mobile"),
+                Biligame = args.Contains("--biligame"),
+                Debug = args.Contains("--debug"),
+            };
+            Scenes.Start(options);
+            PlayerLoop.Frame(FrameTime);
+
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                try
+                {
+                    if (!Run(line)) break;
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine($"! {line}: {e.Message}");
+                }
+                PrintRequests();
+            }
+            if (!Application.QuitRequested) Application.Quit();
+            PrintRequests();
+            return 0;
+        }
+
+        /// <summary>Runs one command; false ends the session.</summary>
+        public static bool Run(string line)
+        {
+            var parts = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+            string cmd = parts[0].ToLowerInvariant(), arg = parts.Length > 1 ? parts[1].Trim() : "";
+            switch (cmd)
+            {
+                case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+                case "press": Key(arg).Set(true); Wait(FrameTime * 2); Key(arg).Set(false); Wait(FrameTime * 2); break;
+                case "down": Key(arg).Set(true); Wait(FrameTime * 2); break;
+                case "up": Key(arg).Set(false); Wait(FrameTime * 2); break;
+                case "hold":
+                    {
+                        var a = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        Key(a[0]).Set(true);
+                        Wait(float.Parse(a[1], CultureInfo.InvariantCulture));
+                        Key(a[0]).Set(false);
+                        Wait(FrameTime * 2);
+                        break;
+                    }
+                case "click":
+                    if (!UnityEngine.EventSystems.UIPointer.Click(arg)) Console.WriteLine($"! click {arg}: {UnityEngine.EventSystems.UIPointer.Problem}");
+                    Wait(FrameTime * 2);
+                    break;
+                case "show": Console.Write(Show()); break;
+                case "quit": Application.Quit(); return false;
+                default: Console.WriteLine($"! unknown command: {cmd}"); break;
+            }
+            return !Application.QuitRequested;
+        }
+
+        public static void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds - 1e-5f; t += FrameTime) PlayerLoop.Frame(FrameTime);
+        }
+
+        /// <summary>A keyboard key by name (Space, A, Escape, …) or a gamepad control path under &lt;Gamepad&gt;/.</summary>
+        public static ButtonControl Key(string name)
+        {
+            if (Enum.TryParse<UnityEngine.InputSystem.Key>(name, true, out var k)) return Keyboard.current[k];
+            if (InputSystem.FindControl("<Gamepad>/" + name) is ButtonControl b) return b;
+            throw new ArgumentException($"no key or gamepad button '{name}'");
+        }
+
+        static int _printedExceptions;
+        static int _printedUrls;
+        static void PrintRequests()
+        {
+            for (; _printedUrls < Application.OpenedURLs.Count; _printedUrls++) Console.WriteLine($"> OpenURL {Application.OpenedURLs[_printedUrls]}");
+            if (Application.QuitRequested && _printedUrls >= 0) { Console.WriteLine("> Quit"); _printedUrls = -1000000; }
+        }
+
+        /// <summary>What the screen holds: UI state, visible panels with texts and buttons, map, player, enemies near it, new exceptions.</summary>
+        public static string Show()
+        {
+            var sb = new StringBuilder();
+            var ui = UnityEngine.Object.FindObjectOfType<UIManager>();
+            string scene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+            sb.AppendLine($"scene: {scene}  time: {Time.time:F1}s  timeScale: {Time.timeScale}");
+            if (ui != null) sb.AppendLine($"UI state: {ui._当前状态_只读}");
+            foreach (var canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
+                if (canvas.transform.parent == null) Panel(canvas.transform, 0, sb);
+
+            var map = UnityEngine.Object.FindObjectOfType<MapManager>()?.F_得到当前地图();
+            if (map != null) sb.AppendLine($"map: {map._MapID} {MyDataManager.Instance._SOData_Map?.F_Map_ID_Get_Name(map._MapID)}");
+            var pc = UnityEngine.Object.FindObjectOfType<PlayerController>();
+            if (pc != null && pc.gameObject.activeInHierarchy)
+            {
+                var d = pc._Data;
+                Vector2 p = pc.transform.position;
+                sb.AppendLine($"player: {pc._FSM.currStateName} at ({p.x:F1}, {p.y:F1})  HP {d._Curr生命:F0}/{d._CurrMax生命:F0}  mana {d._Curr法力:F0}/{d._Max法力:F0}  stamina {d._Curr气力:F0}/{d._Max气力:F0}  charge {d._Curr蓄力:F0}  wine {d._Curr酒}  level {d._Curr等级}");
+                foreach (var e in UnityEngine.Object.FindObjectsOfType<EnemyAI_Base>())
+                {
+                    Vector2 ep = e.transform.position;
+                    if (Vector2.Distance(ep, p) > 30) continue;
+                    sb.AppendLine($"  enemy {e.name}: {e._FSM.currStateName} at ({ep.x:F1}, {ep.y:F1})  HP {e._Data._Curr生命:F0}/{e._Data._MaxHP:F0}");
+                }
+            }
+            for (; _printedExceptions < PlayerLoop.Exceptions.Count; _printedExceptions++)
+                sb.AppendLine($"exception: {PlayerLoop.Exceptions[_printedExceptions].GetType().Name}: {PlayerLoop.Exceptions[_printedExceptions].Message}");
+            return sb.ToString();
+        }
+
+        /// <summary>Prints a UI object and its visible children: texts, buttons, sliders, toggles, fills.</summary>
+        static void Panel(Transform t, int depth, StringBuilder sb)
+        {
+            if (!t.gameObject.activeInHierarchy) return;
+            var cg = t.GetComponent<CanvasGroup>();
+            if (cg != null && cg.alpha <= 0.01f) return;
+            var parts = new List<string>();
+            if (t.GetComponent<Text>() is Text tx && tx.enabled && !string.IsNullOrWhiteSpace(tx.text)) parts.Add($"\"{tx.text.Replace("\n", " ")}\"");
+            if (t.GetComponent<Button>() is Button b) parts.Add(b.interactable ? "[button]" : "[button, disabled]");
+            if (t.GetComponent<Slider>() is Slider s) parts.Add($"[slider {s.value:F2}]");
+            if (t.GetComponent<Toggle>() is Toggle tg) parts.Add($"[toggle {(tg.isOn ? "on" : "off")}]");
+            if (t.GetComponent<Image>() is Image im && im.type == Image.Type.Filled) parts.Add($"[fill {im.fillAmount:F2}]");
+            if (cg != null) parts.Add($"[panel{(cg.interactable ? "" : ", not interactable")}]");
+            if (parts.Count > 0 || depth == 0) sb.AppendLine(new string(' ', depth * 2) + t.name + " " + string.Join(" ", parts));
+            foreach (Transform c in t) Panel(c, depth + 1, sb);
+        }
+    }
+}

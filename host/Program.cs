@@ -113,7 +113,8 @@ namespace Host
             foreach (var canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
                 if (canvas.transform.parent == null) Panel(canvas.transform, 0, sb);
 
-            var map = UnityEngine.Object.FindObjectOfType<MapManager>()?.F_得到当前地图();
+            MapController map = null;
+            try { map = UnityEngine.Object.FindObjectOfType<MapManager>()?.F_得到当前地图(); } catch (Exception) { }
             if (map != null) sb.AppendLine($"map: {map._MapID} {MyDataManager.Instance._SOData_Map?.F_Map_ID_Get_Name(map._MapID)}");
             var pc = UnityEngine.Object.FindObjectOfType<PlayerController>();
             if (pc != null && pc.gameObject.activeInHierarchy)
@@ -128,8 +129,9 @@ namespace Host
                     sb.AppendLine($"  enemy {e.name}: {e._FSM.currStateName} at ({ep.x:F1}, {ep.y:F1})  HP {e._Data._Curr生命:F0}/{e._Data._MaxHP:F0}");
                 }
             }
-            for (; _printedExceptions < PlayerLoop.Exceptions.Count; _printedExceptions++)
-                sb.AppendLine($"exception: {PlayerLoop.Exceptions[_printedExceptions].GetType().Name}: {PlayerLoop.Exceptions[_printedExceptions].Message}");
+            var fresh = PlayerLoop.Exceptions.Skip(_printedExceptions).GroupBy(e => $"{e.GetType().Name}: {e.Message}");
+            foreach (var g in fresh) sb.AppendLine($"exception: {g.Key}" + (g.Count() > 1 ? $" (x{g.Count()})" : "") + $"\n    {g.First().StackTrace?.Split('\n').FirstOrDefault()?.Trim()}");
+            _printedExceptions = PlayerLoop.Exceptions.Count;
             return sb.ToString();
         }
 

@@ -138,7 +138,7 @@ public class EnemyAI_蝜蝂 : EnemyAI_Boss
         if (_Is被定)
         {
             attackInfo.atk_生命 += MyDataManager.Instance.F_Get_PlayerLevel_BuffVal(1402);
-            attackInfo.atk_生命 *= MyDataManager.Instance.F_Get_PlayerLevel_BuffVal(1403);
+            attackInfo.atk_生命 *= 1f + MyDataManager.Instance.F_Get_PlayerLevel_BuffVal(1403);
         }
 
         // Every hit is multiplied, 30x while vulnerable and 10x otherwise; for example, 5 damage

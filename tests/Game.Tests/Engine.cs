@@ -16,6 +16,12 @@ namespace Game.Tests
         protected EngineTest()
         {
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", SaveDir);
+            Restart();
+        }
+
+        /// <summary>Ends the run and starts a new one in the same save folder.</summary>
+        protected static void Restart()
+        {
             PlayerLoop.Reset();
             SceneManager.RegisterBuilder("Test", () => { });
             SceneManager.LoadScene("Test");

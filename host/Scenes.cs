@@ -13,7 +13,7 @@ namespace Host
         public bool PCUI = true;
         public bool Biligame;
         public bool Debug;
-        public Enum_Enemy 再入轮回Boss = Enum_Enemy.NULL;
+        public Enum_Enemy 再入轮回Boss = Enum_Enemy.大圣残躯;
     }
 
     public static class Scenes

@@ -270,11 +270,14 @@ namespace UnityEngine
         {
             if (_destroyed) return;
             if (activeInHierarchy) Lifecycle.Deactivate(this);
-            foreach (var g in Walk(true).Reverse().ToArray())
+            var all = Walk(true).Reverse().ToArray();
+            foreach (var g in all)
+                foreach (var c in g._components.ToArray())
+                    if (c is MonoBehaviour mb && mb._awoken) Lifecycle.Call(mb, "OnDestroy");
+            foreach (var g in all)
             {
                 foreach (var c in g._components.ToArray())
                 {
-                    if (c is MonoBehaviour mb && mb._awoken) Lifecycle.Call(mb, "OnDestroy");
                     c._destroyed = true;
                     PlayerLoop.Forget(c);
                 }

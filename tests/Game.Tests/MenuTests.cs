@@ -33,6 +33,8 @@ namespace Game.Tests
             Assert.Equal((1f, "场景加载成功!"), (bar.value, text.text));
             Assert.Equal("Game", SceneManager.GetActiveScene().name);
             Assert.Null(Object.FindObjectOfType<Launcher>());
+            var m = MyDataManager.Instance;
+            Assert.All(new Object[] { m._SOData_Player, m._SOData_PlayerLevel, m._SOData_PlayerOther, m._SOData_Enemy, m._SOData_对话, m._SOData_Map, m._SOData_Prop, m._SOData_Audio }, so => Assert.True(so != null));
             Assert.Equal(Get<Button>("Btn_开始游戏").gameObject, EventSystem.current.currentSelectedGameObject);
             NoExceptions();
         }

@@ -9,14 +9,11 @@ using UnityEngine;
 public class EnemyState_狼弓手_攻击 : EnemyState_狼弓手
 {
     private Coroutine _Cor_攻击控制;
-    bool _Can三连;
+    bool _Can三连 = true;
     public override void OnEnter()
     {
         this._Ani.Play("攻击");
         this._Rb2D.velocity = Vector2.zero;
-        // This is reset on every entry, so the 6-second cooldown below is only kept while the
-        // state stays active.
-        this._Can三连 = true;
         this._Timer = this._Data._Dict_Anis_name_time["攻击"];
 
         this._Cor_攻击控制 = this._Mono.StartCoroutine(Cor_攻击控制());

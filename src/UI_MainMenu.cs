@@ -52,7 +52,7 @@ public class UI_MainMenu : UIBase
         _Toggle_固定摇杆.isOn = PlayerPrefs.GetInt("_Toggle_固定摇杆", 0) == 1 ? true : false;
     }
     void F_TTT() => UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(_Btn_开始游戏.gameObject);
-    void Start()
+    void Awake()
     {
         // Sliders drive the audio sources live; values reach PlayerPrefs only when the rest panel
         // is opened.

@@ -88,6 +88,8 @@ namespace Game.Tests
             Assert.Null(UIPointer.Find("Slider_音乐"));
 
             Reboot();
+            audio = AudioManager.Instance;
+            Assert.Equal((0.3f, 0.4f), (audio._AudioS_BGM.volume, audio._AudioS_SFX.volume));
             Click("Btn_调息休整");
             Assert.Equal((0.3f, 0.4f, true), (Get<Slider>("Slider_音乐").value, Get<Slider>("Slider_音效").value, Get<Toggle>("Toggle_固定摇杆").isOn));
         }

@@ -12,13 +12,6 @@ namespace Game.Tests
     {
         PlayerController _pc;
 
-        public override void Dispose()
-        {
-            GameManager._CanPlay = false;
-            GameManager._暂停游戏 = true;
-            base.Dispose();
-        }
-
         /// <summary>Boots, places the player at the origin as PlayerTests does, and shows the enemy at (x, 0) as MapController does.</summary>
         T Place<T>(string enemy, float x) where T : EnemyAI_Base
         {

@@ -9,6 +9,14 @@ namespace Game.Tests
     /// <summary>A run of the real game from the host's boot scene.</summary>
     public abstract class GameTest : EngineTest
     {
+        /// <summary>The game's play flags are statics: put them back as the boot leaves them.</summary>
+        public override void Dispose()
+        {
+            BELTELIO.GameManager._CanPlay = false;
+            BELTELIO.GameManager._暂停游戏 = true;
+            base.Dispose();
+        }
+
         /// <summary>Boots as the host does and runs until the main menu is up.</summary>
         protected void Boot(BootOptions options = null)
         {

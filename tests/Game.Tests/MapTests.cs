@@ -9,13 +9,6 @@ namespace Game.Tests
     /// <summary>The map chain through the real menu, map prefabs, player and UI: new game, doors, 上香, pause, continue.</summary>
     public class MapTests : GameTest
     {
-        public override void Dispose()
-        {
-            GameManager._CanPlay = false;
-            GameManager._暂停游戏 = true;
-            base.Dispose();
-        }
-
         static PlayerController P => GameManager.Instance._PC;
         static MapController Map => MapManager.Instance.F_得到当前地图();
         static Vector2 Pos => P.transform.position;

@@ -7,13 +7,6 @@ namespace Game.Tests
 {
     public class PlayerTests : GameTest
     {
-        public override void Dispose()
-        {
-            GameManager._CanPlay = false;
-            GameManager._暂停游戏 = true;
-            base.Dispose();
-        }
-
         static void Tap(Key k)
         {
             Keyboard.current.Press(k);

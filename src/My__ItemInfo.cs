@@ -54,11 +54,11 @@ public class My加点ItemInfo : MonoBehaviour,ISelectHandler, IDeselectHandler
 
                     if (F_判断是否满级())
                     {
-                        AudioManager.Instance.F_Play_UISFX_修行_升级();
+                        AudioManager.Instance.F_Play_UISFX_修行_满级();
                     }
                     else
                     {
-                        AudioManager.Instance.F_Play_UISFX_修行_满级();
+                        AudioManager.Instance.F_Play_UISFX_修行_升级();
                     }
                 }
                 else if(!canOn)

@@ -98,6 +98,7 @@ namespace Game.Tests
             Assert.Equal("2", 加点._Text_修行点数.text);
             Assert.Equal("1/10", TextOf(加点, "GO_Btns/Btn_加点_攻击/Text"));
             Assert.True(int.Parse(加点._Text_攻击.text) > 攻击);
+            Assert.Equal("修行_升级", AudioManager.Instance._AudioS_UISFX.OneShots[^1].name);
 
             Click("Btn_关闭修行");
             Assert.Equal(1f, Time.timeScale);

@@ -96,10 +96,11 @@ namespace Host
 
         static int _printedExceptions;
         static int _printedUrls;
+        static bool _printedQuit;
         static void PrintRequests()
         {
             for (; _printedUrls < Application.OpenedURLs.Count; _printedUrls++) Console.WriteLine($"> OpenURL {Application.OpenedURLs[_printedUrls]}");
-            if (Application.QuitRequested && _printedUrls >= 0) { Console.WriteLine("> Quit"); _printedUrls = -1000000; }
+            if (Application.QuitRequested && !_printedQuit) { Console.WriteLine("> Quit"); _printedQuit = true; }
         }
 
         /// <summary>What the screen holds: UI state, visible panels with texts and buttons, map, player, enemies near it, new exceptions.</summary>

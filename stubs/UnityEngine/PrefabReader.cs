@@ -7,7 +7,9 @@
 // sets the fields of the copy's first component of that type, or is added). Field values are read as JsonUtility reads
 // them; an object value is { "ref": "child/path:Type" } (path from this prefab's root, "" for the root; no Type: the
 // object, or the field's component type) or { "asset": "<path>" }; a UnityEvent value is a list of persistent calls
-// [ { "target": "child/path:Type", "method": "F_xxx", "arg": value } ].
+// [ { "target": "child/path:Type", "method": "F_xxx", "arg": value } ]. Under a copy, a child entry without "prefab" named
+// like a child the copy already has adds to that child (its keys as overrides, its children appended), as a prefab
+// variant adds objects under a nested prefab's own children.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -58,18 +60,19 @@ namespace UnityEngine
             }
         }
 
-        static GameObject Build(JsonElement n, Transform parent, List<(Component, JsonElement)> fields, List<Component> made)
+        static GameObject Build(JsonElement n, Transform parent, List<(Component, JsonElement)> fields, List<Component> made, GameObject into = null)
         {
             GameObject go;
-            bool nested = n.TryGetProperty("prefab", out var pp);
-            if (nested)
+            bool copy = n.TryGetProperty("prefab", out var pp), nested = into != null || copy;
+            if (into != null) go = into;
+            else if (nested)
             {
                 var t = AssetLoader.Load(pp.GetString(), typeof(GameObject)) as GameObject;
                 if (t == null) return null;
                 go = Cloner.CloneTree(t, out _);
             }
             else go = new GameObject(n.TryGetProperty("name", out var nm) ? nm.GetString() : "GameObject", false, n.TryGetProperty("rect", out var r) && r.ValueKind == JsonValueKind.True);
-            if (parent != null) { go.transform._parent = parent; parent._children.Add(go.transform); }
+            if (parent != null && into == null) { go.transform._parent = parent; parent._children.Add(go.transform); }
 
             if (nested && n.TryGetProperty("name", out var nn)) go.name = nn.GetString();
             if (nested && n.TryGetProperty("rect", out var nr) && nr.ValueKind == JsonValueKind.True) go.AddComponent(typeof(RectTransform));
@@ -104,8 +107,15 @@ namespace UnityEngine
                 foreach (RequireComponent rq in go._components[i].GetType().GetCustomAttributes(typeof(RequireComponent), true))
                     foreach (var need in new[] { rq.m_Type0, rq.m_Type1, rq.m_Type2 })
                         if (need != null && !need.IsAbstract && go.GetComponent(need) == null) Add(go, need, made);
+            int own = go.transform._children.Count;
             if (n.TryGetProperty("children", out var ch))
-                foreach (var ce in ch.EnumerateArray()) Build(ce, go.transform, fields, made);
+                foreach (var ce in ch.EnumerateArray())
+                {
+                    Transform old = null;
+                    if (nested && !ce.TryGetProperty("prefab", out _) && ce.TryGetProperty("name", out var cn))
+                        for (int i = 0; i < own && old == null; i++) if (go.transform._children[i].gameObject.name == cn.GetString()) old = go.transform._children[i];
+                    Build(ce, go.transform, fields, made, old?.gameObject);
+                }
             return go;
         }
 

@@ -1,0 +1,109 @@
+using System.IO;
+using System.Linq;
+using BELTELIO;
+using UnityEngine;
+using UnityEngine.InputSystem;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Chapter 5–6 bosses met as the game meets them: a save at the boss's map, 开始游戏, the map's 上香点 generator.</summary>
+    public class BossLateTests : GameTest
+    {
+        static MapController Map => MapManager.Instance.F_得到当前地图();
+        static PlayerController P => GameManager.Instance._PC;
+
+        /// <summary>Boots, puts the save's 上香 point at the map (with bosses already beaten) and continues there.</summary>
+        void Enter(int mapID, params Enum_Enemy[] beaten)
+        {
+            Boot();
+            MyDataManager.Instance._Data_SL._上香地图ID = mapID;
+            foreach (var b in beaten) MyDataManager.Instance.F_击败Boss((int)b);
+            Click("Btn_开始游戏");
+            RunUntil(() => Object.FindObjectOfType<MapController>()?._MapID == mapID && UI._当前状态_只读 != Enum_UIState.切换地图, 8);
+            Run(0.5f);
+        }
+
+        /// <summary>Presses keys until the open dialogue is over; returns the IDs it showed.</summary>
+        static int Talk()
+        {
+            int id = UI._Data._下一个对话ID;
+            for (int i = 0; i < 40 && UI._当前状态_只读 == Enum_UIState.对话界面; i++) Press();
+            Assert.NotEqual(Enum_UIState.对话界面, UI._当前状态_只读);
+            return id;
+        }
+
+        static void Press()
+        {
+            Keyboard.current.Press(Key.Space);
+            Run(0.1f);
+            Keyboard.current.Release(Key.Space);
+            Run(0.2f);
+        }
+
+        /// <summary>Kills the boss with a blow from fromX; the 得胜 banner shows its name and two key presses pass it.</summary>
+        static void Kill(EnemyAI_Boss boss, float fromX, string name)
+        {
+            Hit(boss, 99999, fromX);
+            Run(2f);
+            Assert.Equal(name, UI._Data._UI_InGame._UI_InGame_得胜._Text_Name.text);
+            Press();
+            Press();
+        }
+
+        /// <summary>A hit as the player's hitbox sends it, from the given x.</summary>
+        static void Hit(EnemyAI_Base e, float dmg, float fromX) => e.BeAttack(new AttackInfo
+        {
+            atk_生命 = dmg, atk_僵直 = 0, atk_击退力度 = 0, atk_Pos = new Vector2(fromX, e.transform.position.y), atk_有僵直 = false,
+        });
+
+        static T Boss<T>() where T : EnemyAI_Boss => Object.FindObjectsOfType<T>().SingleOrDefault();
+
+        [Fact]
+        public void 金甲犀_spawns_in_601_hits_the_player_dies_to_the_victory_banner_and_rewards_then_stays_beaten()
+        {
+            Enter(601);
+            var boss = Boss<EnemyAI_金甲犀>();
+            Assert.NotNull(boss);
+            Assert.Equal(Enum_UIState.对话界面, UI._当前状态_只读);
+            Assert.Equal((int)Enum_对话.金甲犀boss战开幕, Talk());
+            Assert.True(boss._Data_Boss._UI_BossHP._可见性);
+            Assert.Equal("云宫迅音 战斗", AudioManager.Instance._AudioS_BGM.clip.name);
+            Assert.All(Map._List_传送区域, d => Assert.True(d._已上锁 && !d._已上锁_解锁));
+            var gen = Map.GetComponentInChildren<C_Boss生成器>();
+            Assert.False(gen._传送区域_筋斗云_Boss.gameObject.activeSelf);
+            Assert.False(gen._C_宝箱_Boss.gameObject.activeSelf);
+
+            float hp = P._Data._Curr生命;
+            RunUntil(() => P._Data._Curr生命 < hp, 20);
+
+            // Frontal hits clang off outside its poise-ignoring moves; from behind the blow lands.
+            RunUntil(() => boss._FSM.currStateName == EnemyStateName_Type.站立, 6);
+            float bhp = boss._Data._Curr生命;
+            float facing = boss.transform.localScale.x;
+            Hit(boss, 100, boss.transform.position.x + facing * 3);
+            Assert.Equal(bhp, boss._Data._Curr生命);
+            Vector2 at = boss.transform.position;
+            Kill(boss, at.x - facing * 3, "金甲犀");
+            RunUntil(() => UI._当前状态_只读 == Enum_UIState.对话界面, 2);
+            Assert.Equal((int)Enum_对话.金甲犀boss战结束, Talk());
+            Assert.True(MyDataManager.Instance.F_判断Boss是否已经击败((int)Enum_Enemy.金甲犀));
+            Assert.Contains("20601", File.ReadAllText(Path.Combine(SaveDir, "PlayerItemDataInfo.json")));
+            Assert.All(Map._List_传送区域, d => Assert.True(d._已上锁_解锁));
+            Assert.True(gen._C_宝箱_Boss.gameObject.activeSelf);
+            Assert.True(Vector2.Distance(at, gen._C_宝箱_Boss.transform.position) < 2);
+            RunUntil(() => boss == null, 6);
+            Assert.True(gen._传送区域_筋斗云_Boss.gameObject.activeSelf);
+            Assert.Equal("黑神话_悟空", AudioManager.Instance._AudioS_BGM.clip.name);
+            Assert.Null(Object.FindObjectOfType<ItemUI_BossHP>());
+            NoExceptions();
+
+            Restart();
+            Enter(601);
+            Assert.Null(Boss<EnemyAI_金甲犀>());
+            gen = Map.GetComponentInChildren<C_Boss生成器>();
+            Assert.True(gen._传送区域_筋斗云_Boss.gameObject.activeSelf && gen._C_宝箱_Boss.gameObject.activeSelf);
+            NoExceptions();
+        }
+    }
+}

@@ -17,6 +17,7 @@ namespace Game.Tests
         void Enter(int mapID, params Enum_Enemy[] beaten)
         {
             Boot();
+            Assert.Equal(beaten.Contains(Enum_Enemy.大圣残躯), 再入轮回.interactable);
             MyDataManager.Instance._Data_SL._上香地图ID = mapID;
             foreach (var b in beaten) MyDataManager.Instance.F_击败Boss((int)b);
             Click("Btn_开始游戏");
@@ -56,6 +57,8 @@ namespace Game.Tests
         {
             atk_生命 = dmg, atk_僵直 = 0, atk_击退力度 = 0, atk_Pos = new Vector2(fromX, e.transform.position.y), atk_有僵直 = false,
         });
+
+        static UnityEngine.UI.Button 再入轮回 => Object.FindObjectOfType<UI_MainMenu>().transform.Find("Btns/Panel_载入游戏/Btn_再入轮回").GetComponent<UnityEngine.UI.Button>();
 
         static T Boss<T>() where T : EnemyAI_Boss => Object.FindObjectsOfType<T>().SingleOrDefault();
 
@@ -104,6 +107,49 @@ namespace Game.Tests
             gen = Map.GetComponentInChildren<C_Boss生成器>();
             Assert.True(gen._传送区域_筋斗云_Boss.gameObject.activeSelf && gen._C_宝箱_Boss.gameObject.activeSelf);
             NoExceptions();
+        }
+
+        [Fact]
+        public void 碧臂螂_below_66_percent_turns_to_phase_2_with_its_move_list_and_attack_and_takes_no_hits_while_it_turns()
+        {
+            Enter(611);
+            var boss = Boss<EnemyAI_碧臂螂>();
+            Talk();
+            var mono = boss._Data._Mono组件;
+            Assert.Same(boss._List_招式名字_1, mono._Enemy出招控制器._List_招式名字);
+            Hit(boss, boss._Data._MaxHP * 0.35f, boss.transform.position.x - 3);
+            Assert.False(boss._转阶段中);
+            RunUntil(() => boss._转阶段中, 10);
+            Assert.True(mono._Ani.GetCurrentAnimatorStateInfo(0).IsName("攻击_转阶段"));
+            Assert.Same(boss._List_招式名字_2, mono._Enemy出招控制器._List_招式名字);
+            Assert.Equal(50 * 1.5f, boss._Data._Atk);
+            float hp = boss._Data._Curr生命;
+            Hit(boss, 100, boss.transform.position.x - 3);
+            Assert.Equal(hp, boss._Data._Curr生命);
+            RunUntil(() => !boss._转阶段中, 3);
+            Hit(boss, 100, boss.transform.position.x - 3);
+            Assert.Equal(hp - 100, boss._Data._Curr生命);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void 大圣残躯_sends_clones_turns_at_60_percent_and_once_beaten_enables_再入轮回_in_the_menu()
+        {
+            Enter(605);
+            var boss = Boss<EnemyAI_大圣残躯>();
+            Assert.Equal((int)Enum_对话.大圣残躯boss战前, Talk());
+            Assert.Equal("大圣残躯Bgm", AudioManager.Instance._AudioS_BGM.clip.name);
+            RunUntil(() => Object.FindObjectOfType<EnemyAI_大圣残躯_分身>() != null, 30);
+            Hit(boss, boss._Data._MaxHP * 0.45f, boss.transform.position.x - 3);
+            Assert.True(boss._GO_发光器.activeSelf);
+            Assert.Same(boss._List_招式名字_2, boss._Data._Mono组件._Enemy出招控制器._List_招式名字);
+            Kill(boss, boss.transform.position.x - 3, "大圣残躯");
+            RunUntil(() => MyDataManager.Instance.F_判断Boss是否已经击败((int)Enum_Enemy.大圣残躯), 3);
+            NoExceptions();
+
+            Restart();
+            Boot();
+            Assert.True(再入轮回.interactable);
         }
     }
 }

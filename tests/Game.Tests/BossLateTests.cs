@@ -151,5 +151,31 @@ namespace Game.Tests
             Boot();
             Assert.True(再入轮回.interactable);
         }
+
+        [Fact]
+        public void 急如火_and_快如风_in_501_unlock_the_exits_and_drop_portal_and_chest_only_when_both_are_dead()
+        {
+            Enter(501);
+            Assert.Equal((int)Enum_对话.快如风急如火前置, Talk());
+            var 灵珠 = Boss<EnemyAI_灵珠>();
+            var 魔丸 = Boss<EnemyAI_魔丸>();
+            var gen = Map.GetComponentInChildren<C_Boss生成器_多Boss>();
+            Assert.Equal(2, Object.FindObjectsOfType<ItemUI_BossHP>().Length);
+
+            Kill(灵珠, 灵珠.transform.position.x - 3, "急如火");
+            Talk();
+            Assert.True(MyDataManager.Instance.F_判断Boss是否已经击败((int)Enum_Enemy.急如火));
+            Run(3f);
+            Assert.All(Map._List_传送区域, d => Assert.False(d._已上锁_解锁));
+            Assert.False(gen._C_宝箱_Boss.gameObject.activeSelf || gen._传送区域_筋斗云_Boss.gameObject.activeSelf);
+
+            Kill(魔丸, 魔丸.transform.position.x - 3, "快如风");
+            RunUntil(() => UI._当前状态_只读 == Enum_UIState.对话界面 && UI._Data._下一个对话ID == (int)Enum_对话.快如风急如火结束, 2);
+            Talk();
+            Assert.All(Map._List_传送区域, d => Assert.True(d._已上锁_解锁));
+            Assert.True(gen._C_宝箱_Boss.gameObject.activeSelf);
+            RunUntil(() => gen._传送区域_筋斗云_Boss.gameObject.activeSelf, 3);
+            NoExceptions();
+        }
     }
 }

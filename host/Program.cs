@@ -123,10 +123,12 @@ namespace Host
                 var d = pc._Data;
                 Vector2 p = pc.transform.position;
                 sb.AppendLine($"player: {pc._FSM.currStateName} at ({p.x:F1}, {p.y:F1})  HP {d._Curr生命:F0}/{d._CurrMax生命:F0}  mana {d._Curr法力:F0}/{d._Max法力:F0}  stamina {d._Curr气力:F0}/{d._Max气力:F0}  charge {d._Curr蓄力:F0}  wine {d._Curr酒}  level {d._Curr等级}");
+                sb.AppendLine($"  beans {d._Curr豆子}  exp {MyDataManager.Instance._Data_SL._Player经验:F0}/{d._mMax下一级所需经验:F0}  修行点 {MyDataManager.Instance._Data_SL._Player等级 - MyDataManager.Instance._Data_SL._Player_LevelInfo._已用技能点数}");
                 foreach (var e in UnityEngine.Object.FindObjectsOfType<EnemyAI_Base>())
                 {
                     Vector2 ep = e.transform.position;
                     if (Vector2.Distance(ep, p) > 30) continue;
+                    if (e._Data == null) { sb.AppendLine($"  {e.name} at ({ep.x:F1}, {ep.y:F1})"); continue; }
                     sb.AppendLine($"  enemy {e.name}: {e._FSM.currStateName} at ({ep.x:F1}, {ep.y:F1})  HP {e._Data._Curr生命:F0}/{e._Data._MaxHP:F0}");
                 }
             }

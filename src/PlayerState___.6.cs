@@ -238,7 +238,7 @@ public class PlayerState_精魄 : Player_StateBase
 			}
 			C_弹道_弓箭 圈圈 = GameObject.Instantiate(_Mono组件._大呱呱2_小闪电Prefab, _Mono组件._Tsf_精魄_大呱呱2_嘴巴.position, Quaternion.identity);
 			Vector2 发射方向 = new Vector2((_Data._朝向右边 ? 1 : -1), 0f);
-			圈圈.F_Init(发射方向, _Mono组件._C_攻击判断._伤害);
+			圈圈.F_Init(发射方向, _手腕伤害);
 
 			yield return new WaitForSeconds(0.06f);
 		}
@@ -284,7 +284,7 @@ public class PlayerState_精魄 : Player_StateBase
 			// about 0.96 s.
 			Vector2 天空方向 = BELTELIO.VectorExts.Rotate(中心方向, UnityEngine.Random.Range(-15f, 15f));
 
-			冰锥.F_Init(天空方向, _Mono组件._C_攻击判断._伤害);
+			冰锥.F_Init(天空方向, _手腕伤害);
 
 			yield return new WaitForSeconds(0.04f);
 		}
@@ -389,7 +389,7 @@ public class PlayerState_精魄 : Player_StateBase
 			}
 
 			// The callback captures 目标位置 after the adjustment above, so the blast lands where the
-			// fireball was aimed. Damage and knockback are read from the 大呱呱6 hitbox when the
+			// fireball was aimed. Damage is read from the 大呱呱5 hitbox, knockback from 大呱呱6, when the
 			// callback fires, not when the fireball is spawned.
 			天降火焰弹.F_发射_结束后销毁(() =>
 			{
@@ -398,7 +398,7 @@ public class PlayerState_精魄 : Player_StateBase
 				if (天降火焰弹 != null && 天降火焰弹.gameObject != null)
 				{
 					C_攻击判断 weapon = GameObject.Instantiate(_Mono组件._大呱呱5_火焰弹爆炸伤害_Prefab, 目标位置, Quaternion.identity);
-					weapon._伤害 = _Mono组件._Mono组件_大呱呱6._C_攻击判断._伤害;
+					weapon._伤害 = _Mono组件._Mono组件_大呱呱5._C_攻击判断._伤害;
 					weapon._击退力度 = _Mono组件._Mono组件_大呱呱6._C_攻击判断._击退力度;
 				}
 			});
@@ -588,8 +588,8 @@ public class PlayerState_精魄 : Player_StateBase
 			Quaternion.identity
 		);
 
-		// Same spread as the 二姐 flasks, but centred 9.5 units ahead. The damage and stun values
-		// come from the 二姐 hitbox.
+		// Same spread as the 二姐 flasks, but centred 9.5 units ahead. The damage comes from the 大呱呱4
+		// hitbox, the stun value from 二姐's.
 		Vector2 目标位置 = _Mono组件.transform.position + new Vector3((_Data._朝向右边 ? 1 : -1) * 9.5f, 0f);
 
 		Vector2 随机偏移 = UnityEngine.Random.insideUnitCircle * 5f;
@@ -598,7 +598,7 @@ public class PlayerState_精魄 : Player_StateBase
 
 		毒液实例.F_Init(
 			目标位置,
-			_Mono组件._Mono组件_二姐._C_攻击判断._伤害,
+			_Mono组件._Mono组件_大呱呱4._C_攻击判断._伤害,
 			_Mono组件._Mono组件_二姐._C_攻击判断._僵直伤害,
 			UnityEngine.Random.Range(毒液其他参数._伤害系数, 毒液其他参数._击退力度),
 			1

@@ -4,7 +4,8 @@
 //     "scale" (number, [x, y], [x, y, z] or {"x":..}), "rect": true (a RectTransform),
 //     "components": [ { "type": "TypeName", "fields": { "name": value } } ], "children": [ ... ] }
 // or, for a child, { "prefab": "<path>", ...the same keys as overrides } (a copy of that prefab; a listed component type
-// sets the fields of the copy's first component of that type, or is added). Field values are read as JsonUtility reads
+// sets the fields of the copy's first component of that type, or is added; a child entry without "prefab" named as a
+// child the copy has adds to that child). Field values are read as JsonUtility reads
 // them; an object value is { "ref": "child/path:Type" } (path from this prefab's root, "" for the root; no Type: the
 // object, or the field's component type) or { "asset": "<path>" }; a UnityEvent value is a list of persistent calls
 // [ { "target": "child/path:Type", "method": "F_xxx", "arg": value } ].
@@ -58,18 +59,19 @@ namespace UnityEngine
             }
         }
 
-        static GameObject Build(JsonElement n, Transform parent, List<(Component, JsonElement)> fields, List<Component> made)
+        static GameObject Build(JsonElement n, Transform parent, List<(Component, JsonElement)> fields, List<Component> made, GameObject into = null)
         {
             GameObject go;
             bool nested = n.TryGetProperty("prefab", out var pp);
-            if (nested)
+            if (into != null) { go = into; nested = true; }
+            else if (nested)
             {
                 var t = AssetLoader.Load(pp.GetString(), typeof(GameObject)) as GameObject;
                 if (t == null) return null;
                 go = Cloner.CloneTree(t, out _);
             }
             else go = new GameObject(n.TryGetProperty("name", out var nm) ? nm.GetString() : "GameObject", false, n.TryGetProperty("rect", out var r) && r.ValueKind == JsonValueKind.True);
-            if (parent != null) { go.transform._parent = parent; parent._children.Add(go.transform); }
+            if (parent != null && into == null) { go.transform._parent = parent; parent._children.Add(go.transform); }
 
             if (nested && n.TryGetProperty("name", out var nn)) go.name = nn.GetString();
             if (nested && n.TryGetProperty("rect", out var nr) && nr.ValueKind == JsonValueKind.True) go.AddComponent(typeof(RectTransform));
@@ -104,8 +106,12 @@ namespace UnityEngine
                 foreach (RequireComponent rq in go._components[i].GetType().GetCustomAttributes(typeof(RequireComponent), true))
                     foreach (var need in new[] { rq.m_Type0, rq.m_Type1, rq.m_Type2 })
                         if (need != null && !need.IsAbstract && go.GetComponent(need) == null) Add(go, need, made);
+            // a child without "prefab" named as a child the copy already has adds to that child (a map's 上香点, EnemyList)
+            var had = nested ? go.transform._children.ToList() : null;
             if (n.TryGetProperty("children", out var ch))
-                foreach (var ce in ch.EnumerateArray()) Build(ce, go.transform, fields, made);
+                foreach (var ce in ch.EnumerateArray())
+                    Build(ce, go.transform, fields, made, had == null || ce.TryGetProperty("prefab", out _) || !ce.TryGetProperty("name", out var cn) ? null
+                        : had.Find(x => x.gameObject.name == cn.GetString())?.gameObject);
             return go;
         }
 

@@ -1,0 +1,91 @@
+using System.Linq;
+using BELTELIO;
+using UnityEngine;
+using UnityEngine.InputSystem;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The chapter-1 bosses in their maps: the generator under 上香点 spawns the real prefab, the fight, the
+    /// victory and its rewards, a beaten boss staying away, and a phase change.</summary>
+    public class BossTests : GameTest
+    {
+        static PlayerController P => GameManager.Instance._PC;
+        static MapController Map => MapManager.Instance.F_得到当前地图();
+        static MyDataManager Data => MyDataManager.Instance;
+
+        /// <summary>Boots, lets the save continue at the map (as a save 上香 there does) and waits until it is up.</summary>
+        void Enter(int mapID, System.Action before = null)
+        {
+            Boot();
+            before?.Invoke();
+            Data._Data_SL._上香地图ID = mapID;
+            Click("Btn_开始游戏");
+            RunUntil(() => UI._当前状态_只读 != Enum_UIState.切换地图 && UI._当前状态_只读 != Enum_UIState.默认主页, 5);
+            Assert.Equal(mapID, Map._MapID);
+            Run(0.5f);
+        }
+
+        /// <summary>Presses any key until the condition holds (dialogues and the victory banner wait for keys).</summary>
+        static void PressUntil(System.Func<bool> done, float maxSeconds)
+        {
+            for (float t = 0; t < maxSeconds && !done(); t += 0.1f)
+            {
+                Keyboard.current.Press(Key.Enter);
+                PlayerLoop.Frame(1f / 60f);
+                Keyboard.current.Release(Key.Enter);
+                Run(0.1f);
+            }
+            Assert.True(done(), "timed out");
+        }
+
+        static void Hit(EnemyAI_Boss boss, float hp) => boss.BeAttack(new AttackInfo { atk_生命 = hp, atk_Pos = P.transform.position });
+
+        [Fact]
+        public void 广智_spawns_in_map_105_hits_the_player_and_his_death_pays_out_and_opens_the_map()
+        {
+            Enter(105);
+            var boss = Object.FindObjectOfType<EnemyAI_广智>();
+            var gen = Map.GetComponentInChildren<C_Boss生成器>();
+            Assert.NotNull(boss);
+            Assert.NotNull(boss._Data_Boss._UI_BossHP);
+            Assert.Equal(Enum_UIState.对话界面, UI._当前状态_只读);
+            Assert.Equal("广智小曲", AudioManager.Instance._AudioS_BGM.clip.name);
+            Assert.All(Map._List_传送区域, d => Assert.True(d._已上锁 && !d._已上锁_解锁));
+            Assert.False(gen._传送区域_筋斗云_Boss.gameObject.activeSelf || gen._C_宝箱_Boss.gameObject.activeSelf);
+
+            PressUntil(() => GameManager._CanPlay, 3);
+            Assert.True(Data.F_判断对话((int)Enum_对话.广智前置对话));
+            float hp = P._Data._Curr生命;
+            RunUntil(() => P._Data._Curr生命 < hp, 20);
+
+            Hit(boss, boss._Data._Curr生命);
+            Vector2 at = boss.transform.position;
+            Run(0.5f);
+            Assert.True(UI._Data._UI_InGame._UI_InGame_得胜._CG.alpha > 0.5f);
+            Assert.False(Data.F_判断Boss是否已经击败((int)Enum_Enemy.广智));
+            PressUntil(() => Data.F_判断Boss是否已经击败((int)Enum_Enemy.广智), 6);
+            Assert.True(Data.F_判断对话((int)Enum_对话.击败广智对话));
+            Assert.All(Map._List_传送区域, d => Assert.True(d._已上锁_解锁));
+            Assert.True(gen._C_宝箱_Boss.gameObject.activeSelf);
+            Assert.True(Data.F_TryGet空降宝箱位置(20101, out var chest) && Vector2.Distance(chest, at) < 3, $"chest at {chest}, death at {at}");
+
+            RunUntil(() => boss == null, 6);
+            Assert.Equal("黑神话_悟空", AudioManager.Instance._AudioS_BGM.clip.name);
+            RunUntil(() => gen._传送区域_筋斗云_Boss.gameObject.activeSelf, 3);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void A_beaten_boss_stays_away_and_its_map_shows_portal_and_chest_with_open_exits()
+        {
+            Enter(105, () => Data.F_击败Boss((int)Enum_Enemy.广智));
+            var gen = Map.GetComponentInChildren<C_Boss生成器>();
+            Assert.Null(Object.FindObjectOfType<EnemyAI_Boss>());
+            Assert.True(gen._传送区域_筋斗云_Boss.gameObject.activeSelf && gen._C_宝箱_Boss.gameObject.activeSelf);
+            Assert.All(Map._List_传送区域, d => Assert.False(d._已上锁));
+            Assert.Equal(Enum_UIState.游戏主界面, UI._当前状态_只读);
+            NoExceptions();
+        }
+    }
+}

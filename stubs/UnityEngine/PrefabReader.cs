@@ -58,7 +58,7 @@ namespace UnityEngine
             }
         }
 
-        static GameObject Build(JsonElement n, Transform parent, List<(Component, JsonElement)> fields, List<Component> made)
+        static GameObject Build(JsonElement n, Transform parent, List<(Component, JsonElement)> fields, List<Component> made, bool merge = false)
         {
             GameObject go;
             bool nested = n.TryGetProperty("prefab", out var pp);
@@ -68,8 +68,11 @@ namespace UnityEngine
                 if (t == null) return null;
                 go = Cloner.CloneTree(t, out _);
             }
+            // a plain child named like a child of a nested copy adds to that child (as an override in Unity does)
+            else if (merge && n.TryGetProperty("name", out var mn) && parent.Find(mn.GetString()) is Transform old) go = old.gameObject;
             else go = new GameObject(n.TryGetProperty("name", out var nm) ? nm.GetString() : "GameObject", false, n.TryGetProperty("rect", out var r) && r.ValueKind == JsonValueKind.True);
-            if (parent != null) { go.transform._parent = parent; parent._children.Add(go.transform); }
+            bool merged = merge && go.transform._parent == parent && parent != null;
+            if (parent != null && !merged) { go.transform._parent = parent; parent._children.Add(go.transform); }
 
             if (nested && n.TryGetProperty("name", out var nn)) go.name = nn.GetString();
             if (nested && n.TryGetProperty("rect", out var nr) && nr.ValueKind == JsonValueKind.True) go.AddComponent(typeof(RectTransform));
@@ -95,7 +98,7 @@ namespace UnityEngine
                         Debug.LogError($"{_file}: no component type {name}");
                         continue;
                     }
-                    Component c = typeof(Transform).IsAssignableFrom(type) ? go.AddComponent(type) : nested ? go.GetComponent(type) : null;
+                    Component c = typeof(Transform).IsAssignableFrom(type) ? go.AddComponent(type) : nested || merged ? go.GetComponent(type) : null;
                     if (c == null) c = Add(go, type, made);
                     if (ce.TryGetProperty("fields", out var f)) fields.Add((c, f));
                 }
@@ -105,7 +108,7 @@ namespace UnityEngine
                     foreach (var need in new[] { rq.m_Type0, rq.m_Type1, rq.m_Type2 })
                         if (need != null && !need.IsAbstract && go.GetComponent(need) == null) Add(go, need, made);
             if (n.TryGetProperty("children", out var ch))
-                foreach (var ce in ch.EnumerateArray()) Build(ce, go.transform, fields, made);
+                foreach (var ce in ch.EnumerateArray()) Build(ce, go.transform, fields, made, nested || merged);
             return go;
         }
 

@@ -98,5 +98,40 @@ namespace Game.Tests
             Run(0.1f);
             Assert.False(不能._Data._Mono组件._Ani.GetCurrentAnimatorStateInfo(0).IsName("转阶段_攻击架势"));
         }
+
+        [Fact]
+        public void 沙国王_dying_first_leaves_the_fight_locked_and_speeds_沙二郎_whose_death_ends_it_and_沙二郎_dying_first_takes_沙国王_along()
+        {
+            var 二郎 = EnterBossMap<EnemyAI_沙二郎>(202);
+            var 国王 = Object.FindObjectOfType<EnemyAI_沙国王>();
+            Assert.Equal(3, 国王._List_不济谷柱子.Count);
+            Dismiss();
+            RunUntil(() => 国王._当前柱子 != null && !国王._在地面, 10);
+
+            Kill(国王);
+            Run(3f);
+            Assert.True(MyDataManager.Instance.F_判断Boss是否已经击败((int)Enum_Enemy.沙国王));
+            Assert.False(国王.gameObject.activeSelf);
+            Assert.Equal(0.3f, 二郎._Data._站立时间_x);
+            Assert.All(Map._List_传送区域, d => Assert.False(d._已上锁_解锁));
+            Assert.False(MyDataManager.Instance.F_判断Boss是否已经击败((int)Enum_Enemy.沙二郎));
+
+            Kill(二郎);
+            Dismiss();
+            Assert.True(MyDataManager.Instance.F_判断Boss是否已经击败((int)Enum_Enemy.沙二郎));
+            Assert.All(Map._List_传送区域, d => Assert.True(d._已上锁_解锁));
+
+            PlayerLoop.Reset();
+            二郎 = EnterBossMap<EnemyAI_沙二郎>(202);
+            国王 = Object.FindObjectOfType<EnemyAI_沙国王>();
+            Dismiss();
+            Kill(二郎);
+            Dismiss();
+            Run(0.1f);
+            Assert.True(国王 == null);
+            Assert.False(MyDataManager.Instance.F_判断Boss是否已经击败((int)Enum_Enemy.沙国王));
+            Assert.All(Map._List_传送区域, d => Assert.True(d._已上锁_解锁));
+            NoExceptions();
+        }
     }
 }

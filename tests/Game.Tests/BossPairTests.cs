@@ -100,6 +100,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void 年兽_starts_the_firecrackers_one_is_picked_up_with_交互_thrown_and_blasts_the_年兽()
+        {
+            var 年兽 = EnterBossMap<EnemyAI_年兽>(302);
+            Dismiss();
+            C_爆竹 爆竹 = null;
+            RunUntil(() => (爆竹 = Object.FindObjectOfType<C_爆竹>()) != null, 6);
+            Run(0.6f);
+            年兽.F_定身(10);
+            P.F_SetPos((Vector2)爆竹.transform.position + new Vector2(-1, 0));
+            Run(0.2f);
+            Keyboard.current.Press(Key.E);
+            Run(0.1f);
+            Keyboard.current.Release(Key.E);
+            Run(0.1f);
+            Assert.False(爆竹.gameObject.activeSelf);
+            年兽.transform.position = P.transform.position + new Vector3(5, 0);
+            Keyboard.current.Press(Key.D);
+            Run(0.1f);
+            Keyboard.current.Release(Key.D);
+            float hp = 年兽._Data._Curr生命;
+            Keyboard.current.Press(Key.J);
+            Run(0.1f);
+            Keyboard.current.Release(Key.J);
+            RunUntil(() => 爆竹 == null, 2);
+            Run(0.1f);
+            Assert.Equal(hp - 50, 年兽._Data._Curr生命, 1);
+            NoExceptions();
+        }
+
+        [Fact]
         public void 沙国王_dying_first_leaves_the_fight_locked_and_speeds_沙二郎_whose_death_ends_it_and_沙二郎_dying_first_takes_沙国王_along()
         {
             var 二郎 = EnterBossMap<EnemyAI_沙二郎>(202);

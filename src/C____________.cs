@@ -16,14 +16,13 @@ public class C_传送区域_小雷音寺大门 : MonoBehaviour
     public bool _已上锁;
     [HideInInspector]
     public bool _已上锁_解锁 = false;  //击败怪后解锁
-    private int _Next_MapID = -1;
-    private int _Next_传送点ID = -1;
+    public int _Next_MapID = -1;
+    public int _Next_传送点ID = -1;
 
     public Vector2 F_GetPlayerPos() => _PlayerPos.position;
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        // The gate is inert until both map ID and point ID are set non-negative; both start at -1
-        // and nothing shown assigns them.
+        // The gate is inert until both map ID and point ID are set non-negative (in the map).
         if(!GameManager._CanPlay)
 			return;
 

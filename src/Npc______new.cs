@@ -187,7 +187,7 @@ public abstract class NPCState_同伴_站立和跟随 : NPCState_同伴
 
                 var 追击距离 = 玩家归一化坐标 * Random.Range(1f, 3f);
 
-                追击距离.Rotate(Random.Range(-80f, 80f));
+                追击距离 = 追击距离.Rotate(Random.Range(-80f, 80f));
                 Vector2 targetPos = pos玩家 + 追击距离;
 
                 // targetPos - pos玩家 is just 追击距离, so _Dir is the player direction turned by up to
@@ -300,7 +300,7 @@ public class NPCState_同伴_追击 : NPCState_同伴
 
                 var 追击距离 = 玩家归一化坐标 * Random.Range(_Mono_同伴._跟随位置偏移.x, _Mono_同伴._跟随位置偏移.y);
 
-                追击距离.Rotate(Random.Range(-60f, 60f));
+                追击距离 = 追击距离.Rotate(Random.Range(-60f, 60f));
                 Vector2 targetPos = pos玩家 + 追击距离;
 
                 // As in the follow state, _Dir is the target direction turned by up to ±60°. The

@@ -4,7 +4,8 @@
 //     "scale" (number, [x, y], [x, y, z] or {"x":..}), "rect": true (a RectTransform),
 //     "components": [ { "type": "TypeName", "fields": { "name": value } } ], "children": [ ... ] }
 // or, for a child, { "prefab": "<path>", ...the same keys as overrides } (a copy of that prefab; a listed component type
-// sets the fields of the copy's first component of that type, or is added). Field values are read as JsonUtility reads
+// sets the fields of the copy's first component of that type, or is added; a plain child named like one of the copy's
+// children adds to that child). Field values are read as JsonUtility reads
 // them; an object value is { "ref": "child/path:Type" } (path from this prefab's root, "" for the root; no Type: the
 // object, or the field's component type) or { "asset": "<path>" }; a UnityEvent value is a list of persistent calls
 // [ { "target": "child/path:Type", "method": "F_xxx", "arg": value } ].
@@ -58,18 +59,21 @@ namespace UnityEngine
             }
         }
 
-        static GameObject Build(JsonElement n, Transform parent, List<(Component, JsonElement)> fields, List<Component> made)
+        static GameObject Build(JsonElement n, Transform parent, List<(Component, JsonElement)> fields, List<Component> made, bool inCopy = false)
         {
             GameObject go;
             bool nested = n.TryGetProperty("prefab", out var pp);
-            if (nested)
+            // a plain child of a nested copy named like one of the copy's children adds to that child (a variant's override)
+            Transform same = !nested && inCopy && n.TryGetProperty("name", out var sn) ? parent.Find(sn.GetString()) : null;
+            if (same != null) go = same.gameObject;
+            else if (nested)
             {
                 var t = AssetLoader.Load(pp.GetString(), typeof(GameObject)) as GameObject;
                 if (t == null) return null;
                 go = Cloner.CloneTree(t, out _);
             }
             else go = new GameObject(n.TryGetProperty("name", out var nm) ? nm.GetString() : "GameObject", false, n.TryGetProperty("rect", out var r) && r.ValueKind == JsonValueKind.True);
-            if (parent != null) { go.transform._parent = parent; parent._children.Add(go.transform); }
+            if (parent != null && same == null) { go.transform._parent = parent; parent._children.Add(go.transform); }
 
             if (nested && n.TryGetProperty("name", out var nn)) go.name = nn.GetString();
             if (nested && n.TryGetProperty("rect", out var nr) && nr.ValueKind == JsonValueKind.True) go.AddComponent(typeof(RectTransform));
@@ -95,7 +99,7 @@ namespace UnityEngine
                         Debug.LogError($"{_file}: no component type {name}");
                         continue;
                     }
-                    Component c = typeof(Transform).IsAssignableFrom(type) ? go.AddComponent(type) : nested ? go.GetComponent(type) : null;
+                    Component c = typeof(Transform).IsAssignableFrom(type) ? go.AddComponent(type) : nested || same != null ? go.GetComponent(type) : null;
                     if (c == null) c = Add(go, type, made);
                     if (ce.TryGetProperty("fields", out var f)) fields.Add((c, f));
                 }
@@ -105,7 +109,7 @@ namespace UnityEngine
                     foreach (var need in new[] { rq.m_Type0, rq.m_Type1, rq.m_Type2 })
                         if (need != null && !need.IsAbstract && go.GetComponent(need) == null) Add(go, need, made);
             if (n.TryGetProperty("children", out var ch))
-                foreach (var ce in ch.EnumerateArray()) Build(ce, go.transform, fields, made);
+                foreach (var ce in ch.EnumerateArray()) Build(ce, go.transform, fields, made, nested || same != null);
             return go;
         }
 

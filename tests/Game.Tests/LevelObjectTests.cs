@@ -46,6 +46,14 @@ namespace Game.Tests
             P.F_SetPos(new Vector2(x, y));
             Run(0.2f);
         }
+        /// <summary>Interacts, then closes the got-item tip that pauses the game.</summary>
+        protected static void Open()
+        {
+            Hold(Key.E, 0.05f);
+            Run(1.2f);
+            Hold(Key.Enter, 0.05f);
+            InPlay();
+        }
         /// <summary>Presses a key until the dialogue panel has closed; returns the dialogue ID that was shown.</summary>
         protected static int Talk()
         {
@@ -66,10 +74,10 @@ namespace Game.Tests
             Go(103);
             var chest = Obj<C_宝箱>("EnemyList/宝箱_1");
             At(8, -4);
-            Hold(Key.E, 0.05f);
+            Open();
             Assert.Equal(1, Save._道具_102);
             Assert.True(Save._Player_BuffInfo_永久._攻击力 > 0);
-            Hold(Key.E, 0.05f);
+            Open();
             Assert.Equal(1, Save._道具_102);
             Go(103);
             Assert.True(MyDataManager.Instance.F_判断宝箱已开启_新(10301));
@@ -114,6 +122,112 @@ namespace Game.Tests
             Run(4);
             Assert.True(jar._Is死亡);
             Assert.False(jar.gameObject.activeSelf);
+            NoExceptions();
+        }
+        [Fact]
+        public void The_周目_door_opens_from_the_second_run_the_水帘洞_portal_from_four_6001_and_leads_by_the_boat_race_the_小雷音寺_door_leads_in()
+        {
+            NewGame();
+            Go(105);
+            At(0, 1);
+            Run(0.5f);
+            Assert.Equal(105, Map._MapID);
+            At(0);
+            Save._周目 = 2;
+            Go(105);
+            At(0, 1);
+            InPlay();
+            Assert.Equal(110, Map._MapID);
+
+            Go(604);
+            At(20, -1.5f);
+            Assert.Equal((int)Enum_对话.水帘洞前无法进入, Talk());
+            Assert.False(Map.transform.Find("水帘洞/传送门").gameObject.activeSelf);
+            Save._道具_6001 = 4;
+            Go(604);
+            At(24, -1.5f);
+            InPlay();
+            Assert.Equal(603, Map._MapID);
+            Save._成功划船 = true;
+            Go(604);
+            At(24, -1.5f);
+            InPlay();
+            Assert.Equal(605, Map._MapID);
+
+            Go(302);
+            At(0, 1);
+            InPlay();
+            Assert.Equal(303, Map._MapID);
+            NoExceptions();
+        }
+        /// <summary>The least a boss is to its generator: it raises the death events.</summary>
+        class TestBoss : MonoBehaviour, IBoss
+        {
+            public bool _开启Boss死亡UI { get; set; }
+            public event Action _Boss死亡;
+            public event Action<Vector2> _Boss死亡_带位置;
+            public event Action _Boss死亡_消失后 { add { } remove { } }
+            public event Action<Vector2> _Boss死亡_带位置_消失后 { add { } remove { } }
+            public void F_隐藏() { }
+            public void F_显示() { }
+            public void F_重置() { }
+            public void Die()
+            {
+                MyDataManager.Instance.F_击败Boss((int)Enum_Enemy.广智);
+                _Boss死亡();
+                _Boss死亡_带位置(transform.position);
+            }
+        }
+
+        static T Load<T>(string part, Vector2 at) where T : Component =>
+            UnityEngine.Object.Instantiate((GameObject)AssetLoader.Load($"Assets/_03_Prefabs/Map/Parts/{part}.prefab", typeof(GameObject)), at, Quaternion.identity).GetComponent<T>();
+
+        [Fact]
+        public void A_beaten_boss_drops_its_chest_and_lands_the_cloud_whose_dialogue_unlocks_the_taxi_that_flies_to_a_chosen_map()
+        {
+            NewGame();
+            var gen = new GameObject("Boss生成器").AddComponent<C_Boss生成器>();
+            gen.transform.position = new Vector3(10, -3);
+            gen._BossName = Enum_Enemy.广智;
+            gen._BossPrefab = new GameObject("Boss", typeof(TestBoss));
+            gen._BossPrefab.SetActive(false);
+            gen._传送区域_筋斗云_Boss = Load<C_传送区域_筋斗云_Boss>("筋斗云_Boss", new Vector2(-10, -4));
+            gen._C_宝箱_Boss = Load<C_宝箱>("宝箱", new Vector2(0, -4));
+            gen._C_宝箱_Boss._BossName = Enum_Enemy.广智;
+            gen._C_宝箱_Boss._需要同步位置 = true;
+            gen._C_宝箱_Boss._物品ID = 102;
+            gen.Init();
+            Run(0.1f);
+            Assert.False(gen._C_宝箱_Boss.gameObject.activeSelf);
+            Assert.False(gen._传送区域_筋斗云_Boss.gameObject.activeSelf);
+
+            Array.Find(UnityEngine.Object.FindObjectsOfType<TestBoss>(true), t => t.gameObject != gen._BossPrefab).Die();
+            Run(0.1f);
+            At(10, -3);
+            Open();
+            Assert.Equal(1, Save._道具_102);
+
+            At(-10, -4);
+            Run(2f);
+            Assert.Equal((int)Enum_对话.筋斗云_黑风山, Talk());
+            Assert.True(Save._解锁_出租云);
+            RunUntil(() => UI._当前状态_只读 == Enum_UIState.切换地图, 2);
+            InPlay();
+            Assert.Equal(201, Map._MapID);
+
+            At(-6);
+            Hold(Key.C, 0.05f);
+            Run(3);
+            Hold(Key.E, 0.05f);
+            Run(0.5f);
+            Assert.False(GameManager._CanPlay);
+            Click("Btn_大地图_1");
+            Run(0.3f);
+            string b = "Btn_小地图_" + (Save._List_所有上香的地图ID.FindAll(m => m / 100 == 1).IndexOf(104) + 1);
+            Click(b);
+            Click(b);
+            InPlay();
+            Assert.Equal(104, Map._MapID);
             NoExceptions();
         }
     }

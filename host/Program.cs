@@ -26,6 +26,8 @@ namespace Host
                 PCUI = !args.Contains("--mobile"),
                 Biligame = args.Contains("--biligame"),
                 Debug = args.Contains("--debug"),
+                面板 = args.Contains("--panel"),
+                测试入口 = args.Contains("--test-entry"),
             };
             Scenes.Start(options);
             PlayerLoop.Frame(FrameTime);
@@ -139,7 +141,7 @@ namespace Host
         /// <summary>Prints a UI object and its visible children: texts, buttons, sliders, toggles, fills.</summary>
         static void Panel(Transform t, int depth, StringBuilder sb)
         {
-            if (!t.gameObject.activeInHierarchy) return;
+            if (!t.gameObject.activeInHierarchy || t.localScale.x == 0) return;
             var cg = t.GetComponent<CanvasGroup>();
             if (cg != null && cg.alpha <= 0.01f) return;
             var parts = new List<string>();

@@ -13,6 +13,8 @@ namespace Host
         public bool PCUI = true;
         public bool Biligame;
         public bool Debug;
+        public bool 面板;
+        public bool 测试入口;
         public Enum_Enemy 再入轮回Boss = Enum_Enemy.大圣残躯;
     }
 
@@ -55,6 +57,8 @@ namespace Host
             launcher._mPCUI = options.PCUI;
             launcher._mbiligame = options.Biligame;
             launcher._m开启Debug = options.Debug;
+            launcher._m开启面板 = options.面板;
+            launcher._m开启测试入口 = options.测试入口;
             launcher._mEnemy_再入轮回Boss = options.再入轮回Boss;
             launcher._m镜头偏移 = new Vector2(0, 3);
             go.SetActive(true);

@@ -36,7 +36,7 @@ public class PlayerItemDataInfo
     /// 弃用
     /// </summary>
     [System.Obsolete]
-    public MyDictionary<int, bool> _Dict_精魄解锁状态;
+    public MyDictionary<int, bool> _Dict_精魄解锁状态 = new MyDictionary<int, bool>();
     #endregion
     public bool _解锁_出租云;
     public bool _解锁_AK;

@@ -313,7 +313,7 @@ namespace UnityEngine.EventSystems
             bool bestUnderCanvas = false, seen = false;
             foreach (var go in GameObject.AllLoaded())
             {
-                if (go.name != name || !go.activeInHierarchy) continue;
+                if ((go.name != name && !Labelled(go, name)) || !go.activeInHierarchy) continue;
                 seen = true;
                 var (ray, act) = CanvasGroup.Allow(go);
                 if (!ray || !act) continue;
@@ -322,6 +322,14 @@ namespace UnityEngine.EventSystems
             }
             if (best == null) Problem = seen ? $"{name} is blocked by a CanvasGroup" : $"no active object named {name}";
             return best;
+        }
+
+        /// <summary>A button whose own child Text reads name (for copies of one item prefab that differ only in their label).</summary>
+        static bool Labelled(GameObject go, string name)
+        {
+            if (go.GetComponent<UnityEngine.UI.Selectable>() == null) return false;
+            foreach (Transform c in go.transform) if (c.GetComponent<UnityEngine.UI.Text>() is UnityEngine.UI.Text t && t.text == name) return true;
+            return false;
         }
 
         /// <summary>Press and release on the named object.</summary>

@@ -104,6 +104,9 @@ namespace Game.Tests
         {
             var 年兽 = EnterBossMap<EnemyAI_年兽>(302);
             Dismiss();
+            // the map's grunts and talkers are put away: the firecracker may fall anywhere
+            foreach (var e in Map.transform.Find("EnemyList").GetComponentsInChildren<EnemyAI_Base>()) ((IEnemy)e).F_隐藏();
+            foreach (var c in Map.GetComponentsInChildren<C_对话>()) c.gameObject.SetActive(false);
             C_爆竹 爆竹 = null;
             RunUntil(() => (爆竹 = Object.FindObjectOfType<C_爆竹>()) != null, 6);
             Run(0.6f);

@@ -127,7 +127,8 @@ namespace Game.Tests
         [Fact]
         public void The_周目_door_opens_from_the_second_run_the_水帘洞_portal_from_four_6001_and_leads_by_the_boat_race_the_小雷音寺_door_leads_in()
         {
-            NewGame();
+            // the bosses of the maps travelled through are beaten already
+            NewGame(() => Save._List_Boss已击败.AddRange((int[])Enum.GetValues(typeof(Enum_Enemy))));
             Go(105);
             At(0, 1);
             Run(0.5f);

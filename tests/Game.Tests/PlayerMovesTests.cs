@@ -28,6 +28,8 @@ namespace Game.Tests
             Click("Btn_开始游戏");
             RunUntil(() => UI._当前状态_只读 == Enum_UIState.游戏主界面 && GameManager._CanPlay, 5);
             Run(0.5f);
+            // the map's own grunts are put away as a map change hides them; each test places what it needs
+            foreach (var e in Object.FindObjectsOfType<EnemyAI_Base>()) ((IEnemy)e).F_隐藏();
         }
 
         protected static void Tap(Key k)

@@ -58,6 +58,14 @@ public class MyDataManager : BELTELIO_MonoSingleton<MyDataManager>
     public float _周目加成 => 1 + (_Data_SL._周目 - 1) * _SOData_Player.每周目敌人加成;
 
     /// <summary>
+    /// 开始游戏(也是继续存档)时算一次加点，修行点数随之显示/
+    /// </summary>
+    private void Start()
+    {
+        BELTELIO_EventManager.Instance.Subscribe(EventArgs_开始游戏._EventID, args => F_开始游戏_计算玩家加点());
+    }
+
+    /// <summary>
     /// 只读取存档，SO数据之后才载入/
     /// </summary>
     public void Init()

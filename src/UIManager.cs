@@ -62,6 +62,8 @@ public class UIManager : BELTELIO.BELTELIO_MonoSingleton<UIManager> {
     /// </summary>
     /// <param name="是固定摇杆"></param>
     public void F_设置摇杆类型(bool 是固定摇杆) {
+        _是固定摇杆 = 是固定摇杆;
+        _Data._UI_InGame._InGame_Main.F_设置摇杆类型();
     }
     #endregion
     // 切换状态

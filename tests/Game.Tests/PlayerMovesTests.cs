@@ -17,17 +17,23 @@ namespace Game.Tests
         protected static Vector2 Pos => P.transform.position;
 
         /// <summary>Writes the save as MyDataManager does, boots and continues into its map with 开始游戏.</summary>
-        protected void Enter(Action<PlayerItemDataInfo> save = null)
+        protected void Enter(Action<PlayerItemDataInfo> save = null, Host.BootOptions options = null)
         {
             var data = new PlayerItemDataInfo { _上香地图ID = 101 };
             data._List_章节提示_ID_已经触发.Add(0);
             save?.Invoke(data);
             Directory.CreateDirectory(SaveDir);
             File.WriteAllText(Path.Combine(SaveDir, "PlayerItemDataInfo.json"), JsonUtility.ToJson(data));
-            Boot();
+            Continue(options);
+        }
+
+        /// <summary>Boots and continues the save with 开始游戏 until the map is playable.</summary>
+        protected void Continue(Host.BootOptions options = null)
+        {
+            Boot(options);
             Click("Btn_开始游戏");
             RunUntil(() => UI._当前状态_只读 == Enum_UIState.游戏主界面 && GameManager._CanPlay, 5);
-            Run(0.5f);
+            Run(1.1f);
         }
 
         protected static void Tap(Key k)
@@ -225,6 +231,7 @@ namespace Game.Tests
             Enter(s => s._Player等级 = 5);
             var 狼 = Place<EnemyAI_狼剑客>("狼剑客", 2);
             狼._Data._Curr生命 = 狼._Data._MaxHP = 10000;
+            狼.F_定身(60);
             D._Curr豆子 = 2;
             Tap(Key.J);
             Tap(Key.K);

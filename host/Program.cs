@@ -129,6 +129,7 @@ namespace Host
                     if (Vector2.Distance(ep, p) > 30) continue;
                     sb.AppendLine($"  enemy {e.name}: {e._FSM.currStateName} at ({ep.x:F1}, {ep.y:F1})  HP {e._Data._Curr生命:F0}/{e._Data._MaxHP:F0}");
                 }
+                foreach (var j in UnityEngine.Object.FindObjectsOfType<C_精魄>()) sb.AppendLine($"  精魄 {j._解锁精魄ID} at ({j.transform.position.x:F1}, {j.transform.position.y:F1})" + (MyDataManager.Instance.F_判断精魄是否已经解锁(j._解锁精魄ID) ? " (taken)" : ""));
             }
             var fresh = PlayerLoop.Exceptions.Skip(_printedExceptions).GroupBy(e => $"{e.GetType().Name}: {e.Message}");
             foreach (var g in fresh) sb.AppendLine($"exception: {g.Key}" + (g.Count() > 1 ? $" (x{g.Count()})" : "") + $"\n    {g.First().StackTrace?.Split('\n').FirstOrDefault()?.Trim()}");

@@ -120,7 +120,7 @@ namespace UnityEngine
     public class Gradient { }
     public class LineRenderer : Renderer
     {
-        Vector3[] _positions = new Vector3[0];
+        [SerializeField] Vector3[] _positions = new Vector3[0];   // serialized, as Unity keeps a line's points
         public int positionCount { get => _positions.Length; set => Array.Resize(ref _positions, value); }
         public bool useWorldSpace { get; set; } = true;
         public float startWidth { get; set; } = 1;

@@ -180,6 +180,7 @@ namespace Game.Tests
             P.F_SetPos(new Vector2(5, -1.5f));    // in 狸侍长_1's sight only
             RunUntil(() => a._死追玩家, 4);
             Assert.True(b._死追玩家);
+            RunUntil(() => b.当前状态_仅显示 == EnemyStateName_Type.追击, 4);   // off its patrol, after the player it never saw
             Assert.False(b._Data._视野范围有敌人);
 
             Go(404);

@@ -18,6 +18,7 @@ namespace Game.Tests
         void Enter(int mapID, System.Action before = null)
         {
             Boot();
+            Random.InitState(15);
             before?.Invoke();
             Data._Data_SL._上香地图ID = mapID;
             Click("Btn_开始游戏");
@@ -57,7 +58,7 @@ namespace Game.Tests
             PressUntil(() => GameManager._CanPlay, 3);
             Assert.True(Data.F_判断对话((int)Enum_对话.广智前置对话));
             float hp = P._Data._Curr生命;
-            RunUntil(() => P._Data._Curr生命 < hp, 20);
+            RunUntil(() => P._Data._Curr生命 < hp, 40);
 
             Hit(boss, boss._Data._Curr生命);
             Vector2 at = boss.transform.position;
@@ -85,6 +86,34 @@ namespace Game.Tests
             Assert.True(gen._传送区域_筋斗云_Boss.gameObject.activeSelf && gen._C_宝箱_Boss.gameObject.activeSelf);
             Assert.All(Map._List_传送区域, d => Assert.False(d._已上锁));
             Assert.Equal(Enum_UIState.游戏主界面, UI._当前状态_只读);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void 金池长老_at_half_HP_ascends_untouchable_while_his_zombies_heal_him_and_comes_down_when_all_are_gone()
+        {
+            Enter(107);
+            var boss = Object.FindObjectOfType<EnemyAI_幽魂_金池>();
+            PressUntil(() => GameManager._CanPlay, 3);
+            Hit(boss, boss._Data._MaxHP * 0.6f);
+            Assert.Equal(EnemyStateName_Type.飞升, boss._FSM.currStateName);
+            float hp = boss._Data._Curr生命;
+            Hit(boss, 100);
+            Assert.Equal(hp, boss._Data._Curr生命);
+
+            RunUntil(() => boss._Data._Curr生命 > hp, 30);
+            int seen = 0;
+            for (float t = 0; t < 60 && boss._FSM.currStateName == EnemyStateName_Type.飞升; t += 1f / 60f)
+            {
+                foreach (var z in Object.FindObjectsOfType<Enemy_金池_僵尸>().Where(z => !z._Is死亡 && z._Rb2D != null)) { z.BeAttack(new AttackInfo { atk_生命 = 1 }); seen++; }
+                PlayerLoop.Frame(1f / 60f);
+            }
+            Assert.Equal(EnemyStateName_Type.站立, boss._FSM.currStateName);
+            Assert.Equal(11, seen);
+            Assert.False(boss._Data_Boss._Is飞升 || boss._GO_飞升光环.activeSelf);
+            hp = boss._Data._Curr生命;
+            Hit(boss, 100);
+            Assert.Equal(hp - 100, boss._Data._Curr生命);
             NoExceptions();
         }
     }

@@ -117,7 +117,7 @@ namespace Host
             MapController map = null;
             try { map = UnityEngine.Object.FindObjectOfType<MapManager>()?.F_得到当前地图(); } catch (Exception) { }
             if (map != null) sb.AppendLine($"map: {map._MapID} {MyDataManager.Instance._SOData_Map?.F_Map_ID_Get_Name(map._MapID)}");
-            foreach (var g in UnityEngine.Object.FindObjectsOfType<C_Boss生成器>()) sb.AppendLine($"  boss {g._BossName}: beaten {MyDataManager.Instance.F_判断Boss是否已经击败((int)g._BossName)}  portal {g._传送区域_筋斗云_Boss?.gameObject.activeSelf}  chest {g._C_宝箱_Boss?.gameObject.activeSelf}  exits locked {map?._List_传送区域.Count(d => d._已上锁 && !d._已上锁_解锁)}  BGM {AudioManager.Instance._AudioS_BGM.clip?.name}");
+            foreach (var g in UnityEngine.Object.FindObjectsOfType<C_Boss生成器>()) sb.AppendLine($"  boss {g._BossName}: beaten {MyDataManager.Instance.F_判断Boss是否已经击败((int)g._BossName)}  portal {g._传送区域_筋斗云_Boss?.gameObject.activeSelf}  chest {g._C_宝箱_Boss?.gameObject.activeSelf}  exits locked {map?._List_传送区域.Count(d => d._已上锁 && !d._已上锁_解锁)}  BGM {AudioManager.Instance._AudioS_BGM.clip?.name}  spirit {(UnityEngine.Object.FindObjectOfType<C_精魄>() is C_精魄 sp ? (Vector2)sp.transform.position : "-")}");
             var pc = UnityEngine.Object.FindObjectOfType<PlayerController>();
             if (pc != null && pc.gameObject.activeInHierarchy)
             {

@@ -116,5 +116,22 @@ namespace Game.Tests
             Assert.Equal(hp - 100, boss._Data._Curr生命);
             NoExceptions();
         }
+
+        [Fact]
+        public void 大呱呱6_turns_golden_and_then_only_a_heavy_hit_gets_through_and_ends_it()
+        {
+            Enter(111);
+            var boss = Object.FindObjectOfType<EnemyAI_大呱呱6>();
+            PressUntil(() => GameManager._CanPlay, 3);
+            RunUntil(() => boss._是二阶段, 60);
+            float hp = boss._Data._Curr生命;
+            boss.BeAttack(new AttackInfo { atk_生命 = 50, atk_有僵直 = true, atk_僵直 = 10, atk_Pos = P.transform.position });
+            Assert.Equal(hp, boss._Data._Curr生命);
+            boss.BeAttack(new AttackInfo { atk_生命 = 50, atk_有僵直 = true, atk_僵直 = 10, atk_强破坏力 = true, atk_Pos = P.transform.position });
+            Assert.Equal(hp - 50, boss._Data._Curr生命);
+            Assert.False(boss._是二阶段);
+            Assert.Equal(EnemyStateName_Type.受击, boss._FSM.currStateName);
+            NoExceptions();
+        }
     }
 }

@@ -117,6 +117,7 @@ namespace Host
             MapController map = null;
             try { map = UnityEngine.Object.FindObjectOfType<MapManager>()?.F_得到当前地图(); } catch (Exception) { }
             if (map != null) sb.AppendLine($"map: {map._MapID} {MyDataManager.Instance._SOData_Map?.F_Map_ID_Get_Name(map._MapID)}");
+            if (map != null) sb.AppendLine($"bgm: {AudioManager.Instance?._AudioS_BGM?.clip?.name}");
             var pc = UnityEngine.Object.FindObjectOfType<PlayerController>();
             if (pc != null && pc.gameObject.activeInHierarchy)
             {

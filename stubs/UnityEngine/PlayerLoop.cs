@@ -155,6 +155,7 @@ namespace UnityEngine
             Application.Reset();
             PlayerPrefs.Reload();
             AssetLoader.ClearCache();
+            DG.Tweening.DOTween.KillAll();
         }
 
         static void Guard(Action a) { try { a(); } catch (Exception e) { Record(e); } }

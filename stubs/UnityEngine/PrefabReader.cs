@@ -4,7 +4,8 @@
 //     "scale" (number, [x, y], [x, y, z] or {"x":..}), "rect": true (a RectTransform),
 //     "components": [ { "type": "TypeName", "fields": { "name": value } } ], "children": [ ... ] }
 // or, for a child, { "prefab": "<path>", ...the same keys as overrides } (a copy of that prefab; a listed component type
-// sets the fields of the copy's first component of that type, or is added). Field values are read as JsonUtility reads
+// sets the fields of the copy's first component of that type, or is added; a child without "prefab" named like one the
+// copy has adds to that one). Field values are read as JsonUtility reads
 // them; an object value is { "ref": "child/path:Type" } (path from this prefab's root, "" for the root; no Type: the
 // object, or the field's component type) or { "asset": "<path>" }; a UnityEvent value is a list of persistent calls
 // [ { "target": "child/path:Type", "method": "F_xxx", "arg": value } ].
@@ -58,11 +59,12 @@ namespace UnityEngine
             }
         }
 
-        static GameObject Build(JsonElement n, Transform parent, List<(Component, JsonElement)> fields, List<Component> made)
+        static GameObject Build(JsonElement n, Transform parent, List<(Component, JsonElement)> fields, List<Component> made, GameObject into = null)
         {
             GameObject go;
             bool nested = n.TryGetProperty("prefab", out var pp);
-            if (nested)
+            if (into != null) { go = into; nested = true; parent = null; }   // overrides for a child the nested prefab already has
+            else if (nested)
             {
                 var t = AssetLoader.Load(pp.GetString(), typeof(GameObject)) as GameObject;
                 if (t == null) return null;
@@ -105,7 +107,10 @@ namespace UnityEngine
                     foreach (var need in new[] { rq.m_Type0, rq.m_Type1, rq.m_Type2 })
                         if (need != null && !need.IsAbstract && go.GetComponent(need) == null) Add(go, need, made);
             if (n.TryGetProperty("children", out var ch))
-                foreach (var ce in ch.EnumerateArray()) Build(ce, go.transform, fields, made);
+                foreach (var ce in ch.EnumerateArray())
+                    // in a nested prefab a child without "prefab" whose name it already has adds to that child
+                    if (nested && !ce.TryGetProperty("prefab", out _) && ce.TryGetProperty("name", out var cn) && go.transform.Find(cn.GetString()) is Transform same) Build(ce, null, fields, made, same.gameObject);
+                    else Build(ce, go.transform, fields, made);
             return go;
         }
 

@@ -129,6 +129,7 @@ namespace Host
                     if (Vector2.Distance(ep, p) > 30) continue;
                     sb.AppendLine($"  enemy {e.name}: {e._FSM.currStateName} at ({ep.x:F1}, {ep.y:F1})  HP {e._Data._Curr生命:F0}/{e._Data._MaxHP:F0}");
                 }
+                foreach (var c in UnityEngine.Object.FindObjectsOfType<NPCAI_同伴>()) sb.AppendLine($"  companion {c.name} at ({c.transform.position.x:F1}, {c.transform.position.y:F1})");
             }
             var fresh = PlayerLoop.Exceptions.Skip(_printedExceptions).GroupBy(e => $"{e.GetType().Name}: {e.Message}");
             foreach (var g in fresh) sb.AppendLine($"exception: {g.Key}" + (g.Count() > 1 ? $" (x{g.Count()})" : "") + $"\n    {g.First().StackTrace?.Split('\n').FirstOrDefault()?.Trim()}");

@@ -254,5 +254,39 @@ namespace Game.Tests
             Assert.Contains(Application.OpenedURLs, u => u.StartsWith("https://"));
             NoExceptions();
         }
+        [Fact]
+        public void The_fifth_6001_gives_the_大圣_outfit_with_its_dialogue_and_hides_the_金箍棒_the_血池_opens_with_石之厉_after_虎先锋()
+        {
+            NewGame();
+            Save._道具_6001 = 4;
+            Go(605);
+            At(8, -4);
+            Hold(Key.E, 0.05f);
+            Assert.Equal((int)Enum_对话.进入水帘洞后_金箍棒后, Talk());
+            Assert.Contains(4002, Save._List_已解锁_套装);
+            Assert.Equal(4002, Save._当前使用套装);
+            At(0);
+            Go(605);
+            Assert.False(Map.transform.Find("金箍棒").gameObject.activeSelf);
+
+            Go(204);
+            At(12, -3);
+            Assert.True(Map.transform.Find("卧虎寺_血池地窖/血池").gameObject.activeSelf);
+            At(0);
+            MyDataManager.Instance.F_击败Boss((int)Enum_Enemy.虎先锋);
+            Go(204);
+            At(-4, -4);
+            Open();
+            Assert.True(Save._获得石之厉);
+            Go(204);
+            At(12, -3);
+            Run(1.5f);
+            Assert.False(Map.transform.Find("卧虎寺_血池地窖/血池").gameObject.activeSelf);
+            Assert.True(Save._地窖入口已开启);
+            At(16, -3);
+            InPlay();
+            Assert.Equal(205, Map._MapID);
+            NoExceptions();
+        }
     }
 }

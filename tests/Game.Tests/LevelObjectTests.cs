@@ -231,5 +231,63 @@ namespace Game.Tests
             Assert.Equal(104, Map._MapID);
             NoExceptions();
         }
+        [Fact]
+        public void A_beaten_boss_drops_its_spirit_which_unlocks_once_and_the_新春_chest_opens_its_link()
+        {
+            NewGame();
+            Go(304);
+            var 精魄 = Obj<Enemy_Boss精魄控制器>("EnemyList/精魄_不能");
+            Assert.False(精魄.transform.Find("C_精魄").gameObject.activeSelf);
+            MyDataManager.Instance.F_击败Boss((int)Enum_Enemy.不能);
+            精魄.F_空降显示(new Vector2(6, -3));
+            Run(1);
+            At(6, -3);
+            Hold(Key.E, 0.05f);
+            Run(1);
+            Assert.Contains(1010, Save._List_已解锁_精魄);
+            At(0);
+            Go(304);
+            Assert.False(精魄.transform.Find("C_精魄").gameObject.activeSelf);
+
+            Go(109);
+            At(8, -4);
+            Hold(Key.E, 0.05f);
+            Assert.Contains(Application.OpenedURLs, u => u.StartsWith("https://"));
+            NoExceptions();
+        }
+        [Fact]
+        public void The_fifth_6001_gives_the_大圣_outfit_with_its_dialogue_and_hides_the_金箍棒_the_血池_opens_with_石之厉_after_虎先锋()
+        {
+            NewGame();
+            Save._道具_6001 = 4;
+            Go(605);
+            At(8, -4);
+            Hold(Key.E, 0.05f);
+            Assert.Equal((int)Enum_对话.进入水帘洞后_金箍棒后, Talk());
+            Assert.Contains(4002, Save._List_已解锁_套装);
+            Assert.Equal(4002, Save._当前使用套装);
+            At(0);
+            Go(605);
+            Assert.False(Map.transform.Find("金箍棒").gameObject.activeSelf);
+
+            Go(204);
+            At(12, -3);
+            Assert.True(Map.transform.Find("卧虎寺_血池地窖/血池").gameObject.activeSelf);
+            At(0);
+            MyDataManager.Instance.F_击败Boss((int)Enum_Enemy.虎先锋);
+            Go(204);
+            At(-4, -4);
+            Open();
+            Assert.True(Save._获得石之厉);
+            Go(204);
+            At(12, -3);
+            Run(1.5f);
+            Assert.False(Map.transform.Find("卧虎寺_血池地窖/血池").gameObject.activeSelf);
+            Assert.True(Save._地窖入口已开启);
+            At(16, -3);
+            InPlay();
+            Assert.Equal(205, Map._MapID);
+            NoExceptions();
+        }
     }
 }

@@ -114,7 +114,7 @@ namespace Host
             sb.AppendLine($"scene: {scene}  time: {Time.time:F1}s  timeScale: {Time.timeScale}");
             if (ui != null) sb.AppendLine($"UI state: {ui._当前状态_只读}");
             foreach (var canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
-                if (canvas.transform.parent == null) Panel(canvas.transform, 0, sb);
+                if (canvas.transform.parent == null || canvas.renderMode == RenderMode.WorldSpace) Panel(canvas.transform, 0, sb);
 
             MapController map = null;
             try { map = UnityEngine.Object.FindObjectOfType<MapManager>()?.F_得到当前地图(); } catch (Exception) { }

@@ -15,6 +15,7 @@ namespace Game.Tests
         public override void Dispose()
         {
             Keyboard.current.Release(Key.J);
+            Keyboard.current.Release(Key.E);
             base.Dispose();
         }
 
@@ -30,6 +31,7 @@ namespace Game.Tests
             UI.F_通过传送区域切换场景(mapID, point);
             RunUntil(() => MapManager.Instance.F_得到当前地图()?._MapID == mapID, 5);
             InPlay();
+            Run(0.1f);
         }
 
         [Fact]
@@ -37,7 +39,6 @@ namespace Game.Tests
         {
             EnterMap(641);
             MyDataManager.Instance.F_完成对话((int)Enum_对话.进入老猴子划船小游戏);
-            Run(0.1f);
             Assert.Equal(Player_StateName_Type.马楼划龙舟, P._FSM.currStateName);
             Assert.False(Save._成功划船);
 
@@ -46,6 +47,35 @@ namespace Game.Tests
             InPlay();
             Assert.True(Save._成功划船);
             Assert.Equal(Player_StateName_Type.正常移动, P._FSM.currStateName);
+            NoExceptions();
+        }
+    
+
+        static void PressE()
+        {
+            Keyboard.current.Press(Key.E);
+            Run(0.05f);
+            Keyboard.current.Release(Key.E);
+            Run(0.05f);
+        }
+
+        [Fact]
+        public void 马楼跳跳跳_the_entrance_mounts_the_player_and_running_out_of_the_exit_gives_one_大圣碎片()
+        {
+            EnterMap(640);
+            Assert.Equal(Player_StateName_Type.下地狱100层, P._FSM.currStateName);
+            MyDataManager.Instance.F_完成对话((int)Enum_对话.凤翅将军_小游戏前对话);
+            P.F_SetPos(new Vector2(-12, -4.5f));
+            Run(0.2f);
+            Assert.Equal(Player_StateName_Type.马楼跳跳跳, P._FSM.currStateName);
+
+            P.F_SetPos(new Vector2(198, -4.5f));
+            RunUntil(() => UI._当前状态_只读 == Enum_UIState.对话界面, 3);
+            Assert.Equal(Player_StateName_Type.下地狱100层, P._FSM.currStateName);
+            Run(1f);
+            PressE();
+            RunUntil(() => Save._道具_6001 == 1, 3);
+            Assert.True(MyDataManager.Instance.F_判断宝箱已开启_旧(64001));
             NoExceptions();
         }
     }

@@ -133,5 +133,22 @@ namespace Game.Tests
             Assert.Equal(EnemyStateName_Type.受击, boss._FSM.currStateName);
             NoExceptions();
         }
+
+        [Fact]
+        public void 大呱呱1_drops_its_spirit_where_it_dies_and_the_spirit_waits_there_after_a_restart()
+        {
+            Enter(103);
+            var boss = Object.FindObjectOfType<EnemyAI_大呱呱1>();
+            PressUntil(() => GameManager._CanPlay, 3);
+            Hit(boss, boss._Data._Curr生命);
+            PressUntil(() => Object.FindObjectOfType<C_精魄>() != null, 6);
+            Assert.True(Data.F_TryGet空降宝箱位置(20104, out var chest) && Object.FindObjectOfType<C_精魄>().transform.position == (Vector3)chest);
+
+            Restart();
+            Enter(103);
+            Assert.Null(Object.FindObjectOfType<EnemyAI_大呱呱1>());
+            Assert.True(Data.F_TryGet空降宝箱位置(1014, out var saved) && Object.FindObjectOfType<C_精魄>().transform.position == (Vector3)saved);
+            NoExceptions();
+        }
     }
 }

@@ -154,8 +154,9 @@ namespace Game.Tests
                 Tap(Key.Q);
                 Assert.Equal(Player_StateName_Type.正常移动, State);
             }
-            for (int id = 1005; id <= 1014; id++) Cast(id);
-            for (int n = 0; n < 30 && 大呱呱.Count < 6; n++) Cast(1014);
+            // 大呱呱 first, before any other spirit or swing has set a hitbox's damage.
+            for (int n = 0; n < 30 && 大呱呱.Count < 5; n++) Cast(1014);
+            for (int id = 1005; id <= 1013; id++) Cast(id);
             Assert.Equal(new[] { 2, 3, 4, 5, 6 }, 大呱呱.OrderBy(n => n));
             NoExceptions();
         }

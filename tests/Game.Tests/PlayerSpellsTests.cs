@@ -211,9 +211,9 @@ namespace Game.Tests
         [Fact]
         public void A_talent_point_raises_the_player_numbers_when_the_panel_closes_and_重置_gives_the_points_back()
         {
-            Enter(s => s._Player等级 = 3);
+            Enter(s => s._Player等级 = 6);
             var 加点 = Hud._UI_InGame_Main_修行._UI_加点;
-            Assert.Equal("3", 加点._Text_修行点数.text);
+            Assert.Equal("6", 加点._Text_修行点数.text);
             float 攻击 = D._攻击力, 生命 = D._Max生命;
             Tap(Key.Tab);
             Assert.Equal(0f, Time.timeScale);
@@ -221,6 +221,9 @@ namespace Game.Tests
             Click("Btn_加点_攻击");
             Click("Btn_加点_生命");
             Click("Btn_加点_生命");
+            // 棍花 stops at its cap of 3: the button no longer takes clicks.
+            for (int i = 0; i < 8 && UnityEngine.EventSystems.UIPointer.Click("Btn_加点_棍花"); i++) Run(0.1f);
+            Assert.Equal("3/3", 加点._GO_Btns.transform.Find("Btn_加点_棍花/Text").GetComponent<Text>().text);
             Assert.Equal("1", 加点._Text_修行点数.text);
             Click("Btn_关闭修行");
             Assert.Equal(1f, Time.timeScale);
@@ -229,7 +232,7 @@ namespace Game.Tests
 
             Tap(Key.Tab);
             Click("Btn_重置");
-            Assert.Equal("3", 加点._Text_修行点数.text);
+            Assert.Equal("6", 加点._Text_修行点数.text);
             Click("Btn_关闭修行");
             Assert.Equal((攻击, 生命), (D._攻击力, D._Max生命));
             NoExceptions();

@@ -34,7 +34,7 @@ namespace Game.Tests
         [Fact]
         public void A_repeatable_line_plays_on_every_entry_and_猪员外_opens_the_黄金之国_gate_once_the_醒酒石_is_found()
         {
-            NewGame();
+            NewGame(AllBeaten);
             Go(602);
             At(15);
             Assert.Equal((int)Enum_对话.老马楼_可重复对话, Talk());

@@ -44,6 +44,10 @@ namespace Game.Tests
             Click("Btn_新的轮回");
             InPlay();
             Random.InitState(1);
+            // the maps' bosses are beaten and their talks done already: grunts alone
+            MyDataManager.Instance._Data_SL._List_Boss已击败.AddRange((int[])System.Enum.GetValues(typeof(Enum_Enemy)));
+            MyDataManager.Instance._Data_SL._List_对话类型_ID_已完成.AddRange((int[])System.Enum.GetValues(typeof(Enum_对话)));
+            MyDataManager.Instance._Data_SL._猪员外_阶段 = 4;
             if (mapID != 101) Go(mapID);
         }
         protected static void Go(int mapID)

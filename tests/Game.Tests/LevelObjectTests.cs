@@ -24,6 +24,8 @@ namespace Game.Tests
         }
         protected static void InPlay() => RunUntil(() => UI._当前状态_只读 == Enum_UIState.游戏主界面 && GameManager._CanPlay, 6);
 
+        /// <summary>The bosses of the maps travelled through are beaten already.</summary>
+        protected static void AllBeaten() => Save._List_Boss已击败.AddRange((int[])Enum.GetValues(typeof(Enum_Enemy)));
         protected void NewGame(Action edit = null)
         {
             Boot();
@@ -98,7 +100,7 @@ namespace Game.Tests
         [Fact]
         public void Swings_ring_the_three_bells_which_open_the_禅院_door_and_break_a_jar()
         {
-            NewGame();
+            NewGame(AllBeaten);
             Go(106);
             Assert.True(Map.transform.Find("旧观音禅院_门/门碰撞").gameObject.activeSelf);
             foreach (float x in new[] { -10f, 0f, 10f })
@@ -127,8 +129,7 @@ namespace Game.Tests
         [Fact]
         public void The_周目_door_opens_from_the_second_run_the_水帘洞_portal_from_four_6001_and_leads_by_the_boat_race_the_小雷音寺_door_leads_in()
         {
-            // the bosses of the maps travelled through are beaten already
-            NewGame(() => Save._List_Boss已击败.AddRange((int[])Enum.GetValues(typeof(Enum_Enemy))));
+            NewGame(AllBeaten);
             Go(105);
             At(0, 1);
             Run(0.5f);
@@ -258,7 +259,7 @@ namespace Game.Tests
         [Fact]
         public void The_fifth_6001_gives_the_大圣_outfit_with_its_dialogue_and_hides_the_金箍棒_the_血池_opens_with_石之厉_after_虎先锋()
         {
-            NewGame();
+            NewGame(AllBeaten);
             Save._道具_6001 = 4;
             Go(605);
             At(8, -4);

@@ -14,6 +14,7 @@ namespace Game.Tests
             Save._List_已解锁_同伴.Add(3002);
             Save._当前使用同伴 = 3002;
             Go(101);
+            NoGrunts();
             Run(0.5f);
             var 四姐 = Object.FindObjectOfType<NPCAI_四姐>();
             Assert.NotNull(四姐);

@@ -16,6 +16,8 @@ namespace Game.Tests
         protected EngineTest()
         {
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", SaveDir);
+            // the same random numbers in every run, whichever tests ran before
+            UnityEngine.Random.InitState(1);
             Restart();
         }
 

@@ -26,6 +26,8 @@ namespace Game.Tests
 
         /// <summary>The bosses of the maps travelled through are beaten already.</summary>
         protected static void AllBeaten() => Save._List_Boss已击败.AddRange((int[])Enum.GetValues(typeof(Enum_Enemy)));
+        /// <summary>Puts the map's grunts away as a map change hides them.</summary>
+        protected static void NoGrunts() { foreach (var e in Map.transform.Find("EnemyList").GetComponentsInChildren<EnemyAI_Base>()) ((IEnemy)e).F_隐藏(); }
         protected void NewGame(Action edit = null)
         {
             Boot();
@@ -235,7 +237,7 @@ namespace Game.Tests
         [Fact]
         public void A_beaten_boss_drops_its_spirit_which_unlocks_once_and_the_新春_chest_opens_its_link()
         {
-            NewGame();
+            NewGame(() => { AllBeaten(); Save._List_Boss已击败.Remove((int)Enum_Enemy.不能); });
             Go(304);
             var 精魄 = Obj<Enemy_Boss精魄控制器>("EnemyList/精魄_不能");
             Assert.False(精魄.transform.Find("C_精魄").gameObject.activeSelf);

@@ -24,7 +24,8 @@ public class C_平台_尖刺平台 : C_平台
 
     private void F_持续造成伤害()
     {
-        // After the first hit, damage repeats every _频率 seconds.
+        // After the first hit, damage repeats every _频率 seconds; each tick's hit restarts the one repeat.
+        CancelInvoke(nameof(F_对范围内敌人造成伤害));
         InvokeRepeating(nameof(F_对范围内敌人造成伤害), _频率, _频率);
     }
 

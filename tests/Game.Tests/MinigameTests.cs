@@ -78,5 +78,30 @@ namespace Game.Tests
             Assert.True(MyDataManager.Instance.F_判断宝箱已开启_旧(64001));
             NoExceptions();
         }
+    
+
+        [Fact]
+        public void 下地狱100层_the_start_platform_sends_the_camera_down_and_the_lower_zone_kills_a_player_left_below_it()
+        {
+            EnterMap(642);
+            Assert.Equal(Player_StateName_Type.下地狱100层, P._FSM.currStateName);
+            var cam = CameraController.Instance._Camera.transform;
+            P.F_SetPos(new Vector2(0, -0.5f));
+            RunUntil(() => cam.position.y < -6.05f, 6);
+            Assert.True(CameraController.Instance._由外部控制中);
+            float y = cam.position.y;
+            for (int i = 0; i < 60; i++)
+            {
+                P.F_SetPos(new Vector2(0, cam.position.y));
+                PlayerLoop.Frame(1f / 60f);
+            }
+            Assert.Equal(y - 3.5f, cam.position.y, 1);
+            Assert.Equal(Player_StateName_Type.下地狱100层, P._FSM.currStateName);
+
+            P.F_SetPos(Object.FindObjectOfType<C_是马楼就下地狱100层_死亡区域_下>().transform.position);
+            Run(0.1f);
+            Assert.Equal(Player_StateName_Type.死亡, P._FSM.currStateName);
+            NoExceptions();
+        }
     }
 }

@@ -103,5 +103,29 @@ namespace Game.Tests
             Assert.Equal(Player_StateName_Type.死亡, P._FSM.currStateName);
             NoExceptions();
         }
+    
+
+        [Fact]
+        public void 滑沙_the_entrance_starts_the_slide_an_obstacle_hits_once_for_20_and_the_exit_ends_it()
+        {
+            EnterMap(240);
+            P.F_SetPos(new Vector2(-3, -1.5f));
+            Run(0.1f);
+            Assert.Equal(Player_StateName_Type.划沙, P._FSM.currStateName);
+
+            float hp = P._Data._Curr生命;
+            var 障碍 = GameObject.Find("滑沙_障碍物_1");
+            P.F_SetPos(障碍.transform.position);
+            Run(0.2f);
+            Assert.Equal(hp - 20, P._Data._Curr生命);
+            Assert.False(障碍.activeSelf);
+
+            P.F_SetPos(new Vector2(140, -19.3f));
+            Run(0.1f);
+            P.F_SetPos(new Vector2(145, -19.3f));
+            Run(0.1f);
+            Assert.NotEqual(Player_StateName_Type.划沙, P._FSM.currStateName);
+            NoExceptions();
+        }
     }
 }

@@ -127,5 +127,31 @@ namespace Game.Tests
             Assert.NotEqual(Player_StateName_Type.划沙, P._FSM.currStateName);
             NoExceptions();
         }
+    
+
+        [Fact]
+        public void 火焰山滚石_定身术_stops_the_boulder_and_the_far_door_unlocks_大铁球_which_hides_it_after()
+        {
+            EnterMap(540);
+            GameManager.Instance.F_解锁_定身术();
+            var 滚石 = Object.FindObjectOfType<C_火焰山滚石_Test1>();
+            Run(1f);
+            P.F_SetPos((Vector2)滚石.transform.position + new Vector2(0, 3));
+            Run(0.1f);
+            P.F_定身术();
+            Run(0.5f);
+            Assert.True(滚石._Is被定);
+            Vector2 at = 滚石.transform.position;
+            Run(1f);
+            Assert.Equal(at, (Vector2)滚石.transform.position);
+
+            P.F_SetPos(new Vector2(88, -1.5f));
+            RunUntil(() => MapID == 501, 5);
+            Assert.True(MyDataManager.Instance.F_判断精魄是否已经解锁(1013));
+            UI.F_通过传送区域切换场景(540, 0);
+            RunUntil(() => MapID == 540, 5);
+            Assert.False(滚石.gameObject.activeInHierarchy);
+            NoExceptions();
+        }
     }
 }

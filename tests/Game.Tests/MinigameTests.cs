@@ -153,5 +153,19 @@ namespace Game.Tests
             Assert.False(滚石.gameObject.activeInHierarchy);
             NoExceptions();
         }
+    
+
+        [Fact]
+        public void A_下地狱_spike_platform_hits_a_player_standing_on_it_once_per_tick_not_ever_more()
+        {
+            EnterMap(101);
+            var prefab = (GameObject)AssetLoader.Load("Assets/_03_Prefabs/Map/Minigame/下地狱_尖刺平台.prefab", typeof(GameObject));
+            var 尖刺 = Object.Instantiate(prefab, (Vector2)P.transform.position + new Vector2(0, -0.5f), Quaternion.identity).GetComponent<C_平台_尖刺平台>();
+            int hits = 0;
+            Run(0.01f);
+            尖刺._C_攻击判断._攻击命中回调 += () => hits++;
+            Run(2.05f);
+            Assert.Equal(5, hits);
+        }
     }
 }

@@ -81,29 +81,39 @@ namespace Game.Tests
     
 
         [Fact]
-        public void 下地狱100层_the_start_platform_sends_the_camera_down_and_the_lower_zone_kills_a_player_left_below_it()
+        public void 下地狱100层_the_camera_scrolls_down_to_the_floor_after_the_last_platform_and_the_floor_gives_it_back()
         {
             EnterMap(642);
+            var 下地狱 = Object.FindObjectOfType<C_是马楼就下地狱100层>();
+            下地狱._随机刷新平台数量 = new Vector2Int(0, 1);
+            UI.F_通过传送区域切换场景(642, 0);
+            Run(0.5f);
+            InPlay();
+            Run(0.1f);
             Assert.Equal(Player_StateName_Type.下地狱100层, P._FSM.currStateName);
+
             var cam = CameraController.Instance._Camera.transform;
+            var 底部 = 下地狱._是马楼就下地狱100层_底部;
             P.F_SetPos(new Vector2(0, -0.5f));
             RunUntil(() => cam.position.y < -6.05f, 6);
             Assert.True(CameraController.Instance._由外部控制中);
             float y = cam.position.y;
-            for (int i = 0; i < 60; i++)
+            Run(0.5f);
+            Assert.Equal(y - 1.75f, cam.position.y, 1);
+            for (int i = 0; i < 60 * 20 && Object.FindObjectOfType<C_是马楼就下地狱100层_死亡区域_下>(); i++)
             {
                 P.F_SetPos(new Vector2(0, cam.position.y));
                 PlayerLoop.Frame(1f / 60f);
             }
-            Assert.Equal(y - 3.5f, cam.position.y, 1);
-            Assert.Equal(Player_StateName_Type.下地狱100层, P._FSM.currStateName);
+            Assert.True(底部.gameObject.activeSelf, "the floor is out and the lower zone put away");
 
-            P.F_SetPos(Object.FindObjectOfType<C_是马楼就下地狱100层_死亡区域_下>().transform.position);
-            Run(0.1f);
-            Assert.Equal(Player_StateName_Type.死亡, P._FSM.currStateName);
+            P.F_SetPos((Vector2)底部.transform.position + new Vector2(0, 1));
+            Run(0.2f);
+            Assert.False(CameraController.Instance._由外部控制中);
+            P.F_SetPos((Vector2)底部.transform.position + new Vector2(8, 1.5f));
+            RunUntil(() => MapID == 603, 5);
             NoExceptions();
         }
-    
 
         [Fact]
         public void 滑沙_the_entrance_starts_the_slide_an_obstacle_hits_once_for_20_and_the_exit_ends_it()

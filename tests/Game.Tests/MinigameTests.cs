@@ -81,6 +81,28 @@ namespace Game.Tests
     
 
         [Fact]
+        public void 马楼跳跳跳_after_25_deaths_in_the_pits_the_finish_door_and_bounds_move_70_closer()
+        {
+            EnterMap(640);
+            var 跳跳跳 = Object.FindObjectOfType<C_马楼跳跳跳>();
+            var 死亡区域 = 跳跳跳._死亡区域.transform.position;
+            for (int i = 0; i < 25; i++)
+            {
+                P.F_重置状态();
+                P.F_SetPos(死亡区域);
+                Run(0.05f);
+                Assert.True(P.F_玩家已经死亡());
+                P.F_SetPos(new Vector2(-20, -4.5f));
+                Run(0.05f);
+            }
+            UI.F_通过传送区域切换场景(603, 2);
+            RunUntil(() => MapID == 603, 5);
+            Assert.Equal(130f, 跳跳跳._Tsf_终点.position.x, 3);
+            Assert.Equal(160f, 跳跳跳._Tsf_传送点.position.x, 3);
+            Assert.Equal(170f, 跳跳跳._Tsf_右边界.position.x, 3);
+        }
+
+        [Fact]
         public void 下地狱100层_the_camera_scrolls_down_to_the_floor_after_the_last_platform_and_the_floor_gives_it_back()
         {
             EnterMap(642);

@@ -78,5 +78,126 @@ namespace Game.Tests
             Assert.True(MyDataManager.Instance.F_判断宝箱已开启_旧(64001));
             NoExceptions();
         }
+    
+
+        [Fact]
+        public void 马楼跳跳跳_after_25_deaths_in_the_pits_the_finish_door_and_bounds_move_70_closer()
+        {
+            EnterMap(640);
+            var 跳跳跳 = Object.FindObjectOfType<C_马楼跳跳跳>();
+            var 死亡区域 = 跳跳跳._死亡区域.transform.position;
+            for (int i = 0; i < 25; i++)
+            {
+                P.F_重置状态();
+                P.F_SetPos(死亡区域);
+                Run(0.05f);
+                Assert.True(P.F_玩家已经死亡());
+                P.F_SetPos(new Vector2(-20, -4.5f));
+                Run(0.05f);
+            }
+            UI.F_通过传送区域切换场景(603, 2);
+            RunUntil(() => MapID == 603, 5);
+            Assert.Equal(130f, 跳跳跳._Tsf_终点.position.x, 3);
+            Assert.Equal(160f, 跳跳跳._Tsf_传送点.position.x, 3);
+            Assert.Equal(170f, 跳跳跳._Tsf_右边界.position.x, 3);
+        }
+
+        [Fact]
+        public void 下地狱100层_the_camera_scrolls_down_to_the_floor_after_the_last_platform_and_the_floor_gives_it_back()
+        {
+            EnterMap(642);
+            var 下地狱 = Object.FindObjectOfType<C_是马楼就下地狱100层>();
+            下地狱._随机刷新平台数量 = new Vector2Int(0, 1);
+            UI.F_通过传送区域切换场景(642, 0);
+            Run(0.5f);
+            InPlay();
+            Run(0.1f);
+            Assert.Equal(Player_StateName_Type.下地狱100层, P._FSM.currStateName);
+
+            var cam = CameraController.Instance._Camera.transform;
+            var 底部 = 下地狱._是马楼就下地狱100层_底部;
+            P.F_SetPos(new Vector2(0, -0.5f));
+            RunUntil(() => cam.position.y < -6.05f, 6);
+            Assert.True(CameraController.Instance._由外部控制中);
+            float y = cam.position.y;
+            Run(0.5f);
+            Assert.Equal(y - 1.75f, cam.position.y, 1);
+            for (int i = 0; i < 60 * 20 && Object.FindObjectOfType<C_是马楼就下地狱100层_死亡区域_下>(); i++)
+            {
+                P.F_SetPos(new Vector2(0, cam.position.y));
+                PlayerLoop.Frame(1f / 60f);
+            }
+            Assert.True(底部.gameObject.activeSelf, "the floor is out and the lower zone put away");
+
+            P.F_SetPos((Vector2)底部.transform.position + new Vector2(0, 1));
+            Run(0.2f);
+            Assert.False(CameraController.Instance._由外部控制中);
+            P.F_SetPos((Vector2)底部.transform.position + new Vector2(8, 1.5f));
+            RunUntil(() => MapID == 603, 5);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void 滑沙_the_entrance_starts_the_slide_an_obstacle_hits_once_for_20_and_the_exit_ends_it()
+        {
+            EnterMap(240);
+            P.F_SetPos(new Vector2(-3, -1.5f));
+            Run(0.1f);
+            Assert.Equal(Player_StateName_Type.划沙, P._FSM.currStateName);
+
+            float hp = P._Data._Curr生命;
+            var 障碍 = GameObject.Find("滑沙_障碍物_1");
+            P.F_SetPos(障碍.transform.position);
+            Run(0.2f);
+            Assert.Equal(hp - 20, P._Data._Curr生命);
+            Assert.False(障碍.activeSelf);
+
+            P.F_SetPos(new Vector2(140, -19.3f));
+            Run(0.1f);
+            P.F_SetPos(new Vector2(145, -19.3f));
+            Run(0.1f);
+            Assert.NotEqual(Player_StateName_Type.划沙, P._FSM.currStateName);
+            NoExceptions();
+        }
+    
+
+        [Fact]
+        public void 火焰山滚石_定身术_stops_the_boulder_and_the_far_door_unlocks_大铁球_which_hides_it_after()
+        {
+            EnterMap(540);
+            GameManager.Instance.F_解锁_定身术();
+            var 滚石 = Object.FindObjectOfType<C_火焰山滚石_Test1>();
+            Run(1f);
+            P.F_SetPos((Vector2)滚石.transform.position + new Vector2(0, 3));
+            Run(0.1f);
+            P.F_定身术();
+            Run(0.5f);
+            Assert.True(滚石._Is被定);
+            Vector2 at = 滚石.transform.position;
+            Run(1f);
+            Assert.Equal(at, (Vector2)滚石.transform.position);
+
+            P.F_SetPos(new Vector2(88, -1.5f));
+            RunUntil(() => MapID == 501, 5);
+            Assert.True(MyDataManager.Instance.F_判断精魄是否已经解锁(1013));
+            UI.F_通过传送区域切换场景(540, 0);
+            RunUntil(() => MapID == 540, 5);
+            Assert.False(滚石.gameObject.activeInHierarchy);
+            NoExceptions();
+        }
+    
+
+        [Fact]
+        public void A_下地狱_spike_platform_hits_a_player_standing_on_it_once_per_tick_not_ever_more()
+        {
+            EnterMap(101);
+            var prefab = (GameObject)AssetLoader.Load("Assets/_03_Prefabs/Map/Minigame/下地狱_尖刺平台.prefab", typeof(GameObject));
+            var 尖刺 = Object.Instantiate(prefab, (Vector2)P.transform.position + new Vector2(0, -0.5f), Quaternion.identity).GetComponent<C_平台_尖刺平台>();
+            int hits = 0;
+            Run(0.01f);
+            尖刺._C_攻击判断._攻击命中回调 += () => hits++;
+            Run(2.05f);
+            Assert.Equal(5, hits);
+        }
     }
 }

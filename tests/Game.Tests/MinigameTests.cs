@@ -152,9 +152,9 @@ namespace Game.Tests
             Assert.Equal(hp - 20, P._Data._Curr生命);
             Assert.False(障碍.activeSelf);
 
-            P.F_SetPos(new Vector2(140, -19.3f));
+            P.F_SetPos(new Vector2(160, -19.3f));
             Run(0.1f);
-            P.F_SetPos(new Vector2(145, -19.3f));
+            P.F_SetPos(new Vector2(165, -19.3f));
             Run(0.1f);
             Assert.NotEqual(Player_StateName_Type.划沙, P._FSM.currStateName);
             NoExceptions();

@@ -12,23 +12,16 @@ namespace Game.Tests
         static int MapID => MapManager.Instance.F_得到当前地图()._MapID;
         static PlayerItemDataInfo Save => MyDataManager.Instance._Data_SL;
 
-        public override void Dispose()
-        {
-            Keyboard.current.Release(Key.J);
-            Keyboard.current.Release(Key.E);
-            base.Dispose();
-        }
-
         static void InPlay() => RunUntil(() => UI._当前状态_只读 == Enum_UIState.游戏主界面 && GameManager._CanPlay, 5);
 
-        /// <summary>A new game, then through a door to the map's point, as a door in the map before it does.</summary>
-        void EnterMap(int mapID, int point = 0)
+        /// <summary>A new game, then to the map's point 0, as a door into it does.</summary>
+        void EnterMap(int mapID)
         {
             Boot();
             Click("Btn_载入游戏");
             Click("Btn_新的轮回");
             InPlay();
-            UI.F_通过传送区域切换场景(mapID, point);
+            UI.F_通过传送区域切换场景(mapID, 0);
             RunUntil(() => MapManager.Instance.F_得到当前地图()?._MapID == mapID, 5);
             InPlay();
             Run(0.1f);
@@ -49,7 +42,6 @@ namespace Game.Tests
             Assert.Equal(Player_StateName_Type.正常移动, P._FSM.currStateName);
             NoExceptions();
         }
-    
 
         static void PressE()
         {
@@ -78,7 +70,6 @@ namespace Game.Tests
             Assert.True(MyDataManager.Instance.F_判断宝箱已开启_旧(64001));
             NoExceptions();
         }
-    
 
         [Fact]
         public void 马楼跳跳跳_after_25_deaths_in_the_pits_the_finish_door_and_bounds_move_70_closer()
@@ -159,7 +150,6 @@ namespace Game.Tests
             Assert.NotEqual(Player_StateName_Type.划沙, P._FSM.currStateName);
             NoExceptions();
         }
-    
 
         [Fact]
         public void 火焰山滚石_定身术_stops_the_boulder_and_the_far_door_unlocks_大铁球_which_hides_it_after()
@@ -185,7 +175,6 @@ namespace Game.Tests
             Assert.False(滚石.gameObject.activeInHierarchy);
             NoExceptions();
         }
-    
 
         [Fact]
         public void A_下地狱_spike_platform_hits_a_player_standing_on_it_once_per_tick_not_ever_more()

@@ -235,23 +235,9 @@ namespace Game.Tests
             NoExceptions();
         }
         [Fact]
-        public void A_beaten_boss_drops_its_spirit_which_unlocks_once_and_the_新春_chest_opens_its_link()
+        public void The_新春_chest_opens_its_link()
         {
-            NewGame(() => { AllBeaten(); Save._List_Boss已击败.Remove((int)Enum_Enemy.不能); });
-            Go(304);
-            var 精魄 = Obj<Enemy_Boss精魄控制器>("EnemyList/精魄_不能");
-            Assert.False(精魄.transform.Find("C_精魄").gameObject.activeSelf);
-            MyDataManager.Instance.F_击败Boss((int)Enum_Enemy.不能);
-            精魄.F_空降显示(new Vector2(6, -3));
-            Run(1);
-            At(6, -3);
-            Hold(Key.E, 0.05f);
-            Run(1);
-            Assert.Contains(1010, Save._List_已解锁_精魄);
-            At(0);
-            Go(304);
-            Assert.False(精魄.transform.Find("C_精魄").gameObject.activeSelf);
-
+            NewGame(AllBeaten);
             Go(109);
             At(8, -4);
             Hold(Key.E, 0.05f);

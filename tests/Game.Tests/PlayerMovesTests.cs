@@ -198,11 +198,15 @@ namespace Game.Tests
             MyDataManager.Instance._玩家等级 = 1;
             Assert.True(MyDataManager.Instance.F_添加BtnID点数(1900, out _));
             MyDataManager.Instance.F_开始游戏_计算玩家加点();
+            // the archer's own arrow, shot from its Model above its feet, goes back and hits it
+            var 弓 = Place<EnemyAI_狼弓手>("狼弓手", 5);
+            弓._Data._Curr生命 = 弓._Data._MaxHP = 1000;
             Keyboard.current.Press(Key.U);
-            Run(0.1f);
-            arrow = Shoot();
+            RunUntil(() => (arrow = Object.FindObjectOfType<C_弹道_弓箭>()) != null, 6);
             RunUntil(() => arrow.GetComponent<Rigidbody2D>().velocity.x > 0, 1);
-            Assert.Equal((1, 60f), (arrow._阵营, arrow._伤害));
+            Assert.Equal((1, 3 * 弓._Data._Atk), (arrow._阵营, arrow._伤害));
+            RunUntil(() => 弓._Data._Curr生命 < 1000, 1);
+            Assert.Equal(1000 - 3 * 弓._Data._Atk, 弓._Data._Curr生命);
             Assert.Equal(hp, D._Curr生命);
             Keyboard.current.Release(Key.U);
             NoExceptions();

@@ -47,7 +47,7 @@ public class PlayerState_死亡 : Player_StateBase
         _Ani.Play(AniID._Player_死亡前跳跃);
         // Knocks the player 30 units/s horizontally away from the attacker.
         _Rb2D.velocity = 30 * new Vector2(_Mono.transform.position.x - _Mono._BeAttack_Pos.x, 0).normalized;
-        _Mono.F_玩家转向_强制(_Mono._BeAttack_Pos.x);
+        _Mono.F_玩家转向_强制(_Mono._BeAttack_Pos.x - _Mono.transform.position.x);
         _Mono组件._SR_名刀.DOFade(0.8f, 0.25f);
         AudioManager.Instance.F_Play_SFX_玩家_名刀司命();
         yield return new WaitForSeconds(0.45f);
@@ -67,7 +67,7 @@ public class PlayerState_死亡 : Player_StateBase
     {
         _Ani.Play(AniID._Player_死亡前跳跃);
         _Rb2D.velocity = 30 * new Vector2(_Mono.transform.position.x - _Mono._BeAttack_Pos.x, 0).normalized;
-        _Mono.F_玩家转向_强制(_Mono._BeAttack_Pos.x);
+        _Mono.F_玩家转向_强制(_Mono._BeAttack_Pos.x - _Mono.transform.position.x);
         AudioManager.Instance.F_Play_SFX_玩家_死亡();
         yield return new WaitForSeconds(0.5f);
         // 闪烁死亡

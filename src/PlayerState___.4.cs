@@ -49,9 +49,8 @@ public class PlayerState_爆竹 : Player_StateBase
         if (_倒计时Timer <= 0)
         {
             _已经引爆 = true;
-            // Knockback source is set one unit to the side the player faces, relative to world
-            // origin.
-            _Mono._BeAttack_Pos = new Vector2(_Data._朝向右边 ? 1 : -1, 0);
+            // Knockback source is set one unit to the side the player faces.
+            _Mono._BeAttack_Pos = (Vector2)_Mono.transform.position + new Vector2(_Data._朝向右边 ? 1 : -1, 0);
             _Mono._BeAttack_击退力度 = 20;
             if (!GameManager._免疫伤害)
             {

@@ -52,7 +52,7 @@ public class PlayerState_精魄 : Player_StateBase
 		_技能_沙二郎 = MyDataManager.Instance._SOData_Player.F_Get_Player_技能(1008);
 		_Mono组件._Mono组件_沙二郎._C_攻击判断._阵营 = _Mono._阵营;
 		_Mono组件._Mono组件_沙二郎._C_攻击判断._僵直伤害 = _技能_沙二郎._持续时间;
-		_Mono组件._Mono组件_幽魂._C_攻击判断._是强破坏力 = true;
+		_Mono组件._Mono组件_沙二郎._C_攻击判断._是强破坏力 = true;
 
 		_技能_寻山鬼 = MyDataManager.Instance._SOData_Player.F_Get_Player_技能(1009);
 		_Mono组件._Mono组件_巡山鬼._C_攻击判断._阵营 = _Mono._阵营;

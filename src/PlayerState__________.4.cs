@@ -79,6 +79,7 @@ public class PlayerState_化形_黄龙_重攻击 : PlayerState_化形_Base
         _Data._释放蓄力状态 = false;
         _Data._Mono组件_化形.StopAllCoroutines();
         _Data._Rb2D.drag = 5;
+        _Data._不可受击状态 = false;
     }
 
     public override void BeAttack(AttackInfo attackInfo)
@@ -276,7 +277,7 @@ public class PlayerState_化形_黄龙_重攻击 : PlayerState_化形_Base
         _继续空中龙车 = false;
         _Data._Mono组件_化形._Ani.Play("攻击_插刀磁暴_空中龙车_四连_2_冲刺后落地", 0, 0f);
         yield return new WaitForSeconds(0.33f);
-        // The player cannot be hit during landing recovery, and OnExit does not clear that flag.
+        // The player cannot be hit during landing recovery; OnExit clears that flag.
         _Data._不可受击状态 = true;
         F_更新攻击方向();
         _Data._MonoPlayer.gameObject.layer = 3;

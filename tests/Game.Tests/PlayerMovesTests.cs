@@ -275,5 +275,32 @@ namespace Game.Tests
             Assert.Equal(hp + D._Max生命 * D._葫芦_恢复, D._Curr生命, 1);
             NoExceptions();
         }
+
+        [Fact]
+        public void A_firecracker_bursting_in_hand_throws_the_player_back_from_it_and_a_killing_blow_turns_the_player_to_the_attacker()
+        {
+            Enter();
+            P.F_SetPos(Pos + new Vector2(-4, 0));
+            var prefab = (GameObject)AssetLoader.Load("Assets/_03_Prefabs/Boss/年兽_爆竹.prefab", typeof(GameObject));
+            Object.Instantiate(prefab, (Vector3)(Pos + new Vector2(-1, 0)), Quaternion.identity);
+            P.F_玩家转向_强制(-1);
+            Run(0.2f);
+            Tap(Key.E);
+            Assert.Equal(Player_StateName_Type.爆竹, State);
+            float x = Pos.x;
+            Until(Player_StateName_Type.受击, 10);
+            Run(0.1f);
+            Assert.True(Pos.x > x + 0.5f && !D._朝向右边, $"{x} -> {Pos.x}");
+
+            Until(Player_StateName_Type.正常移动, 2);
+            D._Curr生命 = 1;
+            var hit = Hitbox(50);
+            hit.transform.position = Pos + new Vector2(2, 0);
+            hit.SetActive(true);
+            Run(0.1f);
+            Assert.Equal(Player_StateName_Type.死亡, State);
+            Assert.True(D._朝向右边 && P.GetComponent<Rigidbody2D>().velocity.x < 0);
+            NoExceptions();
+        }
     }
 }

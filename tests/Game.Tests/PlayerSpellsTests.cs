@@ -277,5 +277,43 @@ namespace Game.Tests
             Assert.Same(Hud._固定摇杆, MyInputManager.Instance._摇杆);
             NoExceptions();
         }
+
+        [Fact]
+        public void 黄龙_can_be_hit_again_once_its_空中龙车_has_landed()
+        {
+            Enter(s => { Unlocked(s); s._当前使用变身 = 2003; });
+            Tap(Key.Digit4);
+            var 化形 = (PlayerState_化形)P._FSM.currState;
+            const System.Reflection.BindingFlags f = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var data = (PlayerState_化形Data)typeof(PlayerState_化形).GetField("_Data_化形", f).GetValue(化形);
+            var fsm = (BELTELIO_FSM<TypeName_化形, PlayerState_化形_Base>)typeof(PlayerState_化形).GetField("_FSM_化形", f).GetValue(化形);
+            data._Curr蓄力 = 1;
+            Tap(Key.K);
+            Assert.Equal(TypeName_化形.重攻击, fsm.currStateName);
+            RunUntil(() => fsm.currStateName == TypeName_化形.正常移动, 4);
+            float hp = data._Curr生命;
+            Hitbox(10).SetActive(true);
+            Run(0.1f);
+            Assert.True(data._Curr生命 < hp);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void 沙二郎s_charge_is_a_heavy_blow_that_lands_on_金甲犀s_guarded_front()
+        {
+            Enter(s => { Unlocked(s); s._当前使用精魄 = 1008; s._List_对话类型_ID_已完成.Add((int)Enum_对话.金甲犀boss战开幕); });
+            var prefab = (GameObject)AssetLoader.Load("Assets/_03_Prefabs/Boss/金甲犀.prefab", typeof(GameObject));
+            var 犀 = Object.Instantiate(prefab, (Vector3)(Pos + new Vector2(3, 0)), Quaternion.identity).GetComponent<EnemyAI_金甲犀>();
+            犀.transform.localScale = new Vector3(-1, 1, 1);
+            Run(0.1f);
+            犀.F_定身(60);
+            float hp = 犀._Data._Curr生命;
+            P.F_玩家转向_强制(1);
+            Tap(Key.Q);
+            Assert.Equal(Player_StateName_Type.精魄, State);
+            Until(Player_StateName_Type.正常移动, 3);
+            Assert.True(犀._Data._Curr生命 < hp);
+            NoExceptions();
+        }
     }
 }

@@ -20,12 +20,13 @@ public class C_弹道_弓箭 : C_弹道
     public override void F_Init(Vector2 dir, float 攻击力, IBeAttack 排除对象)
     {
         base.F_Init(dir, 攻击力, 排除对象);
+        _Dir = dir;
         _Tsf_Model.right = dir;
         _Tsf_影子.right = dir;
     }
 
     /// <summary>
-    /// _Dir is set only by the two-argument F_Init, so any other initialisation leaves it at zero.
+    /// Turns the model back along the direction F_Init stored.
     /// </summary>
     protected override void F_反弹(int 阵营)
     {

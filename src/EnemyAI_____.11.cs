@@ -605,11 +605,10 @@ public class EnemyState_猴子猴孙_站立 : EnemyState_猴子猴孙
             float distance = Vector2.Distance(start, player);
             if (distance > _跟随距离)
             {
-                // Only the unrotated offset is used for newPo, so _Dir is always the straight
-                // direction to the player; the rotated value is not read.
+                // _Dir is the direction to the player turned by up to ±80°.
                 Vector2 defaultPo = dir * Random.Range(1f, 3f);
                 Vector2 newDefaultPo = defaultPo.Rotate(Random.Range(-80f, 80f));
-                Vector2 newPo = player + defaultPo;
+                Vector2 newPo = player + newDefaultPo;
                 _Mono_猴子猴孙._Dir = (newPo - player).normalized;
             }
             else
@@ -695,11 +694,10 @@ public class EnemyState_猴子猴孙_追击 : EnemyState_猴子猴孙
             float distance = Vector2.Distance(start, monkey);
             if (distance > _跟随距离)
             {
-                // Same as in standing: _Dir ends up as the straight direction to the target,
-                // without the random rotation.
+                // As in standing: the direction to the target turned by up to ±80°.
                 Vector2 defaultPo = dir * Random.Range(1, 2.5f);
                 Vector2 newDefaultPo = defaultPo.Rotate(Random.Range(-80f, 80f));
-                Vector2 newPo = monkey + defaultPo;
+                Vector2 newPo = monkey + newDefaultPo;
                 _Mono_猴子猴孙._Dir = (newPo - monkey).normalized;
             }
             else

@@ -36,7 +36,7 @@ public class EnemyState_双刀僧_攻击 : EnemyState_狼剑客
         _Mono组件._C_攻击判断._伤害 = _Mono._Data._Atk;
 
         float r = Random.value;
-
+        _目标位置 = _Data._Pos_追击目标位置;
         if (Mathf.Abs(_Mono.transform.position.y - _目标位置.y) < 2 && r < 0.35f)
         {
             _Cor_攻击 = _Data._Mono组件.StartCoroutine(Cor_回旋镖());

@@ -59,8 +59,6 @@ public class EnemyState_监院僧_攻击 : EnemyState_狼剑客
     IEnumerator Cor_攻击()
     {
         float 随机值 = Random.value;
-        // Only rolls below 0.3 or below 0.5 play anything. The later branches reuse 0.5 and never
-        // run, so rolls of 0.5 and up return to standing without attacking.
         if (随机值 < 0.3f)
         {
             yield return _Mono组件.StartCoroutine(Cor_一拳());
@@ -72,12 +70,12 @@ public class EnemyState_监院僧_攻击 : EnemyState_狼剑客
             yield return _Mono组件.StartCoroutine(Cor_一拳());
             yield return _Mono组件.StartCoroutine(Cor_二拳());
         }
-        else if (随机值 < 0.5f)
+        else if (随机值 < 0.75f)
         {
             yield return _Mono组件.StartCoroutine(Cor_一拳());
             yield return _Mono组件.StartCoroutine(Cor_二拳());
         }
-        else if (随机值 < 0.5f)
+        else
         {
             yield return _Mono组件.StartCoroutine(Cor_一拳());
             yield return _Mono组件.StartCoroutine(Cor_二拳());

@@ -30,6 +30,7 @@ public class EnemyState_巡山鬼_攻击 : EnemyState_狼剑客
         // The throw needs the target within 2 units vertically. One roll is shared: below 0.35
         // throws, below 0.7 jump-slashes if something is in range, else the three-dash combo.
         // Off-level targets can still jump-slash for rolls under 0.7.
+        _目标位置 = _Data._Pos_追击目标位置;
         if (Mathf.Abs(_Mono.transform.position.y - _目标位置.y) < 2 && 随机值<0.35f)
         {
             _Cor_攻击 = _Data._Mono组件.StartCoroutine(Cor_回旋镖());

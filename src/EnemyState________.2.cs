@@ -27,6 +27,7 @@ public class EnemyState_蜘蛛二姐_追击 : EnemyState_Boss_追击
         }
 
         // 不足攻击距离则移动
+        _Ani.Play("移动");
         Vector2 target = pos2 + new Vector2((pos2.x < pos1.x ? 1 : -1) * Random.Range(3f, 5f), Random.Range(-0.5f, 0.5f));
         _MoveDirSpeed = (target - pos1).normalized * _MoveSpeed;
         _Mono组件._Tsf_移动目标.transform.position = target;
@@ -37,6 +38,7 @@ public class EnemyState_蜘蛛二姐_追击 : EnemyState_Boss_追击
     public override void OnUpdate()
     {
         _Timer -= Time.deltaTime;
+        _Rb2D.velocity = Vector2.Lerp(_Rb2D.velocity, _MoveDirSpeed, Time.deltaTime * 10.9f);
         if (_Timer <= 0)
         {
             if (F_判断出手()) 

@@ -120,15 +120,13 @@ public class Enemy_火焰山土地_追踪墨弹 : MonoBehaviour
         {
             float deltaTime = Time.deltaTime;
             transform.position += _Dir * deltaTime * _飞行速度;
-            // Turning stops once the accumulated signed angle reaches the limit; the shot then
-            // flies straight.
+            // Turning stops once the accumulated angle reaches the limit; the shot then flies
+            // straight.
             if (_已经旋转 < _最大旋转角度)
             {
                 Vector3 dir = _Dir;
                 _Dir = Vector3.Slerp(_Dir, ((Vector2)(_Tsf_目标.position - transform.position)).normalized, deltaTime * _转弯速度);
-                // The signed angle is summed, so turns left and right cancel out, and a net turn
-                // the other way never reaches the positive limit.
-                _已经旋转 += Vector2.SignedAngle(dir, _Dir);
+                _已经旋转 += Vector2.Angle(dir, _Dir);
             }
         }
     }

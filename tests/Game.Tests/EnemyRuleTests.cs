@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.InputSystem;
 using Xunit;
 
 namespace Game.Tests
@@ -19,6 +20,68 @@ namespace Game.Tests
             Assert.InRange(b.transform.position.x, 15.4f, 16.5f);
             RunUntil(() => !b._Data._Is虚幻, 2);
             Assert.True(Vector2.Distance(b.transform.position, P.transform.position) < 1.5f);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void Every_监院僧_attack_punches_and_巡山鬼_双刀僧_throw_at_where_the_player_stands_now()
+        {
+            Stage();
+            var 监 = Place<EnemyAI_监院僧>("监院僧", 1.5f);
+            for (int n = 0; n < 8; n++)
+            {
+                Run(0.5f);
+                监.ChangeState(EnemyStateName_Type.攻击);
+                Run(0.2f);
+                Assert.Equal(EnemyStateName_Type.攻击, 监.当前状态_仅显示);
+                RunUntil(() => 监.当前状态_仅显示 != EnemyStateName_Type.攻击, 6);
+                P._Data._Curr生命 = P._Data._CurrMax生命;
+            }
+            Object.Destroy(监.gameObject);
+
+            // the player and the grunt move between two levels 12 apart: the throw needs the target within 2 of its own level
+            foreach (var (type, clip) in new[] { ("巡山鬼", "攻击_3"), ("双刀僧", "攻击_2") })
+            {
+                var ai = Place<EnemyAI_Base>(type, 1.5f);
+                int throws = 0;
+                for (int n = 0; n < 10; n++)
+                {
+                    float y = n % 2 == 0 ? 6 : -6;
+                    P.F_SetPos(new Vector2(0, y));
+                    ai.transform.position = new Vector3(1.5f, y);
+                    Run(0.3f);
+                    ai.ChangeState(EnemyStateName_Type.攻击);
+                    Run(0.1f);
+                    if (ai._Data._Mono组件._Ani.GetCurrentAnimatorStateInfo(0).IsName(clip)) throws++;
+                    RunUntil(() => ai.当前状态_仅显示 != EnemyStateName_Type.攻击, 6);
+                    P._Data._Curr生命 = P._Data._CurrMax生命;
+                }
+                Assert.True(throws > 0, type);
+                Object.Destroy(ai.gameObject);
+                Run(0.1f);
+            }
+            NoExceptions();
+        }
+
+        [Fact]
+        public void A_沙国王_stone_sent_back_by_棍花_turns_its_model_round()
+        {
+            Stage();
+            MyDataManager.Instance._玩家等级 = 1;
+            Assert.True(MyDataManager.Instance.F_添加BtnID点数(1900, out _));
+            MyDataManager.Instance.F_开始游戏_计算玩家加点();
+            P.F_玩家转向_强制(1);
+            Keyboard.current.Press(Key.U);
+            Run(0.1f);
+            // thrown as 沙国王's states throw it: EnemyMono组件.F_发射弹道 with the thrower left out
+            var 狼 = Place<EnemyAI_狼剑客>("狼剑客", 0, 30);
+            var prefab = (GameObject)AssetLoader.Load("Assets/_03_Prefabs/Boss/沙国王_石头.prefab", typeof(GameObject));
+            狼._Data._Mono组件.F_发射弹道(prefab.GetComponent<C_弹道_石头>(), new Vector2(5, 0), Vector2.zero, 20, 狼);
+            var stone = Object.FindObjectOfType<C_弹道_石头>();
+            RunUntil(() => stone == null || stone._阵营 == 1, 1);
+            Assert.NotNull(stone);
+            Assert.True(stone._Tsf_Model.right.x > 0.9f, $"model right {stone._Tsf_Model.right}");
+            Keyboard.current.Release(Key.U);
             NoExceptions();
         }
     }

@@ -130,7 +130,8 @@ namespace UnityEngine
 
         /// <summary>Pushes each Dynamic body out of the solid colliders it overlaps and stops its motion into them: back
         /// along the axis it came in by when this step's motion crossed just one axis (so a fast body is not pushed
-        /// through a thin wall), else along the axis of least overlap. Two Dynamic bodies share the push by inverse mass.</summary>
+        /// through a thin wall), else along the axis of least overlap. Two Dynamic bodies share the push by inverse mass,
+        /// but neither is pushed into a static solid: one against it leaves the push to the other.</summary>
         static void Separate(List<Shape> shapes)
         {
             for (int pass = 0; pass < 4; pass++)
@@ -157,15 +158,41 @@ namespace UnityEngine
                         { n = new Vector2(rel.x > 0 ? -1 : 1, 0); depth = rel.x > 0 ? a.max.x - b.min.x : b.max.x - a.min.x; }
                         else if (py <= 1e-5f && px > 1e-5f && rel.y != 0)
                         { n = new Vector2(0, rel.y > 0 ? -1 : 1); depth = rel.y > 0 ? a.max.y - b.min.y : b.max.y - a.min.y; }
-                        float ia = 1 / a.rb.Mass, ib = bDyn ? 1 / b.rb.Mass : 0, share = ia / (ia + ib);
-                        Move(shapes, a.rb, n * (depth * share));
+                        float ia = 1 / a.rb.Mass, ib = bDyn ? 1 / b.rb.Mass : 0, da = depth * ia / (ia + ib), db = depth - da;
+                        if (bDyn)
+                        {
+                            float roomA = Room(shapes, a.rb, n), roomB = Room(shapes, b.rb, -n);
+                            if (da > roomA) { da = roomA; db = Math.Min(depth - da, roomB); }
+                            else if (db > roomB) { db = roomB; da = Math.Min(depth - db, roomA); }
+                        }
+                        Move(shapes, a.rb, n * da);
                         Stop(a.rb, n);
-                        if (bDyn) { Move(shapes, b.rb, -n * (depth * (1 - share))); Stop(b.rb, -n); }
+                        if (bDyn) { Move(shapes, b.rb, -n * db); Stop(b.rb, -n); }
                         moved = true;
                     }
                 }
                 if (!moved) break;
             }
+        }
+        /// <summary>How far the body's solid colliders can go along the axis n before they meet a solid one that no
+        /// Dynamic body carries (one ahead of their centre, across the axis overlapping them).</summary>
+        static float Room(List<Shape> shapes, Rigidbody2D rb, Vector2 n)
+        {
+            float room = float.PositiveInfinity;
+            foreach (var s in shapes)
+            {
+                if (s.rb != rb || s.c.isTrigger) continue;
+                float front = Math.Max(Vector2.Dot(s.min, n), Vector2.Dot(s.max, n));
+                foreach (var t in shapes)
+                {
+                    if (t.c.isTrigger || (t.rb != null && t.rb.Dynamic) || !Pair(s, t, out _)) continue;
+                    Overlap(s, t, out float ox, out float oy);
+                    float near = Math.Min(Vector2.Dot(t.min, n), Vector2.Dot(t.max, n));
+                    if ((n.x != 0 ? oy : ox) <= 1e-5f || near < Vector2.Dot(s.center, n)) continue;
+                    room = Math.Min(room, Math.Max(0, near - front));
+                }
+            }
+            return room;
         }
         static void Move(List<Shape> shapes, Rigidbody2D rb, Vector2 d)
         {

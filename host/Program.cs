@@ -134,6 +134,7 @@ namespace Host
                     if (e._Data == null) { sb.AppendLine($"  {e.name} at ({ep.x:F1}, {ep.y:F1})"); continue; }
                     sb.AppendLine($"  enemy {e.name}: {e._FSM.currStateName} at ({ep.x:F1}, {ep.y:F1})  HP {e._Data._Curr生命:F0}/{e._Data._MaxHP:F0}");
                 }
+                foreach (var g in UnityEngine.Object.FindObjectsOfType<EnemyAI_大呱呱6>()) sb.AppendLine($"  {g.name}: 金身 {g._是二阶段}");
                 foreach (var j in UnityEngine.Object.FindObjectsOfType<C_精魄>()) sb.AppendLine($"  精魄 {j._解锁精魄ID} at ({j.transform.position.x:F1}, {j.transform.position.y:F1})" + (MyDataManager.Instance.F_判断精魄是否已经解锁(j._解锁精魄ID) ? " (taken)" : ""));
                 foreach (var c in UnityEngine.Object.FindObjectsOfType<NPCAI_同伴>()) sb.AppendLine($"  companion {c.name} at ({c.transform.position.x:F1}, {c.transform.position.y:F1})");
             }

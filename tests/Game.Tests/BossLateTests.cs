@@ -153,6 +153,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void 大圣残躯_death_shows_the_605_dialogue_6018_through_the_generators_UnityEvents_and_it_opens_once()
+        {
+            Enter(605);
+            Talk();
+            var talk = Map.transform.Find("对话_打完大圣残躯之后的对话").GetComponent<C_对话>();
+            Assert.False(talk.gameObject.activeSelf);
+            var boss = Boss<EnemyAI_大圣残躯>();
+            Kill(boss, boss.transform.position.x - 3, "大圣残躯");
+            RunUntil(() => talk.gameObject.activeSelf, 3);
+            P.transform.position = talk.transform.position;
+            RunUntil(() => UI._当前状态_只读 == Enum_UIState.对话界面, 2);
+            Assert.Equal((int)Enum_对话.打完大圣残躯之后的对话, Talk());
+            Run(1f);
+            Assert.False(talk._GO_对话角色.activeSelf);
+            P.transform.position = talk.transform.position + Vector3.left * 8;
+            Run(0.3f);
+            P.transform.position = talk.transform.position;
+            Run(0.5f);
+            Assert.NotEqual(Enum_UIState.对话界面, UI._当前状态_只读);
+            NoExceptions();
+
+            // Beaten before: the generator's _Event_Boss已死亡 shows it again.
+            Restart();
+            Enter(605, Enum_Enemy.大圣残躯);
+            talk = Map.transform.Find("对话_打完大圣残躯之后的对话").GetComponent<C_对话>();
+            Assert.True(talk.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void 急如火_and_快如风_in_501_unlock_the_exits_and_drop_portal_and_chest_only_when_both_are_dead()
         {
             Enter(501);

@@ -260,7 +260,7 @@ namespace Game.Tests
             Assert.False(Map.transform.Find("金箍棒").gameObject.activeSelf);
 
             Go(204);
-            At(12, -3);
+            At(20, -3);
             Assert.True(Map.transform.Find("卧虎寺_血池地窖/血池").gameObject.activeSelf);
             At(0);
             MyDataManager.Instance.F_击败Boss((int)Enum_Enemy.虎先锋);
@@ -269,11 +269,11 @@ namespace Game.Tests
             Open();
             Assert.True(Save._获得石之厉);
             Go(204);
-            At(12, -3);
+            At(20, -3);
             Run(1.5f);
             Assert.False(Map.transform.Find("卧虎寺_血池地窖/血池").gameObject.activeSelf);
             Assert.True(Save._地窖入口已开启);
-            At(16, -3);
+            At(24, -3);
             InPlay();
             Assert.Equal(205, Map._MapID);
             NoExceptions();

@@ -84,5 +84,33 @@ namespace Game.Tests
             Keyboard.current.Release(Key.U);
             NoExceptions();
         }
+
+        [Fact]
+        public void 蜘蛛二姐_walks_up_to_a_far_player_and_the_homing_ink_turns_its_limit_either_way()
+        {
+            Stage();
+            var prefab = (GameObject)AssetLoader.Load("Assets/_03_Prefabs/Boss/蜘蛛二姐.prefab", typeof(GameObject));
+            var 二姐 = Object.Instantiate(prefab, new Vector3(15, 0), Quaternion.identity, new GameObject("EnemyList").transform).GetComponent<EnemyAI_Boss>();
+            ((IEnemy)二姐).F_显示();
+            二姐.ChangeState(EnemyStateName_Type.追击);
+            Run(1);
+            Assert.True(二姐.transform.position.x < 12, $"at {二姐.transform.position}");
+            Object.Destroy(二姐.gameObject);
+
+            // shot left along y 10; its target then jumps up (a clockwise turn): it turns 50° at most
+            var ink = Object.Instantiate((GameObject)AssetLoader.Load("Assets/_03_Prefabs/Boss/火焰山土地_追踪墨弹.prefab", typeof(GameObject)), new Vector3(10, 10), Quaternion.identity).GetComponent<Enemy_火焰山土地_追踪墨弹>();
+            var target = new GameObject("目标").transform;
+            target.position = new Vector3(0, 10);
+            ink.F_Init_生成(target);
+            ink.F_延时发射(0);
+            Run(0.1f);
+            target.position = new Vector3(2, 30);
+            Run(1.5f);
+            Vector2 at = ink.transform.position;
+            PlayerLoop.Frame(1f / 60f);
+            float turned = Vector2.Angle(Vector2.left, (Vector2)ink.transform.position - at);
+            Assert.True(turned < 55, $"turned {turned}");
+            NoExceptions();
+        }
     }
 }

@@ -112,5 +112,28 @@ namespace Game.Tests
             Assert.True(turned < 55, $"turned {turned}");
             NoExceptions();
         }
+
+        [Fact]
+        public void 身外身法_monkeys_far_from_the_player_run_at_it_spread_up_to_80_degrees()
+        {
+            Stage();
+            MyDataManager.Instance._Data_SL._解锁_身外身法 = true;
+            Run(1.2f);
+            Press(Key.Digit3);
+            Run(1);
+            var monkeys = Object.FindObjectsOfType<EnemyAI_猴子猴孙>();
+            Assert.NotEmpty(monkeys);
+            P.F_SetPos(new Vector2(20, 0));
+            float widest = 0;
+            for (int n = 0; n < 30; n++)
+            {
+                Run(0.1f);
+                foreach (var m in monkeys)
+                    if (m._Dir != Vector2.zero && m.当前状态_仅显示 == EnemyStateName_Type.站立)
+                        widest = Mathf.Max(widest, Vector2.Angle(m._Dir, (Vector2)(P.transform.position - m.transform.position)));
+            }
+            Assert.True(widest > 20, $"widest {widest}");
+            NoExceptions();
+        }
     }
 }

@@ -130,7 +130,7 @@ namespace UnityEngine
 
         /// <summary>Pushes each Dynamic body out of the solid colliders it overlaps and stops its motion into them: back
         /// along the axis it came in by when this step's motion crossed just one axis (so a fast body is not pushed
-        /// through a thin wall), else along the axis of least overlap. Two Dynamic bodies share the push by inverse mass,
+        /// through a thin wall), else along the axis with the shortest way out. Two Dynamic bodies share the push by inverse mass,
         /// but neither is pushed into a static solid: one against it leaves the push to the other.</summary>
         static void Separate(List<Shape> shapes)
         {
@@ -149,8 +149,11 @@ namespace UnityEngine
                         if (bDyn && j < i) continue;
                         Overlap(a, b, out float ox, out float oy);
                         if (ox <= 1e-5f || oy <= 1e-5f || !Pair(a, b, out _)) continue;
-                        Vector2 n = Normal(a, b, ox, oy);
-                        float depth = Math.Min(ox, oy);
+                        // the way out along each axis, not the overlap: a short body deep in a tall wall leaves by the near face
+                        float left = a.max.x - b.min.x, right = b.max.x - a.min.x, down = a.max.y - b.min.y, up = b.max.y - a.min.y;
+                        float mx = Math.Min(left, right), my = Math.Min(down, up);
+                        Vector2 n = mx < my ? new Vector2(right <= left ? 1 : -1, 0) : new Vector2(0, up <= down ? 1 : -1);
+                        float depth = Math.Min(mx, my);
                         Vector2 rel = a.moved - b.moved;   // overlap before this step's motion:
                         float px = Math.Min(a.max.x - rel.x, b.max.x) - Math.Max(a.min.x - rel.x, b.min.x);
                         float py = Math.Min(a.max.y - rel.y, b.max.y) - Math.Max(a.min.y - rel.y, b.min.y);

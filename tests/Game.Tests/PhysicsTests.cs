@@ -31,7 +31,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void A_player_held_into_a_side_wall_while_a_boss_walks_into_it_stays_out_of_the_wall()
+        public void A_player_turning_to_roll_into_a_side_wall_while_a_boss_walks_into_it_stays_out_of_the_wall()
         {
             // Map_Base's right wall and ground: 1-unit static boxes on 障碍
             foreach (var (name, pos, size) in new[] { ("墙_右", new Vector2(30.5f, -1.5f), new Vector2(1, 8)), ("地面", new Vector2(0, -5.5f), new Vector2(62, 1)) })
@@ -53,17 +53,19 @@ namespace Game.Tests
                 rb.mass = mass;
                 return rb;
             }
-            var player = Body("Player", 3, 28.5f, new Vector2(0.85f, 0.375f), new Vector2(0.05f, 0.05f), 5);
+            // at 29.625 its box touches the wall while it faces left; it has turned right to roll, so the box is 0.1 in the wall
+            var player = Body("Player", 3, 29.625f, new Vector2(0.85f, 0.375f), new Vector2(0.05f, 0.05f), 5);
             var boss = Body("金甲犀", 6, 26.5f, new Vector2(1.6f, 0.6f), new Vector2(0, 0.1f), 50);
             boss.drag = 5;
             var bounds = player.GetComponent<Collider2D>();
-            for (int i = 0; i < 120; i++)
+            player.velocity = new Vector2(18, 0);   // the roll: 翻滚速度
+            for (int i = 0; i < 60; i++)
             {
-                player.velocity = new Vector2(10, 0);   // D held: 正常移动速度
                 boss.velocity = new Vector2(7, 0);      // 金甲犀's chase speed
-                Run(1f / 60f);
+                Run(1f / 30f);
                 var b = bounds.bounds;
-                Assert.True(b.max.x <= 30.001f && b.min.y >= -5.001f, $"frame {i}: player box {b.min}..{b.max}");
+                Assert.True(b.max.x <= 30.001f && b.min.y >= -5.001f, $"step {i}: player box {b.min}..{b.max}");
+                player.velocity = new Vector2(10, 0);   // then D held: 正常移动速度
             }
         }
     }

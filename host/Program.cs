@@ -134,6 +134,7 @@ namespace Host
                     if (e._Data == null) { sb.AppendLine($"  {e.name} at ({ep.x:F1}, {ep.y:F1})"); continue; }
                     sb.AppendLine($"  enemy {e.name}: {e._FSM.currStateName} at ({ep.x:F1}, {ep.y:F1})  HP {e._Data._Curr生命:F0}/{e._Data._MaxHP:F0}");
                 }
+                foreach (var z in UnityEngine.Object.FindObjectsOfType<Enemy_不济谷柱子>()) sb.AppendLine($"  pillar {z.name} at ({z.transform.position.x:F1}, {z.transform.position.y:F1})" + (z._Is死亡 ? " broken" : "") + (UnityEngine.Object.FindObjectOfType<EnemyAI_沙国王>() is EnemyAI_沙国王 k && k._当前柱子 == z && !k._在地面 ? " (沙国王 on top)" : ""));
                 foreach (var j in UnityEngine.Object.FindObjectsOfType<C_精魄>()) sb.AppendLine($"  精魄 {j._解锁精魄ID} at ({j.transform.position.x:F1}, {j.transform.position.y:F1})" + (MyDataManager.Instance.F_判断精魄是否已经解锁(j._解锁精魄ID) ? " (taken)" : ""));
                 foreach (var c in UnityEngine.Object.FindObjectsOfType<NPCAI_同伴>()) sb.AppendLine($"  companion {c.name} at ({c.transform.position.x:F1}, {c.transform.position.y:F1})");
             }

@@ -182,6 +182,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void 火焰山土地_in_502_keeps_the_level_part_away_while_it_lives_and_its_two_part_death_lands_the_portal()
+        {
+            Enter(502);
+            Assert.Equal((int)Enum_对话.火焰山土地前置_上, Talk());
+            var part = Map.transform.Find("火焰山土地").gameObject;
+            Assert.False(part.activeSelf);
+            var gen = Map.GetComponentInChildren<C_Boss生成器>();
+            var boss = Boss<EnemyAI_火焰山土地>();
+            Kill(boss, boss.transform.position.x - 3, "火焰山土地");
+            Assert.Equal((int)Enum_对话.火焰山土地战后_上, Talk());
+            Assert.True(MyDataManager.Instance.F_判断对话((int)Enum_对话.火焰山土地战后_下));
+            Assert.True(gen._C_宝箱_Boss.gameObject.activeSelf);
+            RunUntil(() => gen._传送区域_筋斗云_Boss.gameObject.activeSelf, 4);
+            Assert.False(part.activeSelf);
+            NoExceptions();
+
+            Restart();
+            Enter(502, Enum_Enemy.火焰山土地);
+            Assert.True(Map.transform.Find("火焰山土地").gameObject.activeSelf);
+        }
+
+        [Fact]
         public void 急如火_and_快如风_in_501_unlock_the_exits_and_drop_portal_and_chest_only_when_both_are_dead()
         {
             Enter(501);

@@ -43,7 +43,7 @@ namespace Game.Tests
             Assert.Equal((int)Enum_对话.老马楼_可重复对话, Talk());
 
             Go(203);
-            At(14);
+            At(23);
             Assert.Equal((int)Enum_对话.黄袍员外任务1, Talk());
             Assert.Equal(1, Save._猪员外_阶段);
             At(0);
@@ -53,7 +53,7 @@ namespace Game.Tests
             Assert.True(Save._获得醒酒石);
             Go(203);
             Assert.True(Map.transform.Find("黄金之国_门/门关闭").gameObject.activeSelf);
-            At(14);
+            At(23);
             Assert.Equal((int)Enum_对话.新朱员外任务解锁对话, Talk());
             Assert.Equal(4, Save._猪员外_阶段);
             Run(1);

@@ -15,16 +15,7 @@ namespace Game.Tests
         /// <summary>Boots, places the player at the origin as PlayerTests does, and shows the enemy at (x, 0) as MapController does.</summary>
         T Place<T>(string enemy, float x) where T : EnemyAI_Base
         {
-            Boot();
-            var ground = new GameObject("地面") { layer = 11 };
-            ground.transform.position = new Vector3(0, -1);
-            ground.AddComponent<BoxCollider2D>().size = new Vector2(100, 1);
-            _pc = GameManager.Instance.F_显示玩家();
-            _pc.F_SetPos(Vector2.zero);
-            _pc.F_重置状态();
-            _pc.F_注册交互事件();
-            GameManager._CanPlay = true;
-            GameManager._暂停游戏 = false;
+            _pc = PlayerOnFloor();
             var prefab = (GameObject)AssetLoader.Load($"Assets/_03_Prefabs/Enemy/{enemy}.prefab", typeof(GameObject));
             var ai = Object.Instantiate(prefab, new Vector3(x, 0), Quaternion.identity, new GameObject("EnemyList").transform).GetComponent<T>();
             ((IEnemy)ai).F_显示();

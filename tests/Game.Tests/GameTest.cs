@@ -25,6 +25,22 @@ namespace Game.Tests
             Run(1f);
         }
 
+        /// <summary>Boots, lays a floor and puts the player at the origin in play, as a map change does.</summary>
+        protected PlayerController PlayerOnFloor()
+        {
+            Boot();
+            var ground = new GameObject("地面") { layer = 11 };
+            ground.transform.position = new Vector3(0, -1);
+            ground.AddComponent<BoxCollider2D>().size = new Vector2(100, 1);
+            var pc = BELTELIO.GameManager.Instance.F_显示玩家();
+            pc.F_SetPos(Vector2.zero);
+            pc.F_重置状态();
+            pc.F_注册交互事件();
+            BELTELIO.GameManager._CanPlay = true;
+            BELTELIO.GameManager._暂停游戏 = false;
+            return pc;
+        }
+
         protected static void RunUntil(Func<bool> done, float maxSeconds)
         {
             for (float t = 0; t < maxSeconds; t += 1f / 60f)

@@ -16,15 +16,7 @@ namespace Game.Tests
         /// <summary>Boots, puts the player at the origin on a ground, ready to play.</summary>
         protected void Stage()
         {
-            Boot();
-            var ground = new GameObject("地面") { layer = 11 };
-            ground.transform.position = new Vector3(0, -1);
-            ground.AddComponent<BoxCollider2D>().size = new Vector2(100, 1);
-            GameManager.Instance.F_显示玩家().F_SetPos(Vector2.zero);
-            P.F_重置状态();
-            P.F_注册交互事件();
-            GameManager._CanPlay = true;
-            GameManager._暂停游戏 = false;
+            PlayerOnFloor();
             Random.InitState(1);
         }
 

@@ -15,16 +15,7 @@ namespace Game.Tests
         /// as C_Boss生成器 does (its meeting dialogue marked seen, so play goes on).</summary>
         T Place<T>(string boss, float x, Enum_对话 见面) where T : EnemyAI_Boss
         {
-            Boot();
-            var ground = new GameObject("地面") { layer = 11 };
-            ground.transform.position = new Vector3(0, -1);
-            ground.AddComponent<BoxCollider2D>().size = new Vector2(100, 1);
-            _pc = GameManager.Instance.F_显示玩家();
-            _pc.F_SetPos(Vector2.zero);
-            _pc.F_重置状态();
-            _pc.F_注册交互事件();
-            GameManager._CanPlay = true;
-            GameManager._暂停游戏 = false;
+            _pc = PlayerOnFloor();
             MyDataManager.Instance.F_完成对话((int)见面);
             var prefab = (GameObject)AssetLoader.Load($"Assets/_03_Prefabs/Boss/{boss}.prefab", typeof(GameObject));
             return Object.Instantiate(prefab, new Vector3(x, 0), Quaternion.identity).GetComponent<T>();

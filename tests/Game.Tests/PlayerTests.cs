@@ -17,22 +17,11 @@ namespace Game.Tests
         [Fact]
         public void The_placed_player_walks_and_a_light_swing_hits_the_other_side_once_then_hands_back_to_moving()
         {
-            Boot();
+            // Placed on a flat ground as the map change does it.
+            var pc = PlayerOnFloor();
             var gm = GameManager.Instance;
-            var pc = Object.FindObjectOfType<PlayerController>();
             Assert.Same(gm.transform, pc.transform.parent);
             NoExceptions();
-
-            // Placed on a flat ground as the map change does it.
-            var ground = new GameObject("地面") { layer = 11 };
-            ground.transform.position = new Vector3(0, -1);
-            ground.AddComponent<BoxCollider2D>().size = new Vector2(100, 1);
-            pc = gm.F_显示玩家();
-            pc.F_SetPos(Vector2.zero);
-            pc.F_重置状态();
-            pc.F_注册交互事件();
-            GameManager._CanPlay = true;
-            GameManager._暂停游戏 = false;
             Run(0.2f);
             Keyboard.current.Press(Key.D);
             Run(0.5f);

@@ -10,8 +10,6 @@ namespace Game.Tests
     /// <summary>Chapter 5–6 bosses met as the game meets them: a save at the boss's map, 开始游戏, the map's 上香点 generator.</summary>
     public class BossLateTests : GameTest
     {
-        static MapController Map => MapManager.Instance.F_得到当前地图();
-        static PlayerController P => GameManager.Instance._PC;
 
         /// <summary>Boots, puts the save's 上香 point at the map (with bosses already beaten) and continues there.</summary>
         void Enter(int mapID, params Enum_Enemy[] beaten)

@@ -9,8 +9,6 @@ namespace Game.Tests
     /// <summary>Chapter 2–4 bosses through their maps' generators: the fight path, a beaten boss, a phase, the 沙 pair, the firecracker.</summary>
     public class BossPairTests : GameTest
     {
-        static PlayerController P => GameManager.Instance._PC;
-        static MapController Map => MapManager.Instance.F_得到当前地图();
         static string BGM => AudioManager.Instance._AudioS_BGM.clip?.name;
 
         static void AnyKey()

@@ -9,8 +9,6 @@ namespace Game.Tests
     /// <summary>The chapter 2–4 boss maps after the merge: an area-triggered boss's chest waits for its death.</summary>
     public class BossSweepTests : GameTest
     {
-        static PlayerController P => GameManager.Instance._PC;
-        static MapController Map => MapManager.Instance.F_得到当前地图();
 
         [Fact]
         public void In_403_the_boss_chest_is_not_there_before_the_walk_in_spawn_and_drops_where_二姐_dies()

@@ -10,8 +10,6 @@ namespace Game.Tests
     /// victory and its rewards, a beaten boss staying away, and a phase change.</summary>
     public class BossTests : GameTest
     {
-        static PlayerController P => GameManager.Instance._PC;
-        static MapController Map => MapManager.Instance.F_得到当前地图();
         static MyDataManager Data => MyDataManager.Instance;
 
         /// <summary>Boots, lets the save continue at the map (as a save 上香 there does) and waits until it is up.</summary>

@@ -58,5 +58,7 @@ namespace Game.Tests
         }
 
         protected static UIManager UI => UIManager.Instance;
+        protected static PlayerController P => BELTELIO.GameManager.Instance._PC;
+        protected static MapController Map => MapManager.Instance.F_得到当前地图();
     }
 }

@@ -10,8 +10,6 @@ namespace Game.Tests
     /// <summary>Grunts beside the placed player (as EnemyTests places them) or in their maps through a new game.</summary>
     public abstract class GruntTest : GameTest
     {
-        protected static PlayerController P => GameManager.Instance._PC;
-        protected static MapController Map => MapManager.Instance.F_得到当前地图();
 
         /// <summary>Boots, puts the player at the origin on a ground, ready to play.</summary>
         protected void Stage()

@@ -10,8 +10,6 @@ namespace Game.Tests
     /// <summary>A new game, then maps reached through the game's own 上香 travel, and the player set beside an object.</summary>
     public abstract class LevelTest : GameTest
     {
-        protected static PlayerController P => GameManager.Instance._PC;
-        protected static MapController Map => MapManager.Instance.F_得到当前地图();
         protected static PlayerItemDataInfo Save => MyDataManager.Instance._Data_SL;
         protected static Vector2 Pos => P.transform.position;
 

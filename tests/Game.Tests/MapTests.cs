@@ -9,8 +9,6 @@ namespace Game.Tests
     /// <summary>The map chain through the real menu, map prefabs, player and UI: new game, doors, 上香, pause, continue.</summary>
     public class MapTests : GameTest
     {
-        static PlayerController P => GameManager.Instance._PC;
-        static MapController Map => MapManager.Instance.F_得到当前地图();
         static Vector2 Pos => P.transform.position;
 
         static void Hold(Key k, float s)

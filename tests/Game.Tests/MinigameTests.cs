@@ -8,7 +8,6 @@ namespace Game.Tests
     /// <summary>The minigame maps through the game's own map loading: each one's win or fail rule.</summary>
     public class MinigameTests : GameTest
     {
-        static PlayerController P => GameManager.Instance._PC;
         static int MapID => MapManager.Instance.F_得到当前地图()._MapID;
         static PlayerItemDataInfo Save => MyDataManager.Instance._Data_SL;
 

@@ -11,7 +11,6 @@ namespace Game.Tests
     /// <summary>A run that continues a save into its map, with the player's keys and an enemy placed beside it.</summary>
     public abstract class PlayerRun : GameTest
     {
-        protected static PlayerController P => GameManager.Instance._PC;
         protected static Player_StateData D => P._Data;
         protected static Player_StateName_Type State => P._FSM.currStateName;
         protected static Vector2 Pos => P.transform.position;

@@ -40,6 +40,16 @@ namespace Host
             var text = new GameObject("Text_进度", typeof(RectTransform), typeof(Text)).GetComponent<Text>();
             text.transform.SetParent(canvas.transform, false);
 
+            // The version label and the frame counter keep themselves across scenes (DontDestroyOnLoad in Awake).
+            var version = NewCanvas("UI_版本号");
+            version.AddComponent<CanvasGroup>();
+            new GameObject("Text_版本号", typeof(RectTransform), typeof(Text)).transform.SetParent(version.transform, false);
+            version.AddComponent<UI_版本号>();
+            var fps = NewCanvas("UI_帧率");
+            var fpsText = new GameObject("Text_帧率", typeof(RectTransform), typeof(Text)).GetComponent<Text>();
+            fpsText.transform.SetParent(fps.transform, false);
+            fps.AddComponent<UI_帧率>()._Text_帧率 = fpsText;
+
             var audio = new GameObject("AudioManager");
             audio.SetActive(false);
             var am = audio.AddComponent<AudioManager>();

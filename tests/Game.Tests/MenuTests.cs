@@ -33,6 +33,7 @@ namespace Game.Tests
             Assert.Equal((1f, "场景加载成功!"), (bar.value, text.text));
             Assert.Equal("Game", SceneManager.GetActiveScene().name);
             Assert.Null(Object.FindObjectOfType<Launcher>());
+            Assert.Equal(("v1.0", "FPS:60.00"), (Get<Text>("Text_版本号").text, Get<Text>("Text_帧率").text));
             var m = MyDataManager.Instance;
             Assert.All(new Object[] { m._SOData_Player, m._SOData_PlayerLevel, m._SOData_PlayerOther, m._SOData_Enemy, m._SOData_对话, m._SOData_Map, m._SOData_Prop, m._SOData_Audio }, so => Assert.True(so != null));
             Assert.Equal(Get<Button>("Btn_开始游戏").gameObject, EventSystem.current.currentSelectedGameObject);

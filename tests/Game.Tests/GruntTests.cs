@@ -268,5 +268,78 @@ namespace Game.Tests
             Assert.Equal(new Vector2(7, 0), (Vector2)卡.transform.position);
             NoExceptions();
         }
+
+        [Fact]
+        public void 青蝠_takes_no_hit_while_high_and_dives_from_high_then_flies_low()
+        {
+            Stage();
+            var bat = Place<EnemyAI_青蝠>("青蝠", 4);
+            float hp = bat._Data._Curr生命;
+            bat.F_强制改变飞行状态(true);
+            bat.BeAttack(Hit(10, 0));
+            Assert.Equal(hp, bat._Data._Curr生命);
+            bat.F_强制改变飞行状态(false);
+            bat.BeAttack(Hit(10, 0));
+            Assert.Equal(hp - 10, bat._Data._Curr生命);
+
+            // kept high until it strikes: the dive (攻击_2) hurts the player and leaves it low
+            float php = P._Data._Curr生命;
+            RunUntil(() => { if (bat.当前状态_仅显示 != EnemyStateName_Type.攻击) bat.F_强制改变飞行状态(true); return bat.当前状态_仅显示 == EnemyStateName_Type.攻击; }, 15);
+            Assert.True(bat._Data._Mono组件._Ani.GetCurrentAnimatorStateInfo(0).IsName("攻击_2"));
+            RunUntil(() => P._Data._Curr生命 < php, 1.1f);
+            RunUntil(() => !bat._飞_高, 1.1f);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void 宝箱蟹_in_201_is_a_chest_until_交互_wakes_it_and_once_beaten_stays_gone()
+        {
+            Boot();
+            NewGameIn(201);
+            var crab = Grunt<EnemyAI_宝箱蟹>("宝箱蟹_1");
+            crab.BeAttack(Hit(10, -23));
+            Assert.Equal(crab._Data._MaxHP, crab._Data._Curr生命);
+            P.F_SetPos((Vector2)crab.transform.position - new Vector2(1.2f, 0));
+            Run(0.2f);
+            Assert.True(crab._ItemUI_交互键._可见性);
+            Press(Key.E);
+            Assert.Equal(EnemyStateName_Type.攻击, crab.当前状态_仅显示);
+            RunUntil(() => crab.当前状态_仅显示 == EnemyStateName_Type.散步, 2);
+            crab.BeAttack(Hit(1000, -30));
+            RunUntil(() => !crab.gameObject.activeSelf, 5);
+            Assert.True(MyDataManager.Instance.F_判断宝箱已开启_新(20111));
+
+            Go(202);
+            Go(201);
+            Assert.False(crab.gameObject.activeSelf);
+            P.F_SetPos(new Vector2(0, -1.5f));    // the shrine brings the grunts back, not the crab
+            Run(0.2f);
+            Press(Key.E);
+            InPlay();
+            Assert.False(crab.gameObject.activeSelf);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void 青蝠_in_302_wanders_to_points_in_its_活动范围()
+        {
+            Boot();
+            NewGameIn(302);
+            var bat = Grunt<EnemyAI_青蝠>("青蝠_1");
+            var area = Map.transform.Find("青蝠_1_活动范围");
+            Assert.Same(area.GetComponent<C_活动范围>(), bat._Data._Mono组件._C_活动范围);
+            var box = new Rect(area.position.x - 4, area.position.y - 2, 8, 4);
+            var points = new HashSet<Vector2>();
+            for (float t = 0; t < 12; t += 1f / 60f)
+            {
+                if (bat.当前状态_仅显示 == EnemyStateName_Type.散步) points.Add(bat._Data._Mono组件._Tsf_移动目标.position);
+                PlayerLoop.Frame(1f / 60f);
+            }
+            Assert.True(points.Count >= 5);
+            Assert.All(points, p => Assert.True(box.Contains(p), $"{p}"));
+            // without an area the points keep within 1 of its start in y
+            Assert.Contains(points, p => Mathf.Abs(p.y - bat._Data._StartPos.y) > 1);
+            NoExceptions();
+        }
     }
 }

@@ -132,7 +132,7 @@ namespace Host
                     Vector2 ep = e.transform.position;
                     if (Vector2.Distance(ep, p) > 30) continue;
                     if (e._Data == null) { sb.AppendLine($"  {e.name} at ({ep.x:F1}, {ep.y:F1})"); continue; }
-                    sb.AppendLine($"  enemy {e.name}: {e._FSM.currStateName} at ({ep.x:F1}, {ep.y:F1})  HP {e._Data._Curr生命:F0}/{e._Data._MaxHP:F0}");
+                    sb.AppendLine($"  enemy {e.name}: {e._FSM.currStateName} at ({ep.x:F1}, {ep.y:F1})  HP {e._Data._Curr生命:F0}/{e._Data._MaxHP:F0}" + (e is EnemyAI_青蝠 b && b._飞_高 ? "  high" : ""));
                 }
                 foreach (var g in UnityEngine.Object.FindObjectsOfType<EnemyAI_大呱呱6>()) sb.AppendLine($"  {g.name}: 金身 {g._是二阶段}");
                 foreach (var z in UnityEngine.Object.FindObjectsOfType<Enemy_不济谷柱子>()) sb.AppendLine($"  pillar {z.name} at ({z.transform.position.x:F1}, {z.transform.position.y:F1})" + (z._Is死亡 ? " broken" : "") + (UnityEngine.Object.FindObjectOfType<EnemyAI_沙国王>() is EnemyAI_沙国王 k && k._当前柱子 == z && !k._在地面 ? " (沙国王 on top)" : ""));

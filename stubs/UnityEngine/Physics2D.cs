@@ -133,6 +133,22 @@ namespace UnityEngine
         internal override Vector2 LocalCenter => PointBox(points, edgeRadius).center;
         internal override Vector2 LocalHalf => PointBox(points, edgeRadius).half;
     }
+    /// <summary>One way: a collider with usedByEffector stops a body met from its top side (up turned by rotationalOffset
+    /// degrees) within surfaceArc; a body met from elsewhere, or already inside it, passes.</summary>
+    public class PlatformEffector2D : Behaviour
+    {
+        public bool useOneWay { get; set; } = true;
+        public float rotationalOffset { get; set; }
+        public float surfaceArc { get; set; } = 180;
+        /// <summary>Whether a body pushed out along n (from the collider toward the body) passes instead.</summary>
+        internal static bool Lets(Collider2D c, Vector2 n, bool inside)
+        {
+            var e = c.usedByEffector ? c.GetComponent<PlatformEffector2D>() : null;
+            if (e == null || !e.enabled || !e.useOneWay) return false;
+            double a = (e.rotationalOffset + c.transform.eulerAngles.z) * Math.PI / 180;
+            return inside || Vector2.Angle(n, new Vector2((float)-Math.Sin(a), (float)Math.Cos(a))) > e.surfaceArc / 2 + 0.01f;
+        }
+    }
     public class PhysicsMaterial2D : Object
     {
         public float friction { get; set; } = 0.4f;

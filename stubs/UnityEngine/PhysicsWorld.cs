@@ -131,7 +131,8 @@ namespace UnityEngine
         /// <summary>Pushes each Dynamic body out of the solid colliders it overlaps and stops its motion into them: back
         /// along the axis it came in by when this step's motion crossed just one axis (so a fast body is not pushed
         /// through a thin wall), else along the axis with the shortest way out. Two Dynamic bodies share the push by inverse mass,
-        /// but neither is pushed into a static solid: one against it leaves the push to the other.</summary>
+        /// but neither is pushed into a static solid: one against it leaves the push to the other. A one-way collider
+        /// (PlatformEffector2D) lets through what its effector lets.</summary>
         static void Separate(List<Shape> shapes)
         {
             for (int pass = 0; pass < 4; pass++)
@@ -161,6 +162,7 @@ namespace UnityEngine
                         { n = new Vector2(rel.x > 0 ? -1 : 1, 0); depth = rel.x > 0 ? a.max.x - b.min.x : b.max.x - a.min.x; }
                         else if (py <= 1e-5f && px > 1e-5f && rel.y != 0)
                         { n = new Vector2(0, rel.y > 0 ? -1 : 1); depth = rel.y > 0 ? a.max.y - b.min.y : b.max.y - a.min.y; }
+                        if (PlatformEffector2D.Lets(b.c, n, px > 1e-5f && py > 1e-5f)) continue;
                         float ia = 1 / a.rb.Mass, ib = bDyn ? 1 / b.rb.Mass : 0, da = depth * ia / (ia + ib), db = depth - da;
                         if (bDyn)
                         {

@@ -276,5 +276,94 @@ namespace Game.Tests
             Assert.Equal(205, Map._MapID);
             NoExceptions();
         }
+        /// <summary>Presses a key until the condition holds (the victory banner and death dialogues wait for keys).</summary>
+        static void PressUntil(Func<bool> done, float maxSeconds)
+        {
+            for (float t = 0; t < maxSeconds && !done(); t += 0.2f) Hold(Key.Enter, 0.05f);
+            Assert.True(done(), "timed out");
+        }
+        static void Kill(EnemyAI_Boss boss, Enum_Enemy id)
+        {
+            boss.BeAttack(new AttackInfo { atk_生命 = boss._Data._Curr生命, atk_Pos = P.transform.position });
+            PressUntil(() => MyDataManager.Instance.F_判断Boss是否已经击败((int)id), 10);
+        }
+        static float CamX => Camera.main.transform.position.x;
+
+        [Fact]
+        public void The_108_二进墙_lets_the_player_in_from_the_left_only_then_holds_the_camera_until_the_boss_dies()
+        {
+            NewGame();
+            Go(108);
+            var wall = Obj<C_二进墙>("二进墙");
+            Assert.True(wall.gameObject.activeSelf);
+            At(-12);
+            Hold(Key.D, 1.5f);
+            Assert.True(Pos.x > -7.5f, $"through at {Pos.x}");
+            Hold(Key.A, 1.5f);
+            Run(1.5f);
+            Assert.True(Pos.x > -7.5f, $"held at {Pos.x}");
+            float held = CamX;
+            Assert.True(held > Pos.x + 5, $"camera {held}, player {Pos.x}");
+
+            Kill(UnityEngine.Object.FindObjectOfType<EnemyAI_大呱呱3>(), Enum_Enemy.浪里个浪);
+            RunUntil(() => !wall.gameObject.activeSelf, 6);
+            Hold(Key.A, 2f);
+            Run(1.5f);
+            Assert.True(Pos.x < -9 && CamX < held - 3, $"player {Pos.x}, camera {CamX}");
+            Go(108);
+            Assert.False(wall.gameObject.activeSelf);
+            NoExceptions();
+        }
+        [Fact]
+        public void The_503_fireball_rain_hurts_the_player_and_is_gone_once_五行战车_is_beaten()
+        {
+            NewGame();
+            Go(503);
+            var rain = Obj<C_火焰山_天降火球>("EnemyList/天降火球").gameObject;
+            var boss = UnityEngine.Object.FindObjectOfType<EnemyAI_红银战车>();
+            boss.gameObject.SetActive(false);   // only the rain can hurt now
+            NoGrunts();
+            At(-10);
+            float hp = P._Data._Curr生命;
+            RunUntil(() => P._Data._Curr生命 < hp, 12);
+
+            boss.gameObject.SetActive(true);
+            Kill(boss, Enum_Enemy.五行战车);
+            RunUntil(() => !rain.activeSelf, 6);
+            Go(503);
+            Assert.False(rain.activeSelf);
+            hp = P._Data._Curr生命;
+            Run(8);
+            Assert.Equal(hp, P._Data._Curr生命);
+            NoExceptions();
+        }
+        [Fact]
+        public void A_roof_or_a_tree_fades_while_the_player_is_under_it_and_comes_back_when_he_leaves_a_foreground_fades_too()
+        {
+            NewGame(AllBeaten);
+            var roof = Obj<SpriteRenderer>("屋檐");
+            At(20);
+            Run(0.5f);
+            Assert.Equal(0.6f, roof.color.a, 2);
+            At(10);
+            Run(0.5f);
+            Assert.Equal(1f, roof.color.a, 2);
+
+            Go(102);
+            NoGrunts();
+            var crowns = Map.transform.Find("树丛").GetComponentsInChildren<SpriteRenderer>();
+            var bamboo = Map.transform.Find("GameSceneController/前景层/前景_竹林/虚化层").GetComponentsInChildren<SpriteRenderer>();
+            At(22);
+            Run(0.5f);
+            Assert.All(crowns, sr => Assert.Equal(0.6f, sr.color.a, 2));
+            At(0);
+            Run(0.5f);
+            Assert.All(crowns, sr => Assert.Equal(1f, sr.color.a, 2));
+            Assert.All(bamboo, sr => Assert.Equal(0.4f, sr.color.a, 2));
+            At(-10);
+            Run(0.5f);
+            Assert.All(bamboo, sr => Assert.Equal(1f, sr.color.a, 2));
+            NoExceptions();
+        }
     }
 }

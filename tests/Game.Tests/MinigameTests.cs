@@ -187,5 +187,42 @@ namespace Game.Tests
             Run(2.05f);
             Assert.Equal(5, hits);
         }
+
+        [Fact]
+        public void 打飞机_after_飞机大战时长_the_player_is_held_still_the_bats_fall_and_the_door_sends_it_back_to_304()
+        {
+            EnterMap(340);
+            var 打飞机 = Object.FindObjectOfType<C_打飞机>();
+            var 青蝠 = Object.FindObjectsOfType<EnemyAI_青蝠_飞机>();
+            Assert.Equal(Player_StateName_Type.打飞机, P._FSM.currStateName);
+            Assert.Equal(3, 青蝠.Length);
+            Assert.InRange(打飞机._剩余时间, 59, 60);
+            Assert.False(打飞机._出口.activeSelf);
+
+            打飞机._剩余时间 = 0.1f;
+            RunUntil(() => P._静止玩家, 1);
+            Assert.All(青蝠, b => Assert.Equal(EnemyStateName_Type.死亡, b._FSM.currStateName));
+            Assert.True(打飞机._出口.activeSelf);
+            RunUntil(() => MapID == 304, 5);
+            InPlay();
+            Assert.Equal(Player_StateName_Type.正常移动, P._FSM.currStateName);
+            Assert.False(P._静止玩家);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void 打飞机_棍花_blocks_an_arrow_for_25_stamina_and_no_health()
+        {
+            EnterMap(340);
+            Keyboard.current.Press(Key.U);
+            Run(0.1f);
+            Assert.True(P._Data._Is免疫远程);
+            var 弓箭 = Object.FindObjectOfType<EnemyAI_青蝠_飞机>()._Data._Mono组件._弓箭Prefab;
+            Object.Instantiate(弓箭, P.transform.position, Quaternion.identity).F_Init(Vector2.left, 20);
+            float hp = P._Data._Curr生命, 气力 = P._Data._Curr气力;
+            PlayerLoop.Frame(1f / 60f);
+            Assert.Equal(hp, P._Data._Curr生命);
+            Assert.InRange(气力 - P._Data._Curr气力, 25, 25.5f);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using BELTELIO;
 using UnityEngine;
 using UnityEngine.InputSystem;
@@ -207,6 +208,14 @@ namespace Game.Tests
             InPlay();
             Assert.Equal(Player_StateName_Type.正常移动, P._FSM.currStateName);
             Assert.False(P._静止玩家);
+
+            // Back in after the fallen bats are gone: new bats, the door hidden again.
+            Run(6f);
+            UI.F_通过传送区域切换场景(340, 0);
+            RunUntil(() => MapID == 340, 5);
+            InPlay();
+            Assert.Equal(3, Object.FindObjectsOfType<EnemyAI_青蝠_飞机>().Count(b => b._FSM.currStateName != EnemyStateName_Type.死亡));
+            Assert.False(打飞机._出口.activeSelf);
             NoExceptions();
         }
 

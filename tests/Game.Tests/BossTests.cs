@@ -25,19 +25,6 @@ namespace Game.Tests
             Run(0.5f);
         }
 
-        /// <summary>Presses any key until the condition holds (dialogues and the victory banner wait for keys).</summary>
-        static void PressUntil(System.Func<bool> done, float maxSeconds)
-        {
-            for (float t = 0; t < maxSeconds && !done(); t += 0.1f)
-            {
-                Keyboard.current.Press(Key.Enter);
-                PlayerLoop.Frame(1f / 60f);
-                Keyboard.current.Release(Key.Enter);
-                Run(0.1f);
-            }
-            Assert.True(done(), "timed out");
-        }
-
         static void Hit(EnemyAI_Boss boss, float hp) => boss.BeAttack(new AttackInfo { atk_生命 = hp, atk_Pos = P.transform.position });
 
         [Fact]

@@ -51,6 +51,19 @@ namespace Game.Tests
             Assert.True(done(), "timed out");
         }
 
+        /// <summary>Presses any key until the condition holds (dialogues and the victory banner wait for keys).</summary>
+        protected static void PressUntil(Func<bool> done, float maxSeconds)
+        {
+            for (float t = 0; t < maxSeconds && !done(); t += 0.1f)
+            {
+                UnityEngine.InputSystem.Keyboard.current.Press(UnityEngine.InputSystem.Key.Enter);
+                PlayerLoop.Frame(1f / 60f);
+                UnityEngine.InputSystem.Keyboard.current.Release(UnityEngine.InputSystem.Key.Enter);
+                Run(0.1f);
+            }
+            Assert.True(done(), "timed out");
+        }
+
         protected static void Click(string name)
         {
             Assert.True(UIPointer.Click(name), UIPointer.Problem);

@@ -276,12 +276,6 @@ namespace Game.Tests
             Assert.Equal(205, Map._MapID);
             NoExceptions();
         }
-        /// <summary>Presses a key until the condition holds (the victory banner and death dialogues wait for keys).</summary>
-        static void PressUntil(Func<bool> done, float maxSeconds)
-        {
-            for (float t = 0; t < maxSeconds && !done(); t += 0.2f) Hold(Key.Enter, 0.05f);
-            Assert.True(done(), "timed out");
-        }
         static void Kill(EnemyAI_Boss boss, Enum_Enemy id)
         {
             boss.BeAttack(new AttackInfo { atk_生命 = boss._Data._Curr生命, atk_Pos = P.transform.position });

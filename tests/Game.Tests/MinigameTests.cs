@@ -152,6 +152,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void 滑沙_left_mid_jump_the_exit_holds_the_player_until_door_1()
+        {
+            EnterMap(240);
+            foreach (Transform o in Map.transform.Find("EnemyList")) o.gameObject.SetActive(false);
+            P.F_SetPos(new Vector2(-3, -1.5f));
+            RunUntil(() => P.transform.position.x > 135, 15);
+            Keyboard.current.Press(Key.Space);
+            Run(0.05f);
+            Keyboard.current.Release(Key.Space);
+            RunUntil(() => P._FSM.currStateName != Player_StateName_Type.划沙, 5);
+            Assert.True(P.transform.position.y > -14.5f);
+            foreach (var k in new[] { Key.W, Key.A, Key.S })
+            {
+                Keyboard.current.Press(k);
+                Run(1.5f);
+                Keyboard.current.Release(k);
+            }
+            Assert.Equal(240, MapID);
+            Assert.InRange(P.transform.position.x, 158, 186);
+            Keyboard.current.Press(Key.D);
+            RunUntil(() => MapID == 201, 5);
+            Keyboard.current.Release(Key.D);
+            NoExceptions();
+        }
+
+        [Fact]
         public void 火焰山滚石_定身术_stops_the_boulder_and_the_far_door_unlocks_大铁球_which_hides_it_after()
         {
             EnterMap(540);

@@ -1,5 +1,6 @@
 using BELTELIO;
 using UnityEngine;
+using UnityEngine.InputSystem;
 using Xunit;
 
 namespace Game.Tests
@@ -23,6 +24,26 @@ namespace Game.Tests
             虎.BeAttack(new AttackInfo { atk_生命 = 100000, atk_Pos = Pos });
             for (int i = 0; i < 40 && wall.activeSelf; i++) Hold(UnityEngine.InputSystem.Key.Enter, 0.05f);   // the 得胜 banner and the death line
             Assert.False(wall.activeSelf);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void A_beaten_bosss_portal_stands_off_the_walk_in_from_the_doors_and_flies_when_walked_into()
+        {
+            NewGame(AllBeaten);
+            foreach (var (map, door, key, next) in new[] { (503, 1, Key.A, 504), (103, 0, Key.D, 104) })
+            {
+                UI.F_通过传送区域切换场景(map, door);
+                RunUntil(() => Map?._MapID == map, 5);
+                InPlay();
+                NoGrunts();
+                Hold(key, 2.5f);
+                Assert.Equal(map, Map._MapID);
+                At(Map.GetComponentInChildren<C_传送区域_筋斗云_Boss>().transform.position.x, -1.5f);
+                Hold(Key.S, 1f);
+                InPlay();
+                Assert.Equal(next, Map._MapID);
+            }
             NoExceptions();
         }
     }

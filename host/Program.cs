@@ -1,5 +1,5 @@
 // The host: starts the game as Unity would, runs the player loop and reads one command a line from stdin.
-// Commands: wait S | press KEY | down KEY | up KEY | hold KEY S | click NAME | show | quit
+// Commands: wait S | press KEY | down KEY | up KEY | hold KEY S | click NAME | drag NAME VALUE | show | quit
 // It decides no game logic: it presses keys, clicks UI objects and prints what the screen holds.
 using System;
 using System.Collections.Generic;
@@ -76,6 +76,14 @@ namespace Host
                     if (!UnityEngine.EventSystems.UIPointer.Click(arg)) Console.WriteLine($"! click {arg}: {UnityEngine.EventSystems.UIPointer.Problem}");
                     Wait(FrameTime * 2);
                     break;
+                case "drag":
+                    {
+                        int i = arg.LastIndexOf(' ');
+                        string name = arg.Substring(0, i).Trim();
+                        if (!UnityEngine.EventSystems.UIPointer.DragSlider(name, float.Parse(arg.Substring(i + 1), CultureInfo.InvariantCulture))) Console.WriteLine($"! drag {name}: {UnityEngine.EventSystems.UIPointer.Problem}");
+                        Wait(FrameTime * 2);
+                        break;
+                    }
                 case "show": Console.Write(Show()); break;
                 case "quit": Application.Quit(); return false;
                 default: Console.WriteLine($"! unknown command: {cmd}"); break;
@@ -105,7 +113,7 @@ namespace Host
             if (Application.QuitRequested && !_printedQuit) { Console.WriteLine("> Quit"); _printedQuit = true; }
         }
 
-        /// <summary>What the screen holds: UI state, visible panels with texts and buttons, map, player, enemies near it, new exceptions.</summary>
+        /// <summary>What the screen holds: UI state, audio, camera, visible panels with texts and buttons, map, player, enemies near it, new exceptions.</summary>
         public static string Show()
         {
             var sb = new StringBuilder();
@@ -113,13 +121,15 @@ namespace Host
             string scene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
             sb.AppendLine($"scene: {scene}  time: {Time.time:F1}s  timeScale: {Time.timeScale}");
             if (ui != null) sb.AppendLine($"UI state: {ui._当前状态_只读}");
+            if (UnityEngine.Object.FindObjectOfType<AudioManager>() is AudioManager am) sb.AppendLine($"audio: BGM {(am._AudioS_BGM.isPlaying ? am._AudioS_BGM.clip?.name : "-")}  music volume {am._AudioS_BGM.volume:F2}  SFX volume {am._AudioS_SFX.volume:F2} (UI {am._AudioS_UISFX.volume:F2})");
+            if (Camera.main is Camera cam) sb.AppendLine($"camera: ({cam.transform.position.x:F1}, {cam.transform.position.y:F1})");
             foreach (var canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
                 if (canvas.transform.parent == null || canvas.renderMode == RenderMode.WorldSpace) Panel(canvas.transform, 0, sb);
 
             MapController map = null;
             try { map = UnityEngine.Object.FindObjectOfType<MapManager>()?.F_得到当前地图(); } catch (Exception) { }
             if (map != null) sb.AppendLine($"map: {map._MapID} {MyDataManager.Instance._SOData_Map?.F_Map_ID_Get_Name(map._MapID)}");
-            foreach (var g in UnityEngine.Object.FindObjectsOfType<C_Boss生成器>()) sb.AppendLine($"  boss {g._BossName}: beaten {MyDataManager.Instance.F_判断Boss是否已经击败((int)g._BossName)}  portal {g._传送区域_筋斗云_Boss?.gameObject.activeSelf}  chest {g._C_宝箱_Boss?.gameObject.activeSelf}  exits locked {map?._List_传送区域.Count(d => d._已上锁 && !d._已上锁_解锁)}  BGM {AudioManager.Instance._AudioS_BGM.clip?.name}  spirit {(UnityEngine.Object.FindObjectOfType<C_精魄>() is C_精魄 sp ? (Vector2)sp.transform.position : "-")}");
+            foreach (var g in UnityEngine.Object.FindObjectsOfType<C_Boss生成器>()) sb.AppendLine($"  boss {g._BossName}: beaten {MyDataManager.Instance.F_判断Boss是否已经击败((int)g._BossName)}  portal {g._传送区域_筋斗云_Boss?.gameObject.activeSelf}  chest {g._C_宝箱_Boss?.gameObject.activeSelf}  exits locked {map?._List_传送区域.Count(d => d._已上锁 && !d._已上锁_解锁)}  spirit {(UnityEngine.Object.FindObjectOfType<C_精魄>() is C_精魄 sp ? (Vector2)sp.transform.position : "-")}");
             var pc = UnityEngine.Object.FindObjectOfType<PlayerController>();
             if (pc != null && pc.gameObject.activeInHierarchy)
             {
@@ -147,7 +157,7 @@ namespace Host
             return sb.ToString();
         }
 
-        /// <summary>Prints a UI object and its visible children: texts, buttons, sliders, toggles, fills.</summary>
+        /// <summary>Prints a UI object and its visible children: texts, buttons, sliders, toggles, joysticks, fills.</summary>
         static void Panel(Transform t, int depth, StringBuilder sb)
         {
             if (!t.gameObject.activeInHierarchy || t.localScale.x == 0) return;
@@ -158,6 +168,7 @@ namespace Host
             if (t.GetComponent<Button>() is Button b) parts.Add(b.interactable ? "[button]" : "[button, disabled]");
             if (t.GetComponent<Slider>() is Slider s) parts.Add($"[slider {s.value:F2}]");
             if (t.GetComponent<Toggle>() is Toggle tg) parts.Add($"[toggle {(tg.isOn ? "on" : "off")}]");
+            if (t.GetComponent<Joystick>() != null) parts.Add("[joystick]");
             if (t.GetComponent<Image>() is Image im && im.type == Image.Type.Filled) parts.Add($"[fill {im.fillAmount:F2}]");
             if (cg != null) parts.Add($"[panel{(cg.interactable ? "" : ", not interactable")}]");
             if (parts.Count > 0 || depth == 0) sb.AppendLine(new string(' ', depth * 2) + t.name + " " + string.Join(" ", parts));

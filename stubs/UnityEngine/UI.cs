@@ -363,6 +363,18 @@ namespace UnityEngine.EventSystems
             return true;
         }
 
+        /// <summary>Drags the named slider's handle to where the value lies, as a mouse does: a press on the handle, a drag,
+        /// a release.</summary>
+        public static bool DragSlider(string name, float value)
+        {
+            var s = Find(name)?.GetComponent<UnityEngine.UI.Slider>();
+            if (s == null) { Problem ??= $"{name} is no slider"; return false; }
+            if (!Down(name, s.PositionOf(s.normalizedValue))) return false;
+            Drag(s.PositionOf(Mathf.InverseLerp(s.minValue, s.maxValue, value)));
+            Up();
+            return true;
+        }
+
         /// <summary>Moves the pressed pointer to a screen position, dragging what the press landed on.</summary>
         public static void Drag(Vector2 to)
         {
@@ -531,7 +543,7 @@ namespace UnityEngine.UI
     }
     public class ToggleGroup : UIBehaviour { public bool allowSwitchOff { get; set; } }
 
-    public class Slider : Selectable
+    public class Slider : Selectable, IDragHandler
     {
         public enum Direction { LeftToRight = 0, RightToLeft = 1, BottomToTop = 2, TopToBottom = 3 }
         [Serializable] public class SliderEvent : UnityEvent<float> { }
@@ -553,6 +565,23 @@ namespace UnityEngine.UI
             if (_value == v) return;
             _value = v;
             if (notify) onValueChanged.Invoke(v);
+        }
+        /// <summary>A press or a drag with the left button puts the value where the pointer is along the rect, as in Unity.</summary>
+        public override void OnPointerDown(PointerEventData e) { base.OnPointerDown(e); if (MayDrag(e)) normalizedValue = NormalizedAt(e.position); }
+        public void OnDrag(PointerEventData e) { if (MayDrag(e)) normalizedValue = NormalizedAt(e.position); }
+        bool MayDrag(PointerEventData e) => IsInteractable() && e.button == PointerEventData.InputButton.Left;
+        bool Reversed => direction == Direction.RightToLeft || direction == Direction.TopToBottom;
+        int Axis => direction == Direction.LeftToRight || direction == Direction.RightToLeft ? 0 : 1;
+        (Vector3 min, Vector3 max) Ends { get { var r = ((RectTransform)transform).rect; return (transform.TransformPoint(r.position), transform.TransformPoint(r.position + r.size)); } }
+        /// <summary>The normalized value at a screen position: 0 at the rect's start edge, 1 at its end.</summary>
+        public float NormalizedAt(Vector2 p) { var (a, b) = Ends; float t = Mathf.InverseLerp(a[Axis], b[Axis], p[Axis]); return Reversed ? 1 - t : t; }
+        /// <summary>The screen position of a normalized value, on the rect's middle line.</summary>
+        public Vector2 PositionOf(float normalized)
+        {
+            var (a, b) = Ends;
+            Vector2 p = (a + b) / 2;
+            p[Axis] = Mathf.Lerp(a[Axis], b[Axis], Reversed ? 1 - normalized : normalized);
+            return p;
         }
     }
 

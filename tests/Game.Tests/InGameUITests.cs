@@ -81,6 +81,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_pause_settings_panel_takes_a_slider_drag_and_the_toggle_and_keeps_them_after_closing()
+        {
+            Boot();
+            EnterPlay();
+            Tap(Key.Escape);
+            Click("Btn_调戏休整");
+            Run(0.3f);
+            Assert.True(UIPointer.DragSlider("Slider_音效", 0.25f), UIPointer.Problem);
+            Click("Toggle_固定摇杆");
+            Assert.Equal(0.25f, AudioManager.Instance._AudioS_SFX.volume, 2);
+            Tap(Key.Escape);
+            Assert.Equal(Enum_UIState.游戏主界面, UI._当前状态_只读);
+            Assert.True(UI._是固定摇杆);
+
+            Tap(Key.Escape);
+            Click("Btn_调戏休整");
+            Run(0.3f);
+            Assert.Equal(0.25f, UIPointer.Find("Slider_音效").GetComponent<Slider>().value, 2);
+            Assert.True(UIPointer.Find("Toggle_固定摇杆").GetComponent<Toggle>().isOn);
+            NoExceptions();
+        }
+
+        [Fact]
         public void The_talent_button_spends_a_point_and_the_panel_shows_what_is_left()
         {
             Boot();

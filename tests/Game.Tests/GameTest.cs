@@ -64,6 +64,15 @@ namespace Game.Tests
             Assert.True(done(), "timed out");
         }
 
+        /// <summary>Holds a key for s seconds, then lets the game run on a moment.</summary>
+        protected static void Hold(UnityEngine.InputSystem.Key k, float s)
+        {
+            UnityEngine.InputSystem.Keyboard.current.Press(k);
+            Run(s);
+            UnityEngine.InputSystem.Keyboard.current.Release(k);
+            Run(0.2f);
+        }
+
         protected static void Click(string name)
         {
             Assert.True(UIPointer.Click(name), UIPointer.Problem);

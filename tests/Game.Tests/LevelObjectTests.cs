@@ -13,13 +13,6 @@ namespace Game.Tests
         protected static PlayerItemDataInfo Save => MyDataManager.Instance._Data_SL;
         protected static Vector2 Pos => P.transform.position;
 
-        protected static void Hold(Key k, float s)
-        {
-            Keyboard.current.Press(k);
-            Run(s);
-            Keyboard.current.Release(k);
-            Run(0.2f);
-        }
         protected static void InPlay() => RunUntil(() => UI._当前状态_只读 == Enum_UIState.游戏主界面 && GameManager._CanPlay, 6);
 
         /// <summary>The bosses of the maps travelled through are beaten already.</summary>

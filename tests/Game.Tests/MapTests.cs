@@ -11,14 +11,6 @@ namespace Game.Tests
     {
         static Vector2 Pos => P.transform.position;
 
-        static void Hold(Key k, float s)
-        {
-            Keyboard.current.Press(k);
-            Run(s);
-            Keyboard.current.Release(k);
-            Run(0.2f);
-        }
-
         /// <summary>Clicks through the menu and waits until the map is up and playable.</summary>
         static void Enter(params string[] buttons)
         {

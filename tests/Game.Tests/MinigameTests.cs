@@ -158,17 +158,10 @@ namespace Game.Tests
             foreach (Transform o in Map.transform.Find("EnemyList")) o.gameObject.SetActive(false);
             P.F_SetPos(new Vector2(-3, -1.5f));
             RunUntil(() => P.transform.position.x > 135, 15);
-            Keyboard.current.Press(Key.Space);
-            Run(0.05f);
-            Keyboard.current.Release(Key.Space);
+            Hold(Key.Space, 0.05f);
             RunUntil(() => P._FSM.currStateName != Player_StateName_Type.划沙, 5);
             Assert.True(P.transform.position.y > -14.5f);
-            foreach (var k in new[] { Key.W, Key.A, Key.S })
-            {
-                Keyboard.current.Press(k);
-                Run(1.5f);
-                Keyboard.current.Release(k);
-            }
+            foreach (var k in new[] { Key.W, Key.A, Key.S }) Hold(k, 1.5f);
             Assert.Equal(240, MapID);
             Assert.InRange(P.transform.position.x, 158, 186);
             Keyboard.current.Press(Key.D);

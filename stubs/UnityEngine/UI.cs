@@ -567,7 +567,7 @@ namespace UnityEngine.UI
             if (notify) onValueChanged.Invoke(v);
         }
         /// <summary>A press or a drag with the left button puts the value where the pointer is along the rect, as in Unity.</summary>
-        public override void OnPointerDown(PointerEventData e) { base.OnPointerDown(e); if (MayDrag(e)) normalizedValue = NormalizedAt(e.position); }
+        public override void OnPointerDown(PointerEventData e) { base.OnPointerDown(e); OnDrag(e); }
         public void OnDrag(PointerEventData e) { if (MayDrag(e)) normalizedValue = NormalizedAt(e.position); }
         bool MayDrag(PointerEventData e) => IsInteractable() && e.button == PointerEventData.InputButton.Left;
         bool Reversed => direction == Direction.RightToLeft || direction == Direction.TopToBottom;

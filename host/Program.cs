@@ -1,5 +1,5 @@
 // The host: starts the game as Unity would, runs the player loop and reads one command a line from stdin.
-// Commands: wait S | press KEY | down KEY | up KEY | hold KEY S | click NAME | drag NAME VALUE | show | quit
+// Commands: wait S | press KEY | down KEY | up KEY | hold KEY S | click NAME | drag NAME VALUE | touch NAME DX DY S | show | quit
 // It decides no game logic: it presses keys, clicks UI objects and prints what the screen holds.
 using System;
 using System.Collections.Generic;
@@ -84,6 +84,21 @@ namespace Host
                         Wait(FrameTime * 2);
                         break;
                     }
+                case "touch":
+                    {
+                        // press on the object, move the pointer DX DY screen pixels from it, hold S seconds, release
+                        var a = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        string name = string.Join(" ", a.Take(a.Length - 3));
+                        var offset = new Vector2(float.Parse(a[^3], CultureInfo.InvariantCulture), float.Parse(a[^2], CultureInfo.InvariantCulture));
+                        float seconds = float.Parse(a[^1], CultureInfo.InvariantCulture);
+                        var go = UnityEngine.EventSystems.UIPointer.Find(name);
+                        if (go == null || !UnityEngine.EventSystems.UIPointer.Down(name)) { Console.WriteLine($"! touch {name}: {UnityEngine.EventSystems.UIPointer.Problem}"); break; }
+                        if (offset != Vector2.zero) UnityEngine.EventSystems.UIPointer.Drag((Vector2)go.transform.position + offset);
+                        Wait(seconds);
+                        UnityEngine.EventSystems.UIPointer.Up();
+                        Wait(FrameTime * 2);
+                        break;
+                    }
                 case "show": Console.Write(Show()); break;
                 case "quit": Application.Quit(); return false;
                 default: Console.WriteLine($"! unknown command: {cmd}"); break;
@@ -157,7 +172,7 @@ namespace Host
             return sb.ToString();
         }
 
-        /// <summary>Prints a UI object and its visible children: texts, buttons, sliders, toggles, joysticks, fills.</summary>
+        /// <summary>Prints a UI object and its visible children: texts, buttons, sliders, toggles, joysticks, touch buttons, fills.</summary>
         static void Panel(Transform t, int depth, StringBuilder sb)
         {
             if (!t.gameObject.activeInHierarchy || t.localScale.x == 0) return;
@@ -169,6 +184,7 @@ namespace Host
             if (t.GetComponent<Slider>() is Slider s) parts.Add($"[slider {s.value:F2}]");
             if (t.GetComponent<Toggle>() is Toggle tg) parts.Add($"[toggle {(tg.isOn ? "on" : "off")}]");
             if (t.GetComponent<Joystick>() != null) parts.Add("[joystick]");
+            if (t.GetComponent<MyButton>() != null) parts.Add("[touch button]");
             if (t.GetComponent<Image>() is Image im && im.type == Image.Type.Filled) parts.Add($"[fill {im.fillAmount:F2}]");
             if (cg != null) parts.Add($"[panel{(cg.interactable ? "" : ", not interactable")}]");
             if (parts.Count > 0 || depth == 0) sb.AppendLine(new string(' ', depth * 2) + t.name + " " + string.Join(" ", parts));

@@ -220,7 +220,9 @@ public class PlayerState_释放蓄力 : Player_StateBase
             yield return new WaitForSeconds(0.08f);
         }
         // Full damage starts only after the dash, so earlier hits use the reduced value.
-        _Mono组件._C_攻击判断._伤害 = _Data._攻击力 * _Data_Player招式_系数_4._伤害系数;
+        float 蓄力攻击额外数值 = 1f + MyDataManager._I.F_Get_PlayerLevel_BuffVal((int)Player_Buff_Level_ID._蓄力听风_伤害额外倍率);
+        _Mono组件._C_攻击判断._伤害 = _Data._攻击力 * _Data_Player招式_系数_4._伤害系数 * 蓄力攻击额外数值
+            + (_Data._是影身蓄力 ? MyDataManager._I.F_Get_PlayerLevel_BuffVal((int)Player_Buff_Level_ID._本命荒_残影蓄力_额外伤害值) : 0f);
         yield return new WaitForSeconds(0.97f);
     }
 }

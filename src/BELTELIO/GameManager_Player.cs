@@ -184,6 +184,7 @@ namespace BELTELIO
 			//强制生成无视数量 , 且更改为最新解锁的同伴
 			if (强制生成)
 			{
+				MyDataManager.Instance._Data_SL._当前使用同伴 = 同伴id;
 				F_生成同伴(pos, 生成烟雾, 更改朝向);
 			}
 			else if (替换成新同伴)

@@ -29,11 +29,11 @@ public class C_AI_范围检测 : MonoBehaviour
             {
                 if (_List_范围内非玩家单位.Count > 0)  //只要NPC在范围内, 那么就变为NPC
                 {
-                    // A destroyed unit compares equal to null in Unity. The whole list is cleared
-                    // rather than just index 0, and the cached position is kept for this read.
+                    // A destroyed unit compares equal to null in Unity. Destroyed units are removed
+                    // from the list, and the cached position is kept for this read.
                     if (_List_范围内非玩家单位[0] == null)
                     {
-                        _List_范围内非玩家单位.Clear();
+                        _List_范围内非玩家单位.RemoveAll(t => t == null);
                     }
                     else
                     {
@@ -66,7 +66,7 @@ public class C_AI_范围检测 : MonoBehaviour
                 {
                     if (_List_范围内非玩家单位[0] == null)
                     {
-                        _List_范围内非玩家单位.Clear();
+                        _List_范围内非玩家单位.RemoveAll(t => t == null);
                     }
                     else
                     {
@@ -161,7 +161,7 @@ public class C_AI_范围检测 : MonoBehaviour
 
             }
             //NPC或怪物
-            else
+            else if (collision.gameObject.layer != 13)
             {
                 ////只有当移除前,队列中就1个目标的时候, 才将目标设置为当前位置,  这是为了防止, 多个NPC在范围内的时候,其位置被错误的更新
                 if (_List_范围内非玩家单位.Count <= 1)

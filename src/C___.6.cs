@@ -66,6 +66,7 @@ public class C_宝箱 : MonoBehaviour, IEnemy
                 BELTELIO_MonoSingleton<GameManager>.Instance.F_开箱(num);
                 BELTELIO_MonoSingleton<MyDataManager>.Instance.F_打开宝箱_旧(_宝箱ID);
             }
+            BELTELIO_MonoSingleton<MyDataManager>.Instance.F_打开宝箱_新(_宝箱ID);
         }
         else
         {

@@ -89,7 +89,7 @@ public class C_火焰山滚石_控制器 : MonoBehaviour
         {
             _CurrPos = _CurrTarget;
             _CurrPath节点进度 -= _CurrPath节点总进度;
-            // While moving right, the patrol window follows the player: the window becomes four
+            // While moving right, the patrol window follows the player: the window becomes up to four
             // segments starting two nodes behind the first node past the player. This only happens
             // once the player is more than two nodes past the start.
             if (_向右移动)
@@ -103,7 +103,7 @@ public class C_火焰山滚石_控制器 : MonoBehaviour
                 if (i > _StartPos + 2)
                 {
                     _StartPos = i - 2;
-                    _EndPos = _StartPos + 4;
+                    _EndPos = Mathf.Min(_StartPos + 4, _List_Path节点.Count - 1);
 
                 }
                 // The window can shift mid-segment; if the target has already passed the new end,

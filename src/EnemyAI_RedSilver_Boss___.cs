@@ -104,6 +104,7 @@ public class EnemyAI_灵珠 : EnemyAI_Boss
             {
                 _Data._Curr僵直数值 = 0;
                 _Data._Max僵直数值 += _Data._僵直数值增长;
+                _强破坏受击 = false;
                 ChangeState(EnemyStateName_Type.受击);
             }
             else
@@ -182,11 +183,12 @@ public class EnemyState_灵珠_受击 : EnemyState_Boss_受击
     }
     public override void OnEnter()
     {
-        // A heavy hit keeps the bowling-ball flag set and plays the jump animation; any other
-        // stagger clears the flag.
+        // A heavy hit sets the bowling-ball flag again, since leaving the attack state put the
+        // ground layer back, and plays the jump animation; any other stagger clears the flag.
         if (_Mono_灵珠._强破坏受击)
         {
             _保龄球Timer = _保龄球Time;
+            _Mono_灵珠._被击飞成保龄球中 = true;
             _Ani.Play("死亡前跳跃");
         }
         else
@@ -251,6 +253,7 @@ public class EnemyState_灵珠_攻击 : EnemyState_Boss
     {
         _Ani.SetFloat("移动速度", 0);
         _Data._Mono组件.StopAllCoroutines();
+        _Mono组件._C_攻击判断.gameObject.SetActive(false);
         _跟随移动 = false;
         // Restores body type, collider, drag, layer and layer collisions no matter how the charge
         // ended.

@@ -572,6 +572,7 @@ public class EnemyState_虫总兵_攻击 : EnemyState_Boss
         // The stance lasts 1.5 to 2.5 s; if no hit triggers a counter in that time, the chain
         // continues with its next step.
         yield return _Data._Mono组件.StartCoroutine(Cor_用于子类延迟等待(Random.Range(1.5f, 2.5f)));//攻击前摇
+        _Mono_虫总兵._格挡架势 = false;
     }
     IEnumerator Cor_攻击_触发格挡()
     {
@@ -603,6 +604,7 @@ public class EnemyState_虫总兵_攻击 : EnemyState_Boss
             // re-enters this state and counters again, incrementing the count.
             _Mono_虫总兵._格挡架势 = true;
             yield return _Data._Mono组件.StartCoroutine(Cor_用于子类延迟等待(Random.Range(1.5f, 2.5f)));//攻击前摇
+            _Mono_虫总兵._格挡架势 = false;
             // About 66% of counters that keep the guard fire needles; the rest use the slash and
             // whirlwind.
             if (Random.value < 0.66f)

@@ -537,6 +537,8 @@ public class EnemyState_小黄龙_攻击 : EnemyState_Boss
     private IEnumerator Cor_地面龙车_接_双手旋风斩()
     {
         _Ani.Play("攻击_地面龙车_接_双手旋风斩", 0, 0);
+        _Mono组件._C_攻击判断._伤害 = _Mono._Data._Atk * 双手旋风斩._伤害系数;
+        _Mono组件._C_攻击判断._击退力度 = 双手旋风斩._击退力度;
         yield return _Data._Mono组件.StartCoroutine(
             Cor_用于子类延迟等待(0.25f));
 

@@ -29,7 +29,7 @@ public class EnemyAI_火焰山土地_阴阳地板 : MonoBehaviour
 
         if (_C_水面_生成_角色移动波纹)
         {
-            _C_水面_生成_角色移动波纹._GO_Prefab_波纹 = !is阳 ? _GO_Prefab_波纹_阳 : _GO_Prefab_波纹_阴;
+            _C_水面_生成_角色移动波纹._GO_Prefab_波纹 = is阳 ? _GO_Prefab_波纹_阳 : _GO_Prefab_波纹_阴;
         }
     }
 

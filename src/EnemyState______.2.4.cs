@@ -118,6 +118,7 @@ public class EnemyState_天将_攻击 : EnemyState_狼剑客
 
         // Easing starts from the 24 burst and steps the target to 18 then 9, slowing the bash over
         // 0.3 s.
+        _MoveDirSpeed = _攻击方向 * 24;
         _跟随移动 = true;
         yield return _Data._Mono组件.StartCoroutine(Cor_用于子类延迟等待(0.1f));
 

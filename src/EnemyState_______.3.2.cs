@@ -94,31 +94,31 @@ public class EnemyState_牛侍长_攻击 : EnemyState_狼剑客
         switch (_攻击序号)
         {
             case 1://右砍+左砍 
-                yield return _Mono组件.StartCoroutine(Cor_右砍());
-                yield return _Mono组件.StartCoroutine(Cor_左砍());
+                yield return Cor_右砍();
+                yield return Cor_左砍();
                 break;
             case 2:
-                yield return _Mono组件.StartCoroutine(Cor_肘());
-                yield return _Mono组件.StartCoroutine(Cor_转身劈());
+                yield return Cor_肘();
+                yield return Cor_转身劈();
                 break;
             case 3:
-                yield return _Mono组件.StartCoroutine(Cor_抓());
-                yield return _Mono组件.StartCoroutine(Cor_肘());
-                yield return _Mono组件.StartCoroutine(Cor_转身劈());
+                yield return Cor_抓();
+                yield return Cor_肘();
+                yield return Cor_转身劈();
                 break;
             case 4:
-                yield return _Mono组件.StartCoroutine(Cor_抓());
-                yield return _Mono组件.StartCoroutine(Cor_右砍());
-                yield return _Mono组件.StartCoroutine(Cor_左砍());
-                yield return _Mono组件.StartCoroutine(Cor_刺());
+                yield return Cor_抓();
+                yield return Cor_右砍();
+                yield return Cor_左砍();
+                yield return Cor_刺();
                 break;
             case 5:
-                yield return _Mono组件.StartCoroutine(Cor_肘());
-                yield return _Mono组件.StartCoroutine(Cor_转身劈());
+                yield return Cor_肘();
+                yield return Cor_转身劈();
                 break;
             case 6:
-                yield return _Mono组件.StartCoroutine(Cor_肘());
-                yield return _Mono组件.StartCoroutine(Cor_刺());
+                yield return Cor_肘();
+                yield return Cor_刺();
                 break;
 
             default:

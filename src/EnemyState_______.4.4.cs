@@ -13,6 +13,7 @@ public class EnemyState_蜢虫精_攻击 : EnemyState_狼剑客
     Vector2 _攻击方向;
 
     Coroutine _Cor_攻击;
+    Coroutine _Cor_子攻击;
     public override EnemyState_Base Init(Enemy_StateData_Base data)
     {
         _Mono蜢虫精 = (EnemyAI_蜢虫精)data._Mono;
@@ -40,15 +41,15 @@ public class EnemyState_蜢虫精_攻击 : EnemyState_狼剑客
         if (_Mono蜢虫精._下次攻击_破茧攻击)
         {
             _Mono蜢虫精._下次攻击_破茧攻击 = false;
-            yield return _Data._Mono组件.StartCoroutine(Cor_破茧二连_0());
-            yield return _Data._Mono组件.StartCoroutine(Cor_破茧二连_1());
-            yield return _Data._Mono组件.StartCoroutine(Cor_破茧二连_2());
+            yield return _Cor_子攻击 = _Data._Mono组件.StartCoroutine(Cor_破茧二连_0());
+            yield return _Cor_子攻击 = _Data._Mono组件.StartCoroutine(Cor_破茧二连_1());
+            yield return _Cor_子攻击 = _Data._Mono组件.StartCoroutine(Cor_破茧二连_2());
 
             // Each chain may end with a blade throw: 50% after either two-hit chain, 70% after the
             // thrust and slam.
             if (Random.value < 0.5f)
             {
-                yield return _Data._Mono组件.StartCoroutine(Cor_手里剑());
+                yield return _Cor_子攻击 = _Data._Mono组件.StartCoroutine(Cor_手里剑());
             }
         }
         else
@@ -56,22 +57,22 @@ public class EnemyState_蜢虫精_攻击 : EnemyState_狼剑客
             float random = Random.value;
             if (random < 0.5f)
             {
-                yield return _Data._Mono组件.StartCoroutine(Cor_二连_1());
-                yield return _Data._Mono组件.StartCoroutine(Cor_二连_2());
+                yield return _Cor_子攻击 = _Data._Mono组件.StartCoroutine(Cor_二连_1());
+                yield return _Cor_子攻击 = _Data._Mono组件.StartCoroutine(Cor_二连_2());
 
                 if (Random.value < 0.5f)
                 {
-                    yield return _Data._Mono组件.StartCoroutine(Cor_手里剑());
+                    yield return _Cor_子攻击 = _Data._Mono组件.StartCoroutine(Cor_手里剑());
                 }
             }
             else
             {
-                yield return _Data._Mono组件.StartCoroutine(Cor_突刺());
-                yield return _Data._Mono组件.StartCoroutine(Cor_跳砸());
+                yield return _Cor_子攻击 = _Data._Mono组件.StartCoroutine(Cor_突刺());
+                yield return _Cor_子攻击 = _Data._Mono组件.StartCoroutine(Cor_跳砸());
 
                 if (Random.value < 0.7f)
                 {
-                    yield return _Data._Mono组件.StartCoroutine(Cor_手里剑());
+                    yield return _Cor_子攻击 = _Data._Mono组件.StartCoroutine(Cor_手里剑());
                 }
             }
         }
@@ -85,6 +86,11 @@ public class EnemyState_蜢虫精_攻击 : EnemyState_狼剑客
         {
             _Data._Mono组件.StopCoroutine(_Cor_攻击);
             _Cor_攻击 = null;
+        }
+        if (_Cor_子攻击 != null)
+        {
+            _Data._Mono组件.StopCoroutine(_Cor_子攻击);
+            _Cor_子攻击 = null;
         }
         _Rb2D.drag = _Data._StartDrag;
 

@@ -54,7 +54,14 @@ public class EnemyState_黄风带圣_攻击 : EnemyState_Boss
     Vector2 _攻击方向;
 
     Coroutine _Cor_攻击;
+    Coroutine _Cor_招式;
     float _EnterDrag;
+
+    Coroutine F_开始招式(IEnumerator 招式)
+    {
+        _Cor_招式 = _Data._Mono组件.StartCoroutine(招式);
+        return _Cor_招式;
+    }
 
     float _召唤龙卷风CD = 20;
     bool _Can召唤龙卷风 = true;
@@ -77,6 +84,7 @@ public class EnemyState_黄风带圣_攻击 : EnemyState_Boss
     public override void OnExit()
     {
         if (_Cor_攻击 != null) { _Data._Mono组件.StopCoroutine(_Cor_攻击); _Cor_攻击 = null; }
+        if (_Cor_招式 != null) { _Data._Mono组件.StopCoroutine(_Cor_招式); _Cor_招式 = null; }
         // Drag is restored from the value saved on entry, so any drag change made while attacking
         // does not leak into the next state.
         _Rb2D.drag = _EnterDrag;
@@ -174,29 +182,29 @@ public class EnemyState_黄风带圣_攻击 : EnemyState_Boss
         switch (appControlState)
         {
             case 1:
-                yield return _Data._Mono组件.StartCoroutine(Cor_前踏());
+                yield return F_开始招式(Cor_前踏());
                 break;
             case 2:
-                yield return _Data._Mono组件.StartCoroutine(Cor_横扫二连());
-                yield return _Data._Mono组件.StartCoroutine(Cor_转身剑气());
+                yield return F_开始招式(Cor_横扫二连());
+                yield return F_开始招式(Cor_转身剑气());
                 break;
             case 3:
-                yield return _Data._Mono组件.StartCoroutine(Cor_转身扫击_1());
-                yield return _Data._Mono组件.StartCoroutine(Cor_头槌());
+                yield return F_开始招式(Cor_转身扫击_1());
+                yield return F_开始招式(Cor_头槌());
                 break;
             case 4:
-                yield return _Data._Mono组件.StartCoroutine(Cor_转身扫击_1());
-                yield return _Data._Mono组件.StartCoroutine(Cor_横扫二连());
+                yield return F_开始招式(Cor_转身扫击_1());
+                yield return F_开始招式(Cor_横扫二连());
                 break;
             case 5:
-                yield return _Data._Mono组件.StartCoroutine(Cor_转身扫击_1());
-                yield return _Data._Mono组件.StartCoroutine(Cor_横扫二连());
-                yield return _Data._Mono组件.StartCoroutine(Cor_转身扫击_1());
+                yield return F_开始招式(Cor_转身扫击_1());
+                yield return F_开始招式(Cor_横扫二连());
+                yield return F_开始招式(Cor_转身扫击_1());
                 break;
             case 6:
-                yield return _Data._Mono组件.StartCoroutine(Cor_转身扫击_1());
-                yield return _Data._Mono组件.StartCoroutine(Cor_横扫二连());
-                yield return _Data._Mono组件.StartCoroutine(Cor_前踏());
+                yield return F_开始招式(Cor_转身扫击_1());
+                yield return F_开始招式(Cor_横扫二连());
+                yield return F_开始招式(Cor_前踏());
                 break;
             case 7:
                 Debug.LogError($"召唤蝜蝂>>{_Can召唤蝜蝂}");
@@ -206,62 +214,62 @@ public class EnemyState_黄风带圣_攻击 : EnemyState_Boss
                     // The cooldown timer is tied to this game object and flips _Can召唤蝜蝂 back
                     // through F_召唤蝜蝂CD after _召唤蝜蝂CD seconds.
                     BELTELIO_TimerManager.Instance.AddTimer(_Data._Mono组件.gameObject, _召唤蝜蝂CD, F_召唤蝜蝂CD);
-                    yield return _Data._Mono组件.StartCoroutine(Cor_召唤蝜蝂());
+                    yield return F_开始招式(Cor_召唤蝜蝂());
                 }
                 else
                 {
                     // On cooldown, case 7 falls back to the same two-move combo as case 15.
-                    yield return _Data._Mono组件.StartCoroutine(Cor_回首掏_1());
-                    yield return _Data._Mono组件.StartCoroutine(Cor_下砸_2());
+                    yield return F_开始招式(Cor_回首掏_1());
+                    yield return F_开始招式(Cor_下砸_2());
                 }
                 break;
             case 8:
-                yield return _Data._Mono组件.StartCoroutine(Cor_双持三连());
+                yield return F_开始招式(Cor_双持三连());
                 break;
             case 9:
-                yield return _Data._Mono组件.StartCoroutine(Cor_下砸_1());
+                yield return F_开始招式(Cor_下砸_1());
                 break;
             case 10:
-                yield return _Data._Mono组件.StartCoroutine(Cor_回首掏_1());
+                yield return F_开始招式(Cor_回首掏_1());
                 break;
             case 11:
-                yield return _Data._Mono组件.StartCoroutine(Cor_转身扫击_1());
-                yield return _Data._Mono组件.StartCoroutine(Cor_横扫二连());
-                yield return _Data._Mono组件.StartCoroutine(Cor_回首掏_1());
+                yield return F_开始招式(Cor_转身扫击_1());
+                yield return F_开始招式(Cor_横扫二连());
+                yield return F_开始招式(Cor_回首掏_1());
                 break;
             case 12:
-                yield return _Data._Mono组件.StartCoroutine(Cor_转身扫击_1());
-                yield return _Data._Mono组件.StartCoroutine(Cor_横扫二连());
-                yield return _Data._Mono组件.StartCoroutine(Cor_下砸_2());
+                yield return F_开始招式(Cor_转身扫击_1());
+                yield return F_开始招式(Cor_横扫二连());
+                yield return F_开始招式(Cor_下砸_2());
                 break;
             case 13:
-                yield return _Data._Mono组件.StartCoroutine(Cor_转身扫击_1());
-                yield return _Data._Mono组件.StartCoroutine(Cor_下砸_2());
-                yield return _Data._Mono组件.StartCoroutine(Cor_前踏());
+                yield return F_开始招式(Cor_转身扫击_1());
+                yield return F_开始招式(Cor_下砸_2());
+                yield return F_开始招式(Cor_前踏());
                 break;
             case 14:
-                yield return _Data._Mono组件.StartCoroutine(Cor_转身扫击_2());
-                yield return _Data._Mono组件.StartCoroutine(Cor_回首掏_2());
+                yield return F_开始招式(Cor_转身扫击_2());
+                yield return F_开始招式(Cor_回首掏_2());
                 break;
             case 15:
-                yield return _Data._Mono组件.StartCoroutine(Cor_回首掏_1());
-                yield return _Data._Mono组件.StartCoroutine(Cor_下砸_2());
+                yield return F_开始招式(Cor_回首掏_1());
+                yield return F_开始招式(Cor_下砸_2());
                 break;
             case 16:
                 if (_Can召唤龙卷风)
                 {
                     _Can召唤龙卷风 = false;
                     BELTELIO_TimerManager.Instance.AddTimer(_Data._Mono组件.gameObject, _召唤龙卷风CD, F_召唤龙卷风CD);
-                    yield return _Data._Mono组件.StartCoroutine(Cor_召唤龙卷风());
+                    yield return F_开始招式(Cor_召唤龙卷风());
                 }
                 else
                 {
-                    yield return _Data._Mono组件.StartCoroutine(Cor_回首掏_1());
-                    yield return _Data._Mono组件.StartCoroutine(Cor_下砸_2());
+                    yield return F_开始招式(Cor_回首掏_1());
+                    yield return F_开始招式(Cor_下砸_2());
                 }
                 break;
             default:
-                yield return _Data._Mono组件.StartCoroutine(Cor_回首掏_1());
+                yield return F_开始招式(Cor_回首掏_1());
                 break;
         }
         // One frame passes before the state change, so the last move's velocity and animation are

@@ -67,6 +67,11 @@ public class EnemyState_黑手道人_攻击 : EnemyState_Boss
         // here so they do not stay switched off.
         _Data._Mono组件.StopAllCoroutines();
         _Mono_黑手道人._冲刺中 = false;
+        _Mono_黑手道人._空中 = false;
+        if (go_飞刀1 != null) Object.Destroy(go_飞刀1);
+        if (go_飞刀2 != null) Object.Destroy(go_飞刀2);
+        go_飞刀1 = null;
+        go_飞刀2 = null;
         _Rb2D.drag = _EnterDrag;
         Physics2D.IgnoreLayerCollision(6, 3, false);  // 恢复与层3的碰撞
         Physics2D.IgnoreLayerCollision(6, 10, false); // 恢复与层10的碰撞

@@ -7,6 +7,7 @@ public class EnemyState_雪僵尸_攻击 : EnemyState_狼剑客
     private Vector2 _目标位置;
     private Vector2 _攻击方向;
     private Coroutine _Cor_攻击;
+    private int _攻击序号;
     public override void OnEnter()
     {
         _Rb2D.velocity = Vector2.zero;  
@@ -15,6 +16,7 @@ public class EnemyState_雪僵尸_攻击 : EnemyState_狼剑客
         if(_Cor_攻击 != null)
         {
             _Data._Mono组件.StopCoroutine(_Cor_攻击);
+            _攻击序号++;
         }
         _Mono组件._C_攻击判断._伤害 = _Mono._Data._Atk;
         
@@ -81,6 +83,7 @@ public class EnemyState_雪僵尸_攻击 : EnemyState_狼剑客
         {
             _Data._Mono组件.StopCoroutine(_Cor_攻击);
             _Cor_攻击 = null;
+            _攻击序号++;
         }
         _Rb2D.drag = _Data._StartDrag;
         // Turns collision between layers 6 and 3 back on in case it was switched off during the
@@ -103,7 +106,9 @@ public class EnemyState_雪僵尸_攻击 : EnemyState_狼剑客
     {
         F_更新攻击方向();
         _Ani.Play("攻击_1");
+        int 序号 = _攻击序号;
         yield return _Data._Mono组件.StartCoroutine(Cor_用于子类延迟等待(0.25f));
+        if(序号 != _攻击序号) yield break;
         // The 20-unit lunge starts after the wind-up, so attack 1 lasts 0.25 + 0.63 = 0.88 s.
         _Rb2D.velocity =  _攻击方向 * 20;
         yield return _Data._Mono组件.StartCoroutine(Cor_用于子类延迟等待(0.63f));
@@ -112,7 +117,9 @@ public class EnemyState_雪僵尸_攻击 : EnemyState_狼剑客
     {
         F_更新攻击方向();
         _Ani.Play("攻击_2");
+        int 序号 = _攻击序号;
         yield return _Data._Mono组件.StartCoroutine(Cor_用于子类延迟等待(0.25f));
+        if(序号 != _攻击序号) yield break;
         _Rb2D.velocity =  _攻击方向 * 20;
         yield return _Data._Mono组件.StartCoroutine(Cor_用于子类延迟等待(0.59f));
     }
@@ -120,7 +127,9 @@ public class EnemyState_雪僵尸_攻击 : EnemyState_狼剑客
     {
         F_更新攻击方向();
         _Ani.Play("攻击_3");
+        int 序号 = _攻击序号;
         yield return _Data._Mono组件.StartCoroutine(Cor_用于子类延迟等待(0.5f));
+        if(序号 != _攻击序号) yield break;
         _Rb2D.velocity =  _攻击方向 * 20;
         yield return _Data._Mono组件.StartCoroutine(Cor_用于子类延迟等待(0.55f));
     }

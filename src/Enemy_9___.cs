@@ -238,6 +238,7 @@ public class EnemyState_青蝠_攻击 : EnemyState_狼剑客
     private Vector2 _目标位置;
     private Vector2 _攻击方向;
     private Coroutine _Cor_攻击;
+    private Coroutine _Cor_攻击子;
     public override void OnEnter()
     {
         _Rb2D.velocity = Vector2.zero;
@@ -254,11 +255,13 @@ public class EnemyState_青蝠_攻击 : EnemyState_狼剑客
         // A high bat dives with attack 2; a low bat uses the two-lunge attack 1.
         if (_Mono青蝠._飞_高)
         {
-            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_2());
+            _Cor_攻击子 = _Data._Mono组件.StartCoroutine(Cor_攻击_2());
+            yield return _Cor_攻击子;
         }
         else
         {
-            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_1());
+            _Cor_攻击子 = _Data._Mono组件.StartCoroutine(Cor_攻击_1());
+            yield return _Cor_攻击子;
         }
         _Ani.Play("飞_低");
 
@@ -270,6 +273,11 @@ public class EnemyState_青蝠_攻击 : EnemyState_狼剑客
         {
             _Data._Mono组件.StopCoroutine(_Cor_攻击);
             _Cor_攻击 = null;
+        }
+        if (_Cor_攻击子 != null)
+        {
+            _Data._Mono组件.StopCoroutine(_Cor_攻击子);
+            _Cor_攻击子 = null;
         }
         _Rb2D.drag = _Data._StartDrag;
         Physics2D.IgnoreLayerCollision(6, 3, false);

@@ -592,9 +592,10 @@ public class Player_StateData : IStateData
             _Curr生命 -= attackInfo.atk_生命 * 蓄力状态承受伤害;
             if (_Curr生命 <= 0)
             {
-                // Unlike f_受击, death in the charging or shadow state does not trigger the death
-                // event, and these branches never stagger.
+                // As in f_受击, death in the charging or shadow state triggers the death event, but
+                // these branches never stagger.
                 _Mono.ChangeToState(Player_StateName_Type.死亡);
+                EventArgs_Player_死亡.Trigger();
                 return;
             }
 
@@ -606,6 +607,7 @@ public class Player_StateData : IStateData
             if (_Curr生命 <= 0)
             {
                 _Mono.ChangeToState(Player_StateName_Type.死亡);
+                EventArgs_Player_死亡.Trigger();
                 return;
             }
 

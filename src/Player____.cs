@@ -96,6 +96,11 @@ public class Player_阴阳轮盘 : MonoBehaviour
 
     }
 
+    private void OnDestroy()
+    {
+        BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.UnSubscribe(EventArgs_Player_阴阳值_Change._EventID, F_EventArgs_Player_阴阳值_Change);
+    }
+
     private void F_EventArgs_Player_阴阳值_Change(BELTELIO_EventArgs args)
     {
         EventArgs_Player_阴阳值_Change arg = args as EventArgs_Player_阴阳值_Change;

@@ -8,7 +8,13 @@ public class Player_蓄力特效 : MonoBehaviour
 
     public void F_Init(Player_StateData pc)
     {
+        BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.UnSubscribe(EventArgs_Player_豆子_Change._EventID, F_豆子变化切换特效);
         BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.Subscribe(EventArgs_Player_豆子_Change._EventID, F_豆子变化切换特效);
+    }
+
+    private void OnDestroy()
+    {
+        BELTELIO_MonoSingleton<BELTELIO_EventManager>.Instance.UnSubscribe(EventArgs_Player_豆子_Change._EventID, F_豆子变化切换特效);
     }
 
     /// <summary>

@@ -65,23 +65,33 @@ public class UI_MainMenu_教学 : UIBase
         });
         // Crossfades between the keyboard and gamepad help images depending on which device last
         // sent input.
-        MyInputManager.Instance._Key_Down_Any键盘 += () =>
-        {
-            _Img_键盘.gameObject.SetActive(true);
-            _Img_手柄.gameObject.SetActive(false);
-            _Img_键盘.SetAlpha(0);
-            _Img_手柄.SetAlpha(1);
-            _Img_键盘.DOFade(1, 0.2f).SetUpdate(true);
-            _Img_手柄.DOFade(0, 0.2f).SetUpdate(true);
-        };
-        MyInputManager.Instance._Key_Down_Any手柄 += () =>
-        {
-            _Img_键盘.gameObject.SetActive(false);
-            _Img_手柄.gameObject.SetActive(true);
-            _Img_键盘.SetAlpha(1);
-            _Img_手柄.SetAlpha(0);
-            _Img_键盘.DOFade(0, 0.2f).SetUpdate(true);
-            _Img_手柄.DOFade(1, 0.2f).SetUpdate(true);
-        };
+        MyInputManager.Instance._Key_Down_Any键盘 += F_键盘教学;
+        MyInputManager.Instance._Key_Down_Any手柄 += F_手柄教学;
+    }
+
+    void OnDestroy()
+    {
+        MyInputManager.Instance._Key_Down_Any键盘 -= F_键盘教学;
+        MyInputManager.Instance._Key_Down_Any手柄 -= F_手柄教学;
+    }
+
+    void F_键盘教学()
+    {
+        _Img_键盘.gameObject.SetActive(true);
+        _Img_手柄.gameObject.SetActive(false);
+        _Img_键盘.SetAlpha(0);
+        _Img_手柄.SetAlpha(1);
+        _Img_键盘.DOFade(1, 0.2f).SetUpdate(true);
+        _Img_手柄.DOFade(0, 0.2f).SetUpdate(true);
+    }
+
+    void F_手柄教学()
+    {
+        _Img_键盘.gameObject.SetActive(false);
+        _Img_手柄.gameObject.SetActive(true);
+        _Img_键盘.SetAlpha(1);
+        _Img_手柄.SetAlpha(0);
+        _Img_键盘.DOFade(0, 0.2f).SetUpdate(true);
+        _Img_手柄.DOFade(1, 0.2f).SetUpdate(true);
     }
 }

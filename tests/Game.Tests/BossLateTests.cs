@@ -226,5 +226,26 @@ namespace Game.Tests
             RunUntil(() => gen._传送区域_筋斗云_Boss.gameObject.activeSelf, 3);
             NoExceptions();
         }
+
+        [Fact]
+        public void 灵珠_knocked_out_of_its_charge_by_a_heavy_blow_flies_with_its_hitbox_off_and_a_later_stagger_is_a_plain_one()
+        {
+            Enter(501);
+            Talk();
+            var 灵珠 = Boss<EnemyAI_灵珠>();
+            Boss<EnemyAI_魔丸>().gameObject.SetActive(false);
+            var 判定 = 灵珠._Data._Mono组件._C_攻击判断.gameObject;
+            RunUntil(() => 判定.activeSelf, 30);
+            灵珠.BeAttack(new AttackInfo { atk_生命 = 1, atk_强破坏力 = true, atk_击退力度 = 10, atk_Pos = P.transform.position });
+            Assert.Equal(EnemyStateName_Type.受击, 灵珠._FSM.currStateName);
+            Assert.False(判定.activeSelf);
+            Assert.Equal(0, 灵珠.gameObject.layer);
+
+            RunUntil(() => 灵珠._FSM.currStateName == EnemyStateName_Type.站立, 5);
+            灵珠.BeAttack(new AttackInfo { atk_生命 = 1, atk_有僵直 = true, atk_僵直 = 1e6f, atk_Pos = P.transform.position });
+            Assert.Equal(EnemyStateName_Type.受击, 灵珠._FSM.currStateName);
+            Assert.False(灵珠._被击飞成保龄球中);
+            NoExceptions();
+        }
     }
 }

@@ -135,5 +135,24 @@ namespace Game.Tests
             Assert.True(widest > 20, $"widest {widest}");
             NoExceptions();
         }
+
+        [Fact]
+        public void A_grunt_keeps_seeing_the_other_monkeys_when_the_one_it_targets_is_gone()
+        {
+            Stage();
+            MyDataManager.Instance._Data_SL._解锁_身外身法 = true;
+            Run(1.2f);
+            Press(Key.Digit3);
+            Run(1);
+            var view = Place<EnemyAI_狼剑客>("狼剑客", 6)._Data._Mono组件._视野范围;
+            Run(0.1f);
+            var first = view._目标Tsf;
+            Assert.NotNull(first.GetComponent<EnemyAI_猴子猴孙>());
+            Object.Destroy(first.gameObject);
+            PlayerLoop.Frame(1f / 60f);
+            _ = view._目标Tsf;
+            Assert.NotNull(view._目标Tsf.GetComponent<EnemyAI_猴子猴孙>());
+            NoExceptions();
+        }
     }
 }

@@ -107,5 +107,22 @@ namespace Game.Tests
             Assert.Equal(Player_StateName_Type.死亡, P._FSM.currStateName);
             NoExceptions();
         }
+
+        [Fact]
+        public void Death_in_聚形散气_raises_the_death_event_as_any_death_does()
+        {
+            Stage();
+            MyDataManager.Instance._Data_SL._解锁_聚形散气 = true;
+            int deaths = 0;
+            BELTELIO_EventManager.Instance.Subscribe(EventArgs_Player_死亡._EventID, _ => deaths++);
+            Run(1.2f);
+            Press(Key.Digit2);
+            Assert.True(P._Data._Is聚形散气);
+            P._Data._Curr生命 = 1;
+            P._Data.BeAttack(Hit(50, 3));
+            Assert.Equal(Player_StateName_Type.死亡, P._FSM.currStateName);
+            Assert.Equal(1, deaths);
+            NoExceptions();
+        }
     }
 }

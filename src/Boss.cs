@@ -588,7 +588,7 @@ public class EnemyState_Boss_追击 : EnemyState_Boss
         // random y offset, so it stops beside the player rather than on top of them.
         var 终点位置 = (Vector2)targetPos + new Vector2((targetPos.x < startPos.x ? 1 : -1) * UnityEngine.Random.Range(3f, 5f), UnityEngine.Random.Range(-0.5f, 0.5f));
 
-        var moveDir = ((Vector2)终点位置 - (Vector2)startPos).normalized;
+        var moveDir = (终点位置 - (Vector2)startPos).normalized;
         _MoveDirSpeed = (moveDir) * _MoveSpeed;
 
         _Mono组件._Tsf_移动目标.transform.position = 终点位置;

@@ -549,7 +549,7 @@ public class EnemyState_虫总兵_攻击 : EnemyState_Boss
             Vector2 randomDir = dir.Rotate(Random.Range(-15f, 15f));
             // Each needle lands 2.5 to 18 units ahead of the boss, facing direction turned by up
             // to ±15 degrees. Facing comes from the scale sign set by F_更新攻击方向.
-            F_发射弓箭(spawnPos, (Vector2)target + randomDir * Random.Range(2.5f, 18), false);
+            F_发射弓箭(spawnPos, target + randomDir * Random.Range(2.5f, 18), false);
 
             // 25 needles spaced 0.03 to 0.05 s apart make a burst of roughly 0.75 to 1.25 s.
             yield return _Data._Mono组件.StartCoroutine(Cor_用于子类延迟等待(Random.Range(0.03f, 0.05f)));

@@ -131,7 +131,7 @@ public class EnemyState_亢金星君_攻击 : EnemyState_Boss
         {
             var 针 = Object.Instantiate(_Mono_亢金星君._C_弹道_电疗针_Prefab, tsf.position, Quaternion.identity);
             针.F_Init_初始状态();
-            针.F_Init_第一次瞄准(((Vector2)_目标位置 - (Vector2)tsf.position).normalized);
+            针.F_Init_第一次瞄准((_目标位置 - (Vector2)tsf.position).normalized);
             _List_针.Add(针);
         }
         yield return _Data._Mono组件.StartCoroutine(Cor_用于子类延迟等待(0.6f));
@@ -139,7 +139,7 @@ public class EnemyState_亢金星君_攻击 : EnemyState_Boss
         foreach (var 针 in _List_针)
         {
             if (针 == null) continue;
-            针.F_Init_发射(((Vector2)_目标位置 - (Vector2)针.transform.position).normalized, 电疗针._伤害系数 * _Data._Atk);
+            针.F_Init_发射((_目标位置 - (Vector2)针.transform.position).normalized, 电疗针._伤害系数 * _Data._Atk);
             yield return _Data._Mono组件.StartCoroutine(Cor_用于子类延迟等待(0.1f));
         }
         yield return _Data._Mono组件.StartCoroutine(Cor_用于子类延迟等待(0.4f));

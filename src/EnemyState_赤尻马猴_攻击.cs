@@ -162,7 +162,7 @@ public class EnemyState_赤尻马猴_攻击 : EnemyState_Boss
         foreach (Transform tsf in _Mono_赤尻马猴._Tsf_地上剑气)
         {
             var 剑气 = Object.Instantiate(_Mono_赤尻马猴._C_弹道_赤尻马猴_黑边血色剑气, tsf.position, Quaternion.identity);
-            剑气.F_原地保留(((Vector2)_目标位置 - (Vector2)tsf.position).normalized, _Data._Atk * 地上剑气._伤害系数);
+            剑气.F_原地保留((_目标位置 - (Vector2)tsf.position).normalized, _Data._Atk * 地上剑气._伤害系数);
             _List_剑气.Add(剑气);
             AudioManager.Instance.F_Play_SFX_挥砍();
             yield return _Data._Mono组件.StartCoroutine(Cor_用于子类延迟等待(0.2f));

@@ -23,7 +23,7 @@ public class PlayerState_死亡 : Player_StateBase
             _Data._已经触发四姐名刀 = true;
             _Data._名刀司命 = true;
             _color_影子 = _Mono组件._SR_影子.color;
-            BELTELIO_TimerManager.Instance.AddTimer((object)_Mono.gameObject,
+            BELTELIO_TimerManager.Instance.AddTimer(_Mono.gameObject,
             四姐名刀._气力消耗,
             () =>
             {

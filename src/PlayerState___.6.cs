@@ -234,7 +234,7 @@ public class PlayerState_精魄 : Player_StateBase
 		{
 			if (i % 3 == 0)
 			{
-				(BELTELIO_MonoSingleton<AudioManager>.Instance as AudioManager).F_Play_SFX_呱呱释放电球();
+				BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_呱呱释放电球();
 			}
 			C_弹道_弓箭 圈圈 = GameObject.Instantiate(_Mono组件._大呱呱2_小闪电Prefab, _Mono组件._Tsf_精魄_大呱呱2_嘴巴.position, Quaternion.identity);
 			Vector2 发射方向 = new Vector2((_Data._朝向右边 ? 1 : -1), 0f);
@@ -276,7 +276,7 @@ public class PlayerState_精魄 : Player_StateBase
 		{
 			if (i % 3 == 0)
 			{
-				(BELTELIO_MonoSingleton<AudioManager>.Instance as AudioManager).F_Play_SFX_呱呱释放电球();
+				BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_呱呱释放电球();
 			}
 			C_弹道_弓箭 冰锥 = GameObject.Instantiate(_Mono组件._大呱呱3_小冰锥Prefab, _Mono组件._Tsf_精魄_大呱呱3_嘴巴.position, Quaternion.identity);
 			Vector2 中心方向 = new Vector2((_Data._朝向右边 ? 1 : -1), 0f);
@@ -511,7 +511,7 @@ public class PlayerState_精魄 : Player_StateBase
 		// The sting sound plays on roughly 80 percent of casts.
 		if(UnityEngine.Random.value<0.8f)
 		{
-			(BELTELIO_MonoSingleton<AudioManager>.Instance as AudioManager).F_Play_SFX_尾后针();
+			BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_尾后针();
 		}
 
 		Vector2 effPos = _Mono组件.transform.position;
@@ -701,7 +701,7 @@ public class PlayerState_精魄 : Player_StateBase
 	}
 	private void F_发射弓箭()
 	{
-		(BELTELIO_MonoSingleton<AudioManager>.Instance as AudioManager).F_Play_SFX_弓狼射箭();
+		BELTELIO_MonoSingleton<AudioManager>.Instance.F_Play_SFX_弓狼射箭();
 		GameObject.Instantiate(
 							_Mono组件._C_弹道_弓箭_精魄鼠弩手Prefab,
 							_Mono.transform.position,

@@ -122,14 +122,14 @@ public class UI_InGame_Main_修行_装配 : MonoBehaviour
     private void F_强制清空Tip()
     {
         sequence?.Kill();
-        ((RectTransform)RTsf_文字提示).DOKill();
+        RTsf_文字提示.DOKill();
         RTsf_文字提示.localScale = Vector3.zero;
     }
 
     public void F_清空Tip()
     {
         sequence?.Kill();
-        ((RectTransform)RTsf_文字提示).DOKill();
+        RTsf_文字提示.DOKill();
         RTsf_文字提示.DOScale(0, 0.2f).SetUpdate(true);
     }
     private Sequence sequence;

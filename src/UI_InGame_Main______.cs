@@ -214,9 +214,9 @@ public class UI_InGame_Main_修行_加点 : MonoBehaviour
     private void F_清空完本Tip()
     {
         sequence?.Kill();
-        ((RectTransform)RTsf_文字提示).DOKill();
+        RTsf_文字提示.DOKill();
         RTsf_文字提示.localScale = Vector3.zero;
-        ((RectTransform)RTsf_文字提示).anchoredPosition = new Vector2(0f, 0f);
+        RTsf_文字提示.anchoredPosition = new Vector2(0f, 0f);
     }
     
     public void F_文字提示(string tips,bool _会消失 = true,string tip_修行点数 = null)
@@ -236,12 +236,12 @@ public class UI_InGame_Main_修行_加点 : MonoBehaviour
         sequence = DOTween.Sequence().SetUpdate(true);
 
         sequence.Append(RTsf_文字提示.DOScale(1, 0.2f).SetUpdate(true));
-        sequence.Join(((RectTransform)RTsf_文字提示).DOAnchorPosY(80, 0.2f).SetUpdate(true));
+        sequence.Join(RTsf_文字提示.DOAnchorPosY(80, 0.2f).SetUpdate(true));
         if (_会消失)
         {
             sequence.AppendInterval(1.15f).SetUpdate(true);
             sequence.Append(RTsf_文字提示.DOScale(0, 0.2f).SetUpdate(true));
-            sequence.Join(((RectTransform)RTsf_文字提示).DOAnchorPosY(150, 0.2f).SetUpdate(true));
+            sequence.Join(RTsf_文字提示.DOAnchorPosY(150, 0.2f).SetUpdate(true));
         }
     }
     

@@ -26,6 +26,7 @@ public class EnemyState_不能_攻击 : EnemyState_Boss
     private Vector2 _攻击方向;
 
     private Coroutine _Cor_攻击;
+    private Coroutine _Cor_招式;
     private float     _EnterDrag;
 
     /// <summary>
@@ -85,6 +86,10 @@ public class EnemyState_不能_攻击 : EnemyState_Boss
             _Data._Mono组件.StopCoroutine(_Cor_攻击);
             _Cor_攻击 = null;
         }
+        if (_Cor_招式 != null) {
+            _Data._Mono组件.StopCoroutine(_Cor_招式);
+            _Cor_招式 = null;
+        }
         // The combo can be cut off partway through, for example by the hit or death state. These
         // flags are reset here so that a stance or invulnerability window never outlives the
         // state.
@@ -99,6 +104,14 @@ public class EnemyState_不能_攻击 : EnemyState_Boss
     }
 
 
+    /// <summary>
+    /// Starts a combo step and keeps it, so OnExit can stop the step as well as the combo.
+    /// </summary>
+    private Coroutine F_开始招式(IEnumerator 招式)
+    {
+        _Cor_招式 = _Data._Mono组件.StartCoroutine(招式);
+        return _Cor_招式;
+    }
     /// <summary>
     /// Aims at the chase target and turns the sprite to face it. The sign of scale.x follows the
     /// horizontal direction, and |x| is copied to y and z so the scale stays uniform. If the target
@@ -138,7 +151,7 @@ public class EnemyState_不能_攻击 : EnemyState_Boss
             _出招序号表.Add(11); _出招序号表.Add(12);
             _出招序号表.Add(13);
 
-            yield return _Data._Mono组件.StartCoroutine(Cor_转阶段_攻击架势());
+            yield return F_开始招式(Cor_转阶段_攻击架势());
             _Mono.ChangeState(EnemyStateName_Type.站立);
             yield break;
         }
@@ -175,18 +188,18 @@ public class EnemyState_不能_攻击 : EnemyState_Boss
 
                     if (!_可以转阶段_2 && Random.value < 0.66f) {
                         if (Random.value < 0.4f) {
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_2());
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_上勾拳());
+                            yield return F_开始招式(Cor_攻击_三连拳_2());
+                            yield return F_开始招式(Cor_攻击_上勾拳());
                         }
                         else {
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_上勾拳());
+                            yield return F_开始招式(Cor_攻击_上勾拳());
                         }
                     }
                     else if (Random.value < 0.5f) {
-                        yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢());
+                        yield return F_开始招式(Cor_攻击_回旋踢());
                     }
                     else {
-                        yield return _Data._Mono组件.StartCoroutine(Cor_攻击_膝顶());
+                        yield return F_开始招式(Cor_攻击_膝顶());
                     }
                 }
                 break;
@@ -212,23 +225,23 @@ public class EnemyState_不能_攻击 : EnemyState_Boss
 
                     if (!_可以转阶段_2 && Random.value < 0.66f) {
                         if (Random.value < 0.4f) {
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_冲拳());
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_2());
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_上勾拳());
+                            yield return F_开始招式(Cor_攻击_冲拳());
+                            yield return F_开始招式(Cor_攻击_三连拳_2());
+                            yield return F_开始招式(Cor_攻击_上勾拳());
                         }
                         else {
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_2());
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_上勾拳());
+                            yield return F_开始招式(Cor_攻击_三连拳_2());
+                            yield return F_开始招式(Cor_攻击_上勾拳());
                         }
                     }
                     else {
-                        yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢_快());
+                        yield return F_开始招式(Cor_攻击_回旋踢_快());
                         if (Random.value < 0.5f) {
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢());
+                            yield return F_开始招式(Cor_攻击_回旋踢());
                         }
                         else {
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_膝顶());
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢_快());
+                            yield return F_开始招式(Cor_攻击_膝顶());
+                            yield return F_开始招式(Cor_攻击_回旋踢_快());
                         }
                     }
                 }
@@ -263,81 +276,81 @@ public class EnemyState_不能_攻击 : EnemyState_Boss
 
                     if (!_可以转阶段_2 && Random.value < 0.66f) {
                         if (Random.value < 0.3f) {
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_1());
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_2());
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_上勾拳());
+                            yield return F_开始招式(Cor_攻击_三连拳_1());
+                            yield return F_开始招式(Cor_攻击_三连拳_2());
+                            yield return F_开始招式(Cor_攻击_上勾拳());
                         }
                         else if (Random.value < 0.8f) {
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_2());
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_上勾拳());
+                            yield return F_开始招式(Cor_攻击_三连拳_2());
+                            yield return F_开始招式(Cor_攻击_上勾拳());
                         }
                         else {
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_跳砸());
+                            yield return F_开始招式(Cor_攻击_跳砸());
                         }
                     }
                     else {
-                        yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢());
+                        yield return F_开始招式(Cor_攻击_回旋踢());
                         if (Random.value < 0.5f) {
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢());
+                            yield return F_开始招式(Cor_攻击_回旋踢());
                         }
                         else {
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_膝顶());
-                            yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢_快());
+                            yield return F_开始招式(Cor_攻击_膝顶());
+                            yield return F_开始招式(Cor_攻击_回旋踢_快());
                         }
                     }
                 }
                 break;
             case 4: //回旋踢大
             {
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢_快());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢_快());
-                if (!_可以转阶段_2) yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢_快());
+                yield return F_开始招式(Cor_攻击_回旋踢());
+                yield return F_开始招式(Cor_攻击_回旋踢_快());
+                yield return F_开始招式(Cor_攻击_回旋踢_快());
+                if (!_可以转阶段_2) yield return F_开始招式(Cor_攻击_回旋踢_快());
             }
             break;
             case 5: //膝顶
             {
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_膝顶());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_膝顶());
+                yield return F_开始招式(Cor_攻击_膝顶());
+                yield return F_开始招式(Cor_攻击_回旋踢());
+                yield return F_开始招式(Cor_攻击_膝顶());
 
                 if (!_可以转阶段_2) {
-                    if (Random.value < 0.6f) yield return _Data._Mono组件.StartCoroutine(Cor_攻击_上勾拳());
-                    else yield return _Data._Mono组件.StartCoroutine(Cor_攻击_冲拳());
+                    if (Random.value < 0.6f) yield return F_开始招式(Cor_攻击_上勾拳());
+                    else yield return F_开始招式(Cor_攻击_冲拳());
                 }
             }
             break;
             case 6: //回旋踢中
             {
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢());
+                yield return F_开始招式(Cor_攻击_回旋踢());
+                yield return F_开始招式(Cor_攻击_回旋踢());
                 if (!_可以转阶段_2) {
                     if (Random.value < 0.4f) {
-                        yield return _Data._Mono组件.StartCoroutine(Cor_攻击_冲拳());
-                        yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_2());
-                        yield return _Data._Mono组件.StartCoroutine(Cor_攻击_上勾拳());
+                        yield return F_开始招式(Cor_攻击_冲拳());
+                        yield return F_开始招式(Cor_攻击_三连拳_2());
+                        yield return F_开始招式(Cor_攻击_上勾拳());
                     }
                     else {
-                        yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_2());
-                        yield return _Data._Mono组件.StartCoroutine(Cor_攻击_上勾拳());
+                        yield return F_开始招式(Cor_攻击_三连拳_2());
+                        yield return F_开始招式(Cor_攻击_上勾拳());
                     }
                 }
             }
             break;
             case 7: //回旋踢中小
             {
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_膝顶());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_回旋踢());
+                yield return F_开始招式(Cor_攻击_膝顶());
+                yield return F_开始招式(Cor_攻击_回旋踢());
 
                 if (!_可以转阶段_2) {
                     if (Random.value < 0.4f) {
-                        yield return _Data._Mono组件.StartCoroutine(Cor_攻击_冲拳());
-                        yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_2());
-                        yield return _Data._Mono组件.StartCoroutine(Cor_攻击_上勾拳());
+                        yield return F_开始招式(Cor_攻击_冲拳());
+                        yield return F_开始招式(Cor_攻击_三连拳_2());
+                        yield return F_开始招式(Cor_攻击_上勾拳());
                     }
                     else {
-                        yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_2());
-                        yield return _Data._Mono组件.StartCoroutine(Cor_攻击_上勾拳());
+                        yield return F_开始招式(Cor_攻击_三连拳_2());
+                        yield return F_开始招式(Cor_攻击_上勾拳());
                     }
                 }
             }
@@ -345,36 +358,36 @@ public class EnemyState_不能_攻击 : EnemyState_Boss
             // Ids 10 to 13 are only in the pool after the phase change.
             case 10:
             {
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击架势());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_1());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_2());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_3());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_4());
+                yield return F_开始招式(Cor_攻击架势());
+                yield return F_开始招式(Cor_攻击_三连拳_1());
+                yield return F_开始招式(Cor_攻击_三连拳_2());
+                yield return F_开始招式(Cor_攻击_三连拳_3());
+                yield return F_开始招式(Cor_攻击_三连拳_4());
             }
             break;
             case 11:
             {
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_冲拳());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_2());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_上勾拳());
+                yield return F_开始招式(Cor_攻击_冲拳());
+                yield return F_开始招式(Cor_攻击_三连拳_2());
+                yield return F_开始招式(Cor_攻击_上勾拳());
             }
             break;
             case 12:
             {
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_跳砸());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_跳砸());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_跳砸());
+                yield return F_开始招式(Cor_攻击_跳砸());
+                yield return F_开始招式(Cor_攻击_跳砸());
+                yield return F_开始招式(Cor_攻击_跳砸());
                 if (Random.value < 0.5f) {
-                    yield return _Data._Mono组件.StartCoroutine(Cor_攻击_跳砸());
+                    yield return F_开始招式(Cor_攻击_跳砸());
                 }
             }
             break;
             case 13:
             {
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_跳砸());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_冲拳());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_三连拳_2());
-                yield return _Data._Mono组件.StartCoroutine(Cor_攻击_上勾拳());
+                yield return F_开始招式(Cor_攻击_跳砸());
+                yield return F_开始招式(Cor_攻击_冲拳());
+                yield return F_开始招式(Cor_攻击_三连拳_2());
+                yield return F_开始招式(Cor_攻击_上勾拳());
             }
             break;
         }

@@ -98,6 +98,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void 不能_staggered_mid_回旋踢_is_no_longer_moved_or_turned_by_the_kick()
+        {
+            var 不能 = EnterBossMap<EnemyAI_不能>(301);
+            Dismiss();
+            var 攻击 = 不能._FSM.states[EnemyStateName_Type.攻击];
+            typeof(EnemyState_不能_攻击).GetField("_出招序号表", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(攻击, new System.Collections.Generic.List<int> { 4 });
+            不能.ChangeState(EnemyStateName_Type.攻击);
+            Run(0.2f);
+            // staggered by a blow from the right, away from the player it kicks at
+            不能.BeAttack(new AttackInfo(1) { atk_僵直 = 1e6f, atk_Pos = (Vector2)不能.transform.position + new Vector2(3, 0) });
+            Assert.Equal(EnemyStateName_Type.受击, 不能._FSM.currStateName);
+            不能._Data._Mono组件._Rb2D.velocity = Vector2.zero;
+            Run(0.5f);
+            Assert.Equal(EnemyStateName_Type.受击, 不能._FSM.currStateName);
+            Assert.Equal(Vector2.zero, 不能._Data._Mono组件._Rb2D.velocity);
+            Assert.True(不能.transform.localScale.x > 0, "faces the blow");
+            NoExceptions();
+        }
+
+        [Fact]
         public void 年兽_starts_the_firecrackers_one_is_picked_up_with_交互_thrown_and_blasts_the_年兽()
         {
             var 年兽 = EnterBossMap<EnemyAI_年兽>(302);

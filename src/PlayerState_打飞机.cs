@@ -43,7 +43,7 @@ public class PlayerState_打飞机 : Player_StateBase
         {
             // Stamina drains five times faster than in the normal staff spin; under 1 ends the
             // spin.
-            _Data._Curr气力 -= _Data_Player_招式系数._棍势值 * Time.deltaTime * 5;
+            _Data._Curr气力 -= _Data_Player_招式系数._气力消耗 * Time.deltaTime * 5;
             if (_Data._Curr气力 < 1)
             {
                 F_棍花Up();

@@ -54,8 +54,8 @@ public class PlayerState_棍花 : Player_StateBase
             _Ani.Play(AniID._Player_棍花);
         }
 
-        // Stamina drains at the move's base rate per second; at 2 or below the spin stops.
-        _Data._Curr气力 -= _Data_Player_招式系数._棍势值 * Time.deltaTime;
+        // Stamina drains at the move's stamina cost per second; at 2 or below the spin stops.
+        _Data._Curr气力 -= _Data_Player_招式系数._气力消耗 * Time.deltaTime;
         // 结束【棍花】状态
         if (_Data._Curr气力 <= 2)
         {

@@ -250,7 +250,8 @@ namespace Game.Tests
             float hp = P._Data._Curr生命, 气力 = P._Data._Curr气力;
             PlayerLoop.Frame(1f / 60f);
             Assert.Equal(hp, P._Data._Curr生命);
-            Assert.InRange(气力 - P._Data._Curr气力, 25, 25.5f);
+            // the block's 25 and a frame of spin at five times the move's stamina cost
+            Assert.Equal(25 + MyDataManager.F_Get_Player_招式系数(1010)._气力消耗 * 5 / 60f, 气力 - P._Data._Curr气力, 2);
         }
     }
 }

@@ -185,6 +185,10 @@ namespace Game.Tests
             Keyboard.current.Press(Key.U);
             Run(0.1f);
             Assert.Equal(Player_StateName_Type.棍花, State);
+            float 起 = D._Curr气力;
+            Run(1f);
+            // a second of spin costs the move's stamina cost
+            Assert.Equal(起 - MyDataManager.F_Get_Player_招式系数(1010)._气力消耗, D._Curr气力, 0);
             var arrow = Shoot();
             RunUntil(() => arrow == null, 1);
             Assert.Equal(hp, D._Curr生命);
